@@ -232,8 +232,6 @@ namespace TowerAndShooting2
 		/// <param name="dt">時間です☆(*＾＾*) </param>
 		public override void Tick (float dt)
 		{
-			// No return while paused, so movement, pickup and the later draw still run after this
-			// block.
 			if (Game.Instance.FlgPause == true) {
 
 				Camera2D cameraobj = (Camera2D)Director.Instance.CurrentScene.Camera;
@@ -242,6 +240,7 @@ namespace TowerAndShooting2
 				    cameraobj.Center.Y - 400 < Position.Y && cameraobj.Center.Y + 300 > Position.Y) {
 					//描画を登録しちゃう(*´ω｀*)
 					Game.Instance.SpriteBatchMap.Register (SpriteBatchMapType.DropShotItem, Position, ShotItem.vecShotItemImg [(int)ItemTyp], false);
+					return;
 				}
 			}
 

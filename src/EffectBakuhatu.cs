@@ -8,7 +8,7 @@ using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.UI;
-using Support;
+using static Support;
 
 namespace TowerAndShooting2
 {
@@ -28,6 +28,30 @@ namespace TowerAndShooting2
 		
 		//	field
 		public bool FlgBomb;
+		
+		//	constructor
+		/// <summary>
+		/// aVecPos is the centre; aIntKind picks the sheet row. aFlgOtoNasi keeps it silent.
+		/// </summary>
+		public EffectBakuhatu(Vector2 aVecPos, int aIntKind, bool aFlgBomb = false, bool aFlgOtoNasi = false)
+		{
+			FlgBomb = aFlgBomb;
+			// Position is the corner of the 64 unit tile, as the camera window in Tick expects.
+			Position = new Vector2(aVecPos.X - 32.0f, aVecPos.Y - 32.0f);
+			Sprite = Support.TiledSpriteFromFile("/Application/assets/Bakuhatu01.png", 8, 8);
+			// One row of eight tiles, played once.
+			Animation = new AnimationAction(Sprite, aIntKind * 8, aIntKind * 8 + 8, 1.0f/15.0f, 1, false, aIntKind * 8);
+			Sprite.RunAction(Animation);
+			
+			EffectBakuhatus.AddFirst(this);
+			Game.Instance.World.AddChild(this);
+			
+			if(!aFlgOtoNasi && IntBakuhatuOtoWait <= 0)
+			{
+				Support.SoundSystem.Instance.Play(rnd.Next(2) == 0 ? "BakuhatuA1_08145.WAV" : "BakuhatuB9_02030.WAV");
+				IntBakuhatuOtoWait = 5;
+			}
+		}
 		
 		//	method
 		public static void EffectBakuhatuInit()

@@ -455,14 +455,12 @@ namespace TowerAndShooting2
                             new EffectBakuhatu(new Sce.PlayStation.Core.Vector2(this.Position.X + fltAtariR, Position.Y + fltAtariR), intJ);
                         }
                     }
-                    // The bomb kill path does not return, so the code below still runs on this
-                    // removed alien this tick, including the player-shot check and a damage
-                    // animation change.
                     Die();
                     // The alien is removed from the shared list here, so no caller may be
                     // iterating EnemyAliens while this Tick runs, or the enumeration would be
                     // invalidated.
                     EnemyAliens.Remove(this);
+                    return;
                 }
                 // A new damage animation starts only when the alien is not already in one, or when
                 // the running one has finished, so repeated hits do not restart the flashing every

@@ -349,8 +349,6 @@ namespace TowerAndShooting2
 					//* 爆弾はHP-10
 					IntHP -= 10; //* 2008/07/31変更
 					
-					// Past this block the dead amoeba still falls through to the bullet check and
-					// movement in the same tick, because nothing returns here.
 					if(IntHP < 0)
 					{
 						// A shot item drops only when DropItem.DropItemHoming returns false.
@@ -374,6 +372,7 @@ namespace TowerAndShooting2
 						// Die does not remove the amoeba from the list, so the removal is done
 						// here by hand.
 						EnemyAmebaSmalls.Remove(this);
+						return;
 					}
 				
 					// ダメージアニメーション

@@ -251,9 +251,8 @@ namespace TowerAndShooting2
 							}
 
 							this.Die();
-							// After removal the tick goes on to the shot check, as this branch has
-							// no return.
 							EnemyDangans.Remove(this);
+							return;
 						}
 						if ((!Anime.ISDamage(CurrentAnimation)) || AnimationTable[CurrentAnimation].IsDefault())
 						{

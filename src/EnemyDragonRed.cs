@@ -500,12 +500,11 @@ namespace TowerAndShooting2
 							}
 						}
 
-						// After dying here the frame keeps running, so the dragon can be hit,
-						// removed and scored a second time on the same frame.
 						Die();	//***** 消滅 //*****
 
 						// リストから削除
 						EnemyDragonReds.Remove(this);
+						return;
 					}
 
 					// ダメージアニメーションチェック

@@ -412,9 +412,7 @@ namespace TowerAndShooting2
                         #region 浮遊
                         if (IntEnemyOutWait < 0)
                         {
-                            // Generator09 to Generator12 spawn EnemyTower but are capped by the
-                            // EnemyKarakuri00 count for the same index.
-                            if (EnemyKarakuri00.EnemyKarakuri00Max(index) < 1)
+                            if (EnemyTower.TowerMax(index) < 1)
                             {
                                 IntEnemyOutWait = intEnemyOutWaits[(int)this.EnemyGeneratorTyp];
                                 new EnemyTower(base.Position + new Vector2(32.0f, 36.0f),
@@ -427,7 +425,7 @@ namespace TowerAndShooting2
                         #region 浮遊
                         if (IntEnemyOutWait < 0)
                         {
-                            if (EnemyKarakuri00.EnemyKarakuri00Max(index) < 1)
+                            if (EnemyTower.TowerMax(index) < 1)
                             {
                                 IntEnemyOutWait = intEnemyOutWaits[(int)this.EnemyGeneratorTyp];
                                 new EnemyTower(base.Position + new Vector2(32.0f, 36.0f),
@@ -440,7 +438,7 @@ namespace TowerAndShooting2
                         #region 浮遊Y
                         if (IntEnemyOutWait < 0)
                         {
-                            if (EnemyKarakuri00.EnemyKarakuri00Max(index) < 1)
+                            if (EnemyTower.TowerMax(index) < 1)
                             {
                                 IntEnemyOutWait = intEnemyOutWaits[(int)this.EnemyGeneratorTyp];
                                 new EnemyTower(base.Position + new Vector2(32.0f, 36.0f),
@@ -453,7 +451,7 @@ namespace TowerAndShooting2
                         #region 浮遊
                         if (IntEnemyOutWait < 0)
                         {
-                            if (EnemyKarakuri00.EnemyKarakuri00Max(index) < 1)
+                            if (EnemyTower.TowerMax(index) < 1)
                             {
                                 IntEnemyOutWait = intEnemyOutWaits[(int)this.EnemyGeneratorTyp];
                                 new EnemyTower(base.Position + new Vector2(32.0f, 36.0f),

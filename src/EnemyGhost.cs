@@ -242,9 +242,7 @@ namespace TowerAndShooting2
 							}
 						}
 						if(FlgRedChange){
-							// The red variant is spawned at the top-left Position, not the centre.
-							// Its constructor is handed that point as given.
-							new EnemyGhostRed(Position, 99);
+							new EnemyGhostRed(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 99);
 						}
 						Die();
 						// Removing from the static list after Die keeps GhostMax and the
@@ -280,7 +278,7 @@ namespace TowerAndShooting2
 						}
 					}
 					if(FlgRedChange){
-						new EnemyGhostRed(Position, 99);
+						new EnemyGhostRed(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 99);
 					}
 					Die();
 					EnemyGhosts.Remove(this);

@@ -264,7 +264,7 @@ namespace TowerAndShooting2
 							}
 						}
 						if(FlgDeathChange){
-							new EnemyDeath(Position, 99);
+							new EnemyDeath(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 99);
 						}
 						// Die is called before removal from the list; this object is removed here,
 						// not inside the foreach loops of the static helpers, so no list is
@@ -302,7 +302,7 @@ namespace TowerAndShooting2
 							}
 						}
 						if(FlgDeathChange){
-							new EnemyDeath(Position, 99);
+							new EnemyDeath(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 99);
 						}
 						Die();
 						EnemyGhostReds.Remove(this);

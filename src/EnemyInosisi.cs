@@ -4,7 +4,7 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.UI;
-using Support;
+using static Support;
 
 
 namespace TowerAndShooting2

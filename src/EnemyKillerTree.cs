@@ -221,6 +221,7 @@ namespace TowerAndShooting2 {
 							// so later searches skip it.
 							this.Die( null, 0f );
 							EnemyKillerTrees.Remove(this);
+							return;
 						}
 						#region アニメーションとエフェクト
 						// A new damage animation starts only if none is playing or the current one

@@ -254,11 +254,9 @@ namespace TowerAndShooting2
                             new EffectBakuhatu(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), intTmp01, false, false);
                         }
                     }
-                    // Unlike the shot branch, this path does not return, so a spider killed by a
-                    // bomb still runs the damage animation, AI and registration for the rest of
-                    // this tick.
                     Die();
                     EnemySpiders.Remove(this);
+                    return;
                 }
                 // A new damage animation starts only when not already in one, or when the current
                 // one has gone back to its default state, so repeat hits do not restart it every

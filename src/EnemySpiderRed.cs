@@ -290,6 +290,7 @@ namespace TowerAndShooting2
 						// The spider must be removed from the shared list as well as killed,
 						// otherwise the nearest-spider searches and the counts keep seeing it.
 						EnemySpiderReds.Remove(this);
+						return;
 					}
 				
 				if (Anime.ISDamage(CurrentAnimation) == false

@@ -162,7 +162,7 @@ namespace TowerAndShooting2
         //上方向レーザーEnemyTama00Category.LaserUe00
         public void funcEnable(Vector2 aVecPos,        //座標
                                Vector2 aVec2Mov,       //移動量
-                               EnemyTama00.EnemyTama00Category aTamaTyp,  //弾タイプ
+                               EnemyTama00.EnemyTama00Category aTamaTyp = EnemyTama00Category.Normal00,  //弾タイプ
                                int aintLifeTime = 720, //寿命時間
                                float aFltR = 0.0f,     //角度
                                int aIntLaserLength = 0)//レーザーの長さ

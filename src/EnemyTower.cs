@@ -347,6 +347,7 @@ namespace TowerAndShooting2
                 //自殺
                 Die();
                 EnemyTowers.Remove(this);
+                return;
             }
 
             //プレイヤー爆弾判定
@@ -384,9 +385,8 @@ namespace TowerAndShooting2
 
                         //自殺
                         Die();
-                        // The bomb path does not return after Die, so the bullet check below still
-                        // runs on a tower that has just been removed.
                         EnemyTowers.Remove(this);
+                        return;
                     }
 
                     // A new damage animation only starts when the tower is not already in one, or

@@ -7,7 +7,7 @@ using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 using Sce.PlayStation.HighLevel.UI;
 using TowerAndShooting2;
-using Support;
+using static Support;
 using Color = Sce.PlayStation.Core.Graphics.Color;
 using Rectangle = Sce.PlayStation.Core.Rectangle;
 using Scene = Sce.PlayStation.HighLevel.GameEngine2D.Scene;

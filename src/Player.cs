@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
-using Support;
+using static Support;
 
 namespace TowerAndShooting2
 {

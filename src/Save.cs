@@ -56,7 +56,7 @@ namespace TowerAndShooting2
 				byte[] data = new byte[1];
 				byte[] data2 = new byte[8];
 				//保存
-				data = BitConverter.GetBytes(BytMedal00);
+				data = BitConverter.GetBytes((short)BytMedal00);
 				fs.Write(data, 0, 1);
 				data2 = BitConverter.GetBytes(LngHiScore);
 				fs.Write(data2, 0, 8);
@@ -122,9 +122,9 @@ namespace TowerAndShooting2
 				byte[] data = new byte[1];
 				byte[] data2 = new byte[4];
 				// As in AllSave, GetBytes widens the byte to 2 bytes and only the first is kept.
-				data = BitConverter.GetBytes(BytCustomizeBombCountUpMax);
+				data = BitConverter.GetBytes((short)BytCustomizeBombCountUpMax);
 				fs.Write(data, 0, 1);
-				data = BitConverter.GetBytes(BytCustomizeBombCountUp);
+				data = BitConverter.GetBytes((short)BytCustomizeBombCountUp);
 				fs.Write(data, 0, 1);
 
 				data2 = BitConverter.GetBytes(IntCustomizeHPUpMax);

@@ -68,8 +68,7 @@ namespace TowerAndShooting2
 			chrName[intNameIti] += (char)intNameEdit;
 			if(chrName[intNameIti] <= ' '){
 				chrName[intNameIti] = '~';
-			}
-			if(chrName[intNameIti] >= '~'){
+			}else if(chrName[intNameIti] >= '~'){
 				chrName[intNameIti] = ' ';
 			}
 		}

@@ -61,7 +61,7 @@ namespace TowerAndShooting2
 		/// <summary>
 		/// A type value with no case leaves list null and Add throws.
 		/// </summary>
-		public void Register(SpriteBatchTamaType type, Vector2 position, Vector2i tile, bool flip_u, float fltR)
+		public void Register(SpriteBatchTamaType type, Vector2 position, Vector2i tile, bool flip_u = false, float fltR = 0.0f)
 		{
 			//引数で指定したPointerをリストの末尾に追加する
 			List<SpriteItem> list = null;

@@ -58,6 +58,113 @@ namespace TowerAndShooting2
 		public int IntLaserUP;
 		
 		private double DblCoursolItiOmega = 0;
+		
+		/// <summary>
+		/// Runs inside Game's constructor, before Game.Instance is set, so nothing here reads it.
+		/// Positions are in the title camera's space (960x544, y up), the space vec2Touch returns.
+		/// </summary>
+		public Title()
+		{
+			TitleSprite = Support.TiledSpriteFromFile("/Application/assets/Title.png", 1, 1);
+			TitleSprite.Position = new Vector2(160.0f, 320.0f);
+			CopSprite = Support.TiledSpriteFromFile("/Application/assets/Copyright.png", 1, 1);
+			CopSprite.Position = new Vector2(288.0f, 0.0f);
+			CursorSprite = Support.TiledSpriteFromFile("/Application/assets/TitleCursor.png", 1, 1);
+			
+			HelpSprite = Support.TiledSpriteFromFile("/Application/assets/Help.png", 1, 1);
+			HelpSprite.Position = new Vector2(288.0f, 472.0f);
+			RuleSprite = Support.TiledSpriteFromFile("/Application/assets/Rule.png", 1, 1);
+			RuleSprite.Position = new Vector2(16.0f, 336.0f);
+			HelpKeySprite = Support.TiledSpriteFromFile("/Application/assets/HelpKey.png", 1, 1);
+			HelpKeySprite.Position = new Vector2(16.0f, 72.0f);
+			HelpItemSprite = Support.TiledSpriteFromFile("/Application/assets/HelpItem.png", 1, 1);
+			HelpItemSprite.Position = new Vector2(496.0f, 208.0f);
+			CreditSprite = Support.TiledSpriteFromFile("/Application/assets/Credit.png", 1, 1);
+			CreditSprite.Position = new Vector2(496.0f, 72.0f);
+			
+			// The title labels share one FontMap, built as UI builds its own; TextTerm disposes it.
+			var ttfFont = new Sce.PlayStation.Core.Imaging.Font("/Application/assets/fonts/ume-tgo5.ttf",24);
+			var map = new FontMap( ttfFont , 512) ;
+			
+			// Each label sits 40 px right of its cursor spot (the cursor is 32 px square) and 4 px
+			// up, so its touch box (Text.Length*14 wide, 40 high from Position) covers the text.
+			PressAnyKeyLabel = NewLabel("Press Any Key", map, 390.0f, 140.0f);
+			
+			// The menu cursor starts at (250, 200): columns 250 px apart, rows 50 px down.
+			string[] strMenu = {"New Game", "Continue", "Store", "Ranking", "Customize", "Help & Credit"};
+			TitleMenuLabels = new Label[strMenu.Length];
+			for(int i = 0; i < TitleMenuLabels.Length; i++)
+			{
+				TitleMenuLabels[i] = NewLabel(strMenu[i], map, 290.0f + i / 3 * 250, 204.0f - i % 3 * 50);
+			}
+			
+			// The customize cursor is at x 250, rows from y 400 down by 50; CustomizeLabel writes 2 to 4.
+			CustomizeLabels = new Label[5];
+			for(int i = 0; i < CustomizeLabels.Length; i++)
+			{
+				CustomizeLabels[i] = NewLabel("", map, 290.0f, 404.0f - i * 50);
+			}
+			CustomizeLabels[0].Text = "OK";
+			CustomizeLabels[1].Text = "Cancel";
+			PleaseDLCLabel = NewLabel("Raise the maximums with upgrades from the Store", map, 150.0f, 130.0f);
+			
+			// Below the title image, which stays shown with the ranking and the name entry.
+			RankLabels = new Label[5];
+			for(int i = 0; i < RankLabels.Length; i++)
+			{
+				RankLabels[i] = NewLabel("", map, 330.0f, 260.0f - i * 45);
+			}
+			
+			// The +/- markers are padded past "Name Edit : ", so they share its x.
+			RankInScoreLabel = NewLabel("", map, 250.0f, 250.0f);
+			RankInPlusKeyLabel = NewLabel("", map, 250.0f, 195.0f);
+			RankInEditNameLabel = NewLabel("", map, 250.0f, 165.0f);
+			RankInMinusKeyLabel = NewLabel("", map, 250.0f, 135.0f);
+			
+			AddChild(TitleSprite);
+			AddChild(CopSprite);
+			AddChild(HelpSprite);
+			AddChild(RuleSprite);
+			AddChild(HelpKeySprite);
+			AddChild(HelpItemSprite);
+			AddChild(CreditSprite);
+			AddChild(CursorSprite);
+			AddChild(PressAnyKeyLabel);
+			for(int i = 0; i < TitleMenuLabels.Length; i++)
+			{
+				AddChild(TitleMenuLabels[i]);
+			}
+			for(int i = 0; i < CustomizeLabels.Length; i++)
+			{
+				AddChild(CustomizeLabels[i]);
+			}
+			AddChild(PleaseDLCLabel);
+			for(int i = 0; i < RankLabels.Length; i++)
+			{
+				AddChild(RankLabels[i]);
+			}
+			AddChild(RankInScoreLabel);
+			AddChild(RankInPlusKeyLabel);
+			AddChild(RankInEditNameLabel);
+			AddChild(RankInMinusKeyLabel);
+			
+			// All flags are false here, so this is the press-any-key screen with the rest hidden.
+			TitleMenuVisible();
+			HelpCreditVisible();
+			CustomizeVisible();
+			RankVisivle();
+			RankInNameEditVisivle();
+			
+			CursorItiInit();
+		}
+		
+		private static Label NewLabel(string strText, FontMap map, float x, float y)
+		{
+			var label = new Label(strText, map);
+			label.Scale = new Vector2(1.0f);
+			label.Position = new Vector2(x, y);
+			return label;
+		}
 				
 		public void Init()
 		{

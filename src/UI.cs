@@ -143,6 +143,28 @@ namespace TowerAndShooting2
 
 		}
 
+		/// <summary>
+		/// Shows or hides the in-game HUD. The game-over and clear sprites and the start-button
+		/// label are left to Game.
+		/// </summary>
+		public void AllVisible(bool flgVisible)
+		{
+			BGSprite.Visible = flgVisible;
+			HPLabel.Visible = flgVisible;
+			ScoreLabel.Visible = flgVisible;
+			HiScoreLabel.Visible = flgVisible;
+			StageLabel.Visible = flgVisible;
+			for (int i = 0;i < ItemCountLabel.Length;i++)
+			{
+				ItemCountLabel[i].Visible = flgVisible;
+			}
+			for (int i = 0;i < ShotItemCountLabel.Length;i++)
+			{
+				ShotItemCountLabel[i].Visible = flgVisible;
+			}
+			ItemGetCommentLabel.Visible = flgVisible;
+		}
+
 		public void TitleMode()
 		{
 			AddChild (Title);	

@@ -1,0 +1,81 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Sce.PlayStation.Core.Environment;
+using TowerAndShooting2;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TowerAndShooting2.Tests
+{
+	/// <summary>
+	/// Runs the program as AppMain.Main does, one frame per input line (the README's format), and
+	/// keeps the screen lines the frames print.
+	/// </summary>
+	public class GameDriver
+	{
+		public readonly List<string> Screen = new List<string>();
+
+		public static void ClearSaves()
+		{
+			foreach (string name in new[] { "GameData.dat", "CutoMizeData.dat", "ScoreData.dat" })
+			{
+				File.Delete("/Documents/" + name);
+			}
+		}
+
+		/// <summary>Starts the program; save files are removed first unless kept.</summary>
+		public GameDriver(bool keepSaves = false)
+		{
+			if (!keepSaves)
+			{
+				ClearSaves();
+			}
+			Capture(() => AppMain.Initialize());
+		}
+
+		/// <summary>Runs the frames the input lines describe and returns the screen lines they printed.</summary>
+		public List<string> Run(params string[] lines)
+		{
+			int frames = 0;
+			foreach (string raw in lines)
+			{
+				string line = raw.Split('#')[0].Trim();
+				frames += line.StartsWith("*") ? int.Parse(line.Substring(1).Split(' ')[0]) : 1;
+			}
+			SystemEvents.Input = new StringReader(string.Join("\n", lines) + "\n");
+			int start = Screen.Count;
+			Capture(() =>
+			{
+				for (int i = 0; i < frames; i++)
+				{
+					SystemEvents.CheckEvents();
+					AppMain.Update();
+					AppMain.Render();
+				}
+			});
+			return Screen.Skip(start).ToList();
+		}
+
+		/// <summary>The last printed screen line.</summary>
+		public string Last => Screen.Count == 0 ? "" : Screen[Screen.Count - 1];
+
+		void Capture(Action action)
+		{
+			TextWriter old = Console.Out;
+			var writer = new StringWriter();
+			Console.SetOut(writer);
+			try
+			{
+				action();
+			}
+			finally
+			{
+				Console.SetOut(old);
+				Screen.AddRange(writer.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Select(s => s.TrimEnd('\r')));
+			}
+		}
+	}
+}
