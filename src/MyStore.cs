@@ -1,4 +1,3 @@
-using System;
 using Sce.PlayStation.Core.Services;
 using Sce.PlayStation.HighLevel.UI;
 

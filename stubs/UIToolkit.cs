@@ -1,6 +1,6 @@
 // Stand-in for the console SDK's UI toolkit (Sce.PlayStation.HighLevel.UI): UISystem, its Scene and
 // the widgets the store screen uses. Headless: Render prints the visible widgets' texts in draw order
-// as the frame's screen line, and a touch that goes down inside a visible Button fires its ButtonAction.
+// as the frame's screen line, and a touch that goes down inside a Button fires its ButtonAction.
 using System;
 using System.Collections.Generic;
 using Sce.PlayStation.Core.Graphics;
@@ -66,8 +66,6 @@ namespace Sce.PlayStation.HighLevel.UI
 		readonly List<Widget> children = new List<Widget>();
 		float x, y, width, height;
 
-		public bool Visible { get; set; } = true;
-
 		public void SetPosition(float x, float y)
 		{
 			this.x = x;
@@ -89,19 +87,16 @@ namespace Sce.PlayStation.HighLevel.UI
 
 		internal void CollectTexts(List<string> texts)
 		{
-			if (!Visible)
-				return;
-			if (ScreenText != null)
-				texts.Add(ScreenText);
+			// Quoted like the engine's Labels; blank texts show nothing.
+			if (!string.IsNullOrWhiteSpace(ScreenText))
+				texts.Add("\"" + ScreenText + "\"");
 			foreach (Widget child in children)
 				child.CollectTexts(texts);
 		}
 
-		// Topmost visible Button under the point (given in the parent's coordinates), or null.
+		// Topmost Button under the point (given in the parent's coordinates), or null.
 		internal Button ButtonAt(float px, float py)
 		{
-			if (!Visible)
-				return null;
 			for (int i = children.Count - 1; i >= 0; i--)
 			{
 				Button hit = children[i].ButtonAt(px - x, py - y);
