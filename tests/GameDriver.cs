@@ -18,21 +18,30 @@ namespace TowerAndShooting2.Tests
 	{
 		public readonly List<string> Screen = new List<string>();
 
+		/// <summary>
+		/// Leaves /Documents as on a first start. A missing file keeps Save's statics as the last
+		/// test left them, so the customize file is written as all zeros instead.
+		/// </summary>
 		public static void ClearSaves()
 		{
-			foreach (string name in new[] { "GameData.dat", "CutoMizeData.dat", "ScoreData.dat" })
-			{
-				File.Delete("/Documents/" + name);
-			}
+			File.Delete("/Documents/GameData.dat");
+			File.Delete("/Documents/ScoreData.dat");
+			File.WriteAllBytes("/Documents/CutoMizeData.dat", new byte[42]);
 		}
 
-		/// <summary>Starts the program; save files are removed first unless kept.</summary>
+		/// <summary>
+		/// Starts the program as a new process would: save files are reset first unless kept, and
+		/// what a closed process would lose (the continue point, an open store) is dropped.
+		/// </summary>
 		public GameDriver(bool keepSaves = false)
 		{
+			Directory.CreateDirectory("/Documents");
 			if (!keepSaves)
 			{
 				ClearSaves();
 			}
+			Save.IntContinueStage = 0;
+			Game.store = null;
 			Capture(() => AppMain.Initialize());
 		}
 
