@@ -45,6 +45,17 @@ namespace TowerAndShooting2.Tests
 			Capture(() => AppMain.Initialize());
 		}
 
+		/// <summary>
+		/// Starts the program, opens the title menu and starts a new game (the cursor starts on
+		/// New Game), then runs settleFrames empty frames.
+		/// </summary>
+		public static GameDriver NewGame(int settleFrames, bool keepSaves = false)
+		{
+			var game = new GameDriver(keepSaves);
+			game.Run("*3", "Start", "*3", "Enter", "*" + settleFrames);
+			return game;
+		}
+
 		/// <summary>Runs the frames the input lines describe and returns the screen lines they printed.</summary>
 		public List<string> Run(params string[] lines)
 		{

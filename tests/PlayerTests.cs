@@ -12,15 +12,6 @@ namespace TowerAndShooting2.Tests
 	/// </summary>
 	public class PlayerTests
 	{
-		static readonly string[] NewGame = { "*3", "Start", "*3", "Enter", "*5" };
-
-		static GameDriver StartNewGame()
-		{
-			var game = new GameDriver();
-			game.Run(NewGame);
-			return game;
-		}
-
 		static (float X, float Y) Camera(GameDriver game, params string[] lines)
 		{
 			Match m = Regex.Match(game.Run(lines.Append("print").ToArray()).Last(), @"camera=(-?[\d.]+),(-?[\d.]+)");
@@ -46,7 +37,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void LeftStickMovesThePlayerAndWallsStopIt()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			var start = Camera(game);
 			// 6 a frame at full tilt; the camera centre follows the body.
 			var right = Camera(game, "*10 lx=1");
@@ -65,7 +56,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void RightStickFiresAndKillsTheGhost()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			game.Run("*20 lx=1");
 			Assert.Contains("\"x999\"", game.Last);
 			var lines = game.Run("*100 rx=1");
@@ -81,7 +72,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void LAndRChangeTheWeaponAndCrossFiresTheSelectedOne()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			Assert.Equal("x999 x300 x2", Counts(game.Last));
 			// R selects the three-way shot: one press fires a fan of three and spends one.
 			game.Run("R", "", "Cross", "");
@@ -105,8 +96,7 @@ namespace TowerAndShooting2.Tests
 			byte[] customize = new byte[42];
 			customize[30] = 2;
 			File.WriteAllBytes("/Documents/CutoMizeData.dat", customize);
-			var game = new GameDriver(true);
-			game.Run(NewGame);
+			var game = GameDriver.NewGame(5, keepSaves: true);
 			Assert.Equal("x999 x300 x2 x2", Counts(game.Last));
 			game.Run("R", "", "R", "", "Cross", "*21", "Cross");
 			Assert.Equal("x999 x300 x2", Counts(game.Last));
@@ -124,7 +114,7 @@ namespace TowerAndShooting2.Tests
 		[InlineData(ShotItem.ShotItemCategory.SHoming, 7)]
 		public void PickedUpWeaponsFireTheirShapes(ShotItem.ShotItemCategory weapon, int shots)
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			// The call a shot item pickup makes; it lands in the third slot.
 			Game.Instance.Player.PlayerShotItem.ShotItemAdd(weapon, 5);
 			game.Run("R", "", "R", "", "Cross", "");
@@ -135,7 +125,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void CircleThrowsABombUntilNoneAreLeft()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			game.Run("*30 lx=1");
 			Assert.Contains("Ghost00.png", game.Last);
 			Assert.DoesNotContain("Bakuhatu01.png", game.Last);
@@ -157,7 +147,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void GhostAndItsShotsTakeHp()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			// Along row 1 (above the life item) into the ghost, then standing in its fire.
 			var lines = game.Run("*12 ly=-1", "*150 lx=1", "*400");
 			var hp = lines.Select(l => Number(l, "HP")).ToList();
@@ -174,7 +164,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void HpDrainsOneEvery121FramesButNotWhilePaused()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			int hp = Number(game.Last, "HP");
 			var lines = game.Run("*250");
 			int first = Frame(lines.First(l => Number(l, "HP") == hp - 1));
@@ -193,7 +183,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void HpZeroShowsGameOverAndStartReturnsToTitle()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(5);
 			var lines = game.Run("*12 ly=-1", "*60 lx=1", "*2600");
 			string over = lines.First(l => l.Contains("GameOver.png"));
 			Assert.Contains("\"HP 0\"", over);
@@ -216,8 +206,7 @@ namespace TowerAndShooting2.Tests
 				GameDriver.ClearSaves();
 				byte[] saved = new byte[] { 3 }.Concat(BitConverter.GetBytes(123456L)).ToArray();
 				File.WriteAllBytes("/Documents/GameData.dat", saved);
-				var game = new GameDriver(true);
-				game.Run(NewGame);
+				var game = GameDriver.NewGame(5, keepSaves: true);
 				Assert.Contains("\"HighScore 123456\"", game.Last);
 				game.Run("Start");
 				Assert.Equal("x999 x300 x2 x3", Counts(game.Last));

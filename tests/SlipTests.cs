@@ -10,17 +10,10 @@ namespace TowerAndShooting2.Tests
 	/// </summary>
 	public class SlipTests
 	{
-		static GameDriver StartNewGame()
-		{
-			var game = new GameDriver();
-			game.Run("*3", "Start", "*3", "Enter", "*3");
-			return game;
-		}
-
 		[Fact]
 		public void NameEntryStepsDownFromBangToTilde()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			Game.Instance.Player.LngScore = 5000;
 			Game.Instance.Player.IntHP = 0;
 			game.Run("*3", "Start", "*70");
@@ -36,7 +29,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void GhostSuccessorsAppearWhereTheirPredecessorWas()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			// As MapDevicesLoad places Ee and Ef, within the bombs' reach; the player's two bombs
 			// kill the ghost at once and the red ghost on the eighth bomb frame.
 			new EnemyGhost(new Vector2(328, 5956), 99, 0, true, EnemyGhost.AICategory.None);
@@ -61,7 +54,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void PausedShotItemIsDrawnOnce()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			// The map batch: terrain, the life item, the shot item, the devices.
 			string items = MapBatch(game.Last);
 			Assert.Contains("Item00.png x1, Item00.png x1, Object03.png", items);
@@ -78,7 +71,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void TowerGeneratorCountsItsOwnTowers()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			// A karakuri of the same generator number must not hold the tower back. The first
 			// tower comes within 300 frames and no second one while it lives.
 			new EnemyKarakuri00(new Vector2(864, 5664), 7, EnemyKarakuri00.AICategory.None);
@@ -108,7 +101,7 @@ namespace TowerAndShooting2.Tests
 		[InlineData("TowerInWall", "Tower02.png")]
 		public void EnemyKilledByABombIsNotDrawnThatFrame(string kind, string sheet)
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			// As MapDevicesLoad places them (centre given), 200 right of the player.
 			Vector2 at = new Vector2(328, 5956);
 			GameEntity enemy = null;

@@ -15,13 +15,6 @@ namespace TowerAndShooting2.Tests
 	/// </summary>
 	public class WorldTests
 	{
-		static GameDriver StartNewGame()
-		{
-			var game = new GameDriver();
-			game.Run("*3", "Start", "*3", "Enter", "*3");
-			return game;
-		}
-
 		/// <summary>A screen line without its frame number and camera.</summary>
 		static string Shown(string line)
 		{
@@ -75,7 +68,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void MapChecksBoundsAndPushesThePlayerOutOfACellThatCloses()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			Player player = Game.Instance.Player;
 			Rectangle body = player.RecAtari;
 			Vector2 start = player.Position;
@@ -139,7 +132,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void NeedlesComeOutAndGoInOnTheirTimersAndOnlyOutOnesHit()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			// As MapDevicesLoad places N1 (out 180, in 180), N0 (off time 0: always out) and N3
 			// (out 64, in 64, moving 3 a frame and turning at each switch), away from the player.
 			Needle.NeedlessAdd(0, false, new Vector2(640, 5696), Needle.NeedleState.OnNeedle, new Vector2(0, 0), 180, 180, 0, 0, 0, 0);
@@ -173,7 +166,7 @@ namespace TowerAndShooting2.Tests
 		[Fact]
 		public void DieTwiceStopsTheEntity()
 		{
-			var game = StartNewGame();
+			var game = GameDriver.NewGame(3);
 			Needle.NeedlessAdd(0, false, new Vector2(640, 5632), Needle.NeedleState.OnNeedle, new Vector2(-3, 0), 64, 64, 0, 0, 0, 0);
 			Needle needle = Needle.Needles.First.Value;
 			game.Run("*5");
