@@ -22,8 +22,6 @@ namespace Sce.PlayStation.Core
 		public static Vector2 operator * (Vector2 a, float f) { return new Vector2 (a.X * f, a.Y * f); }
 		public static Vector2 operator * (float f, Vector2 a) { return new Vector2 (a.X * f, a.Y * f); }
 		public static Vector2 operator / (Vector2 a, float f) { return new Vector2 (a.X / f, a.Y / f); }
-
-		public override string ToString () { return "(" + X + "," + Y + ")"; }
 	}
 
 	public struct Rectangle

@@ -512,7 +512,7 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D
 		{
 			Items.Clear ();
 			CurrentScene.DrawHierarchy ();
-			StubScreen.Show (Items, null);
+			StubScreen.Show (Items);
 		}
 
 		public void PostSwap ()

@@ -18,10 +18,10 @@ namespace Sce.PlayStation.Core.Graphics
 		}
 
 		/// <summary>
-		/// Shows one frame: items are what it shows in draw order; camera is the camera centre text
-		/// (the engine scene's when null), added only when the frame's input line asked to "print".
+		/// Shows one frame: items are what it shows in draw order. The engine scene's camera centre
+		/// is added only when the frame's input line asked to "print".
 		/// </summary>
-		public static void Show (List<string> items, string camera)
+		public static void Show (List<string> items)
 		{
 			string line = string.Join (", ", items);
 			bool print = SystemEvents.Current.Print;
@@ -30,11 +30,8 @@ namespace Sce.PlayStation.Core.Graphics
 			last = line;
 			string text = "frame " + SystemEvents.FrameNumber + ": " + line;
 			if (print) {
-				if (camera == null && Director.Instance != null && Director.Instance.CurrentScene != null) {
-					var c = Director.Instance.CurrentScene.Camera.Center;
-					camera = c.X.ToString (CultureInfo.InvariantCulture) + "," + c.Y.ToString (CultureInfo.InvariantCulture);
-				}
-				text += " camera=" + camera;
+				var c = Director.Instance.CurrentScene.Camera.Center;
+				text += " camera=" + c.X.ToString (CultureInfo.InvariantCulture) + "," + c.Y.ToString (CultureInfo.InvariantCulture);
 			}
 			Console.WriteLine (text);
 		}

@@ -1,5 +1,5 @@
 // Stands in for the SDK samples' helper class Support: sprite loading, sound and music players,
-// the texture tile map store, animation-name conversion and the tile animation action.
+// the texture tile map store, the animation-name converter and the tile animation action.
 using System.Collections.Generic;
 using Sce.PlayStation.Core.Audio;
 using Sce.PlayStation.Core.Graphics;
@@ -82,52 +82,9 @@ public class Support
 	{
 	}
 
-	/// <summary>Maps facing animation names (Up/Down/Left/Right + Idle/Walk/Attack/Damage).</summary>
+	// Named by a using alias in EnemyGhost.cs; the project's own Anime class is what its calls reach.
 	public class AnimeConverter
 	{
-		static string Facing (string name)
-		{
-			foreach (var f in new[] { "Right", "Left", "Down", "Up" })
-				if (name == f + "Idle" || name == f + "Walk" || name == f + "Attack" || name == f + "Damage")
-					return f;
-			return null;
-		}
-
-		public static string IdleAnime (string name)
-		{
-			return name.EndsWith ("Walk") && Facing (name) != null ? Facing (name) + "Idle" : name;
-		}
-
-		// Walking left/right while not moving vertically, else up/down by the sign of the motion.
-		public static string MovAnime (string name, float x, float y)
-		{
-			if ((int)x < 0 && (int)y == 0)
-				return "RightWalk";
-			if ((int)x > 0 && (int)y == 0)
-				return "LeftWalk";
-			if ((int)y < 0)
-				return "DownWalk";
-			if ((int)y > 0)
-				return "UpWalk";
-			return name;
-		}
-
-		public static string AttackAnime (string name)
-		{
-			var f = Facing (name);
-			return f != null && !name.EndsWith ("Damage") ? f + "Attack" : name;
-		}
-
-		public static string DamageAnime (string name)
-		{
-			var f = Facing (name);
-			return f != null ? f + "Damage" : name;
-		}
-
-		public static bool ISDamage (string name)
-		{
-			return name == "Damage" || (Facing (name) != null && name.EndsWith ("Damage"));
-		}
 	}
 
 	/// <summary>

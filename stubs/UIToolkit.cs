@@ -43,7 +43,7 @@ namespace Sce.PlayStation.HighLevel.UI
 			var texts = new List<string>();
 			if (currentScene != null)
 				currentScene.RootWidget.CollectTexts(texts);
-			StubScreen.Show(texts, null);
+			StubScreen.Show(texts);
 		}
 	}
 
