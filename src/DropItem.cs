@@ -147,7 +147,7 @@ namespace TowerAndShooting2
 		public override void Tick (float dt)
 		{
 			// While paused, an item in view is only drawn, and the return skips movement, pickup
-			// and base.Tick; one out of view falls through and keeps updating.
+			// and base.Tick for every item, in view or not.
 			if (Game.Instance.FlgPause == true) {
 
 				Camera2D cameraobj = (Camera2D)Director.Instance.CurrentScene.Camera;
@@ -158,8 +158,8 @@ namespace TowerAndShooting2
 				    cameraobj.Center.Y - 400 < Position.Y && cameraobj.Center.Y + 300 > Position.Y) {
 					//描画を登録しちゃう(*´ω｀*)
 					Game.Instance.SpriteBatchMap.Register (SpriteBatchMapType.DropItem, Position, Item.vecItemImg [(byte)ItemTyp], false);
-					return;
 				}
+				return;
 			}
 
 			//FlgHomingがTRUEやったら

@@ -240,8 +240,8 @@ namespace TowerAndShooting2
 				    cameraobj.Center.Y - 400 < Position.Y && cameraobj.Center.Y + 300 > Position.Y) {
 					//描画を登録しちゃう(*´ω｀*)
 					Game.Instance.SpriteBatchMap.Register (SpriteBatchMapType.DropShotItem, Position, ShotItem.vecShotItemImg [(int)ItemTyp], false);
-					return;
 				}
+				return;
 			}
 
 			//FlgHomingがTRUEやったら

@@ -84,8 +84,8 @@ namespace TowerAndShooting2
 		
 		public override void Tick(float dt)
 		{
-			// While paused and visible, the effect registers with the shared sprite batch here as
-			// well as below, so it can be registered twice in one frame.
+			// While paused and visible, the effect registers with the shared sprite batch here and
+			// not below.
 			if(Game.Instance.FlgPause && this.Visible)
 			{
 				Camera2D camera = (Camera2D)Director.Instance.CurrentScene.Camera;
@@ -124,7 +124,7 @@ namespace TowerAndShooting2
 			{
 				Die();
 			}
-			else if (this.Visible)
+			else if (this.Visible && !Game.Instance.FlgPause)
 			{
 				Camera2D camera = (Camera2D)Director.Instance.CurrentScene.Camera;
 				if( camera.Center.X-600.0f < Position.X && camera.Center.X+500.0f > Position.X

@@ -115,7 +115,7 @@ namespace TowerAndShooting2
                 IntHP = 0;
                 MiniMap();
                 ItemDraw();
-                if (!AnimationTable["Dead"].IsDefault())
+                if (CurrentAnimation != "Dead")
                 {
                     SetAnimation("Dead");
                 }

@@ -298,7 +298,7 @@ namespace TowerAndShooting2
 			var aPadData = GamePad.GetData(0);
 			if (aFlgCountUp)
 			{
-				if ((MaeData.AnalogLeftY > -0.9f) && (aPadData.AnalogLeftY <= -0.9f))
+				if (aPadData.AnalogLeftY <= -0.9f)
 				{
 					IntMenuSelectAnalogUpCount++;
 					if (IntMenuSelectAnalogUpCount > 35)
@@ -350,7 +350,7 @@ namespace TowerAndShooting2
 			var aPadData = GamePad.GetData(0);
 			if (aFlgCountUp)
 			{
-				if ((MaeData.AnalogLeftY < 0.9f) && (aPadData.AnalogLeftY >= 0.9f))
+				if (aPadData.AnalogLeftY >= 0.9f)
 				{
 					IntMenuSelectAnalogDownCount++;
 					if (IntMenuSelectAnalogDownCount > 35)
@@ -382,7 +382,7 @@ namespace TowerAndShooting2
 				return true;
 			}
 			var aPadData = GamePad.GetData(0);
-			if ((MaeData.AnalogLeftX < -0.9f) && (aPadData.AnalogLeftX >= -0.9f))
+			if ((MaeData.AnalogLeftX > -0.9f) && (aPadData.AnalogLeftX <= -0.9f))
 			{
 				return true;
 			}
@@ -396,7 +396,7 @@ namespace TowerAndShooting2
 				return true;
 			}
 			var aPadData = GamePad.GetData(0);
-			if ((MaeData.AnalogLeftX > 0.9f) && (aPadData.AnalogLeftX <= 0.9f))
+			if ((MaeData.AnalogLeftX < 0.9f) && (aPadData.AnalogLeftX >= 0.9f))
 			{
 				return true;
 			}

@@ -129,7 +129,7 @@ namespace TowerAndShooting2
                     {
                         // Children must be spawned before Die so they take the position at the
                         // moment of the hit.
-                        if (tama.TamaTyp == PlayerTamaCategory.Cluster00) tama.ClusterChild00Syutugen(tama.Position);//クラスター00のみ、子玉射出
+                        if (tama.TamaTyp == PlayerTamaCategory.Cluster00) tama.ClusterChild00Syutugen(new Vector2(tama.Position.X + tama.fltAtariR, tama.Position.Y + tama.fltAtariR));//クラスター00のみ、子玉射出
                         tama.Die();//当たったらたまは消える
                         PlayerTamas.Remove(tama);
                         new EffectBakuhatu(new Vector2(tama.Position.X + tama.fltAtariR, tama.Position.Y + tama.fltAtariR),6,false);//当たっていたら爆発
@@ -360,16 +360,17 @@ namespace TowerAndShooting2
             Game.Instance.World.AddChild(this);
         }
         /// <summary>
-        /// Returns the index of the nearest point. Ties keep the lower index. An empty array throws
+        /// Returns the index of the nearest point. Ties keep the lower index. A (0,0) entry is the
+        /// searches' none-found value and is never nearer than a real one. An empty array throws
         /// at vecAra[0].
         /// </summary>
         private int int1banTikaiKyori(Vector2[] vecAra, Vector2 aPos)
         {
             int intTikai = 0;
-            float fltKyori = Kyori(aPos ,vecAra[0]);
+            float fltKyori = (vecAra[0].X == 0 && vecAra[0].Y == 0) ? float.MaxValue : Kyori(aPos ,vecAra[0]);
             for (int i = 1; i < vecAra.Length; i++)
             {
-                float fltKyoritikai = Kyori(aPos, vecAra[i]);
+                float fltKyoritikai = (vecAra[i].X == 0 && vecAra[i].Y == 0) ? float.MaxValue : Kyori(aPos, vecAra[i]);
 
                 if (fltKyori > fltKyoritikai)
                 {
@@ -619,7 +620,7 @@ namespace TowerAndShooting2
                         if (Map.MapChk(new Rectangle(0, 0, 16, 16), new Vector2(Position.X + fltAtariR, Position.Y - fltAtariR)) == false)
                         {
                             // A cluster also bursts when it leaves the map, not only on a hit.
-                            if (TamaTyp == PlayerTamaCategory.Cluster00) ClusterChild00Syutugen(Position);//クラスター00のみ、子玉射出
+                            if (TamaTyp == PlayerTamaCategory.Cluster00) ClusterChild00Syutugen(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR));//クラスター00のみ、子玉射出
                             Die();//たまは消える
                             PlayerTamas.Remove(this);
                             return;

@@ -164,12 +164,21 @@ namespace TowerAndShooting2
 						&&	(Camera2D.Center.Y + 300.0f > this.Position.Y)
 						)
 					{
+						// A (0,0) entry in the table means this state has no sprite, as below.
 						if(FlgSwitchAB[intSwitchFlgABIndex] == false)
 						{
+							if(vecSwitchAImg[(int)SwitchTyp].X == 0 && vecSwitchAImg[(int)SwitchTyp].Y == 0)
+							{
+								return;
+							}
 							Game.Instance.SpriteBatchMap.Register(SpriteBatchMapType.MapDevice, this.Position, vecSwitchAImg[(int)SwitchTyp], FlipU);
 						}
 						else
 						{
+							if(vecSwitchBImg[(int)SwitchTyp].X == 0 && vecSwitchBImg[(int)SwitchTyp].Y == 0)
+							{
+								return;
+							}
 							Game.Instance.SpriteBatchMap.Register(SpriteBatchMapType.MapDevice, this.Position, vecSwitchBImg[(int)SwitchTyp], FlipU);
 						}
 					}

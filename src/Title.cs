@@ -174,12 +174,12 @@ namespace TowerAndShooting2
 		
 		private void subCoursolIti()
 		{
-			// The phase grows by 0.5 each tick and wraps to 0 once it passes 360, so a full pass
-			// takes 721 ticks. The value goes to FMath.Sin unchanged.
+			// The phase grows by 0.5 radians each tick and wraps by a full turn once it passes 2π.
+			// The value goes to FMath.Sin unchanged.
 			DblCoursolItiOmega = DblCoursolItiOmega + 0.5;
-			if(DblCoursolItiOmega > 360)
+			if(DblCoursolItiOmega > 2 * Math.PI)
 			{
-				DblCoursolItiOmega = 0;
+				DblCoursolItiOmega -= 2 * Math.PI;
 			}
 		}
 		

@@ -189,6 +189,8 @@ namespace TowerAndShooting2.Tests
 			Assert.Contains("\"HP 0\"", over);
 			Assert.Contains("\"HP 0\"", game.Last);
 			Assert.Contains("GameOver.png", game.Last);
+			// Dead starts once and plays out its half second.
+			Assert.True(Game.Instance.Player.AnimationTable["Dead"].IsDefault());
 			game.Run("Start", "*3");
 			Assert.Contains("Title.png", game.Last);
 			Assert.DoesNotContain("GameOver.png", game.Last);

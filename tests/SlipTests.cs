@@ -62,6 +62,18 @@ namespace TowerAndShooting2.Tests
 			Assert.Equal(items, MapBatch(game.Last));
 		}
 
+		[Fact]
+		public void PausedHomingItemOutOfViewStaysPut()
+		{
+			var game = GameDriver.NewGame(3);
+			game.Run("Start");
+			// Over 500 right of the camera centre, so not drawn while paused.
+			var item = new DropShotItem(new Vector2(900, 5956), ShotItem.ShotItemCategory.Homing00, true);
+			Vector2 at = item.Position;
+			game.Run("*10");
+			Assert.Equal(at, item.Position);
+		}
+
 		static string MapBatch(string line)
 		{
 			int start = line.IndexOf(": ") + 2;

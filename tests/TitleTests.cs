@@ -32,6 +32,17 @@ namespace TowerAndShooting2.Tests
 			Assert.Contains(Menu, game.Last);
 		}
 
+		[Theory]
+		[InlineData("lx=-1")]
+		[InlineData("lx=1")]
+		public void StickSidewaysMovesTheCursorOnThePush(string stick)
+		{
+			// Either way the two columns wrap to Ranking, before the stick is let go.
+			var game = new GameDriver();
+			game.Run("*3", "Start", "*3", stick, stick + " Enter");
+			Assert.Contains("\"1 :    10000 : AAAAA\"", game.Last);
+		}
+
 		[Fact]
 		public void MenuCursorWrapsBothWays()
 		{
