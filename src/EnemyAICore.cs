@@ -1278,6 +1278,10 @@ namespace TowerAndShooting2
 			this.SctEnemyAI[0].OpeAttack = OperationTypeAttack.None;
 			this.SctEnemyAI[0].OpeMov = OperationTypeMov.NotMov;
 
+			this.SctEnemyAI[1].pintLoopCount = 0;
+			this.SctEnemyAI[1].OpeAttack = OperationTypeAttack.None;
+			this.SctEnemyAI[1].OpeMov = OperationTypeMov.NotMov;
+
 			this.SctEnemyAI[2].pintLoopCount = 5;
 			this.SctEnemyAI[2].OpeAttack = OperationTypeAttack.None;
 			this.SctEnemyAI[2].OpeMov = OperationTypeMov.NotMov;

@@ -551,10 +551,10 @@ namespace TowerAndShooting2
 
                 if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
                 {
-                    // Approach and retreat move 2 units per tick and pass through blocked tiles,
-                    // since they set Position directly without MovChk.
+                    // Approach and retreat move 2 units per tick through MovChk, so map walls
+                    // stop them.
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(fltAtan2) * 2f, Sce.PlayStation.Core.FMath.Cos(fltAtan2) * 2f);
-                    Position = new Sce.PlayStation.Core.Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                    MovChk(vecMov.X, vecMov.Y);
                     string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
                     if (strAnime != CurrentAnimation)
                     {
@@ -564,7 +564,7 @@ namespace TowerAndShooting2
                 else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
                 {
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(fltAtan2) * -2f, Sce.PlayStation.Core.FMath.Cos(fltAtan2) * -2f);
-                    Position = new Sce.PlayStation.Core.Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                    MovChk(vecMov.X, vecMov.Y);
                     string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
                     if (strAnime != CurrentAnimation)
                     {
@@ -574,9 +574,9 @@ namespace TowerAndShooting2
                 else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
                 {
                     // PlayerRight sidesteps at 90 degrees to the player direction at speed 2,
-                    // again without checking blocked tiles.
+                    // again through MovChk.
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(fltAtan2+(Sce.PlayStation.Core.FMath.PI/2.0f)) * -2f, Sce.PlayStation.Core.FMath.Cos(fltAtan2 + (Sce.PlayStation.Core.FMath.PI / 2.0f)) * -2f);
-                    Position = new Sce.PlayStation.Core.Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                    MovChk(vecMov.X, vecMov.Y);
                     string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
                     if (strAnime != CurrentAnimation)
                     {
@@ -585,8 +585,8 @@ namespace TowerAndShooting2
                 }
                 else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
                 {
-                    // PlayerLeft sidesteps at speed 6 in the other perpendicular direction and,
-                    // unlike the speed 2 branches, goes through MovChk so map walls stop it.
+                    // PlayerLeft sidesteps at speed 6 in the other perpendicular direction, also
+                    // through MovChk so map walls stop it.
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(fltAtan2 - (Sce.PlayStation.Core.FMath.PI / 2.0f)) * -6f, Sce.PlayStation.Core.FMath.Cos(fltAtan2 - (Sce.PlayStation.Core.FMath.PI / 2.0f)) * -6f);
                     float fltMovX = vecMov.X;
                     float fltMovZ = vecMov.Y;
@@ -692,13 +692,12 @@ namespace TowerAndShooting2
             // one step per tick.
             if (enemyAI.IsClear())
             {
-                // With no other alien within 1000, this returns (0,0), so the crowding test
-                // measures distance to the origin instead.
+                // With no other alien within 1000, this returns (0,0), which is no neighbour.
                 Sce.PlayStation.Core.Vector2 vecEnemyPos = EnemyAlienJibunIgaide1banTikai(this);
                 int intPlayerKyori = (int)Game.Instance.Player.PlayerKyori(Position);
                 // Crowding is checked first: if another alien is closer than 32, it takes the
                 // EnemyAISeiton00 plan before any player-based choice.
-                if (EnemyAlienKyori(vecEnemyPos) < ((fltAtariR * 1)))
+                if ((vecEnemyPos.X != 0 || vecEnemyPos.Y != 0) && EnemyAlienKyori(vecEnemyPos) < ((fltAtariR * 1)))
                 {
                     enemyAI.EnemyAISeiton00();
                 }

@@ -525,8 +525,8 @@ namespace TowerAndShooting2
 					Vector2 vecAmebaR = EnemyAmebaJibunIgaide1banTikai(this);
 					// If this blob overlaps its nearest neighbour, it first runs the separating
 					// pattern. If not, it uses the long-distance pattern beyond 400 from the
-					// player, and the diagonal circling pattern otherwise.
-					if(EnemyAmebaKyori(vecAmebaR) < fltAtariR*1.0f) {
+					// player, and the diagonal circling pattern otherwise. (0,0) means none found.
+					if((vecAmebaR.X != 0 || vecAmebaR.Y != 0) && EnemyAmebaKyori(vecAmebaR) < fltAtariR*1.0f) {
 						enemyAI.EnemyAISeiton01();
 					} else if(Game.Instance.Player.PlayerKyori(Position) > 400f) {
 						enemyAI.EnemyAITokusin01();

@@ -623,13 +623,12 @@ namespace TowerAndShooting2
 				// 敵との当たり判定
 				if(enemyAI.IsClear())
 				{
-					// With no other amoeba present this returns (0,0), so the distance is measured
-					// to the origin.
+					// With no other amoeba present this returns (0,0), which is no neighbour.
 					Vector2 vec2Tikai = EnemyAmebaSmallJibunIgaide1banTikai(this);
 					float fltTikai = EnemyAmebaSmallKyori(vec2Tikai);
 					
 					// 近い場合逃げる
-					if(fltTikai < fltAtariR*1)
+					if((vec2Tikai.X != 0 || vec2Tikai.Y != 0) && fltTikai < fltAtariR*1)
 					{
 						enemyAI.EnemyAISeiton01();
 					}

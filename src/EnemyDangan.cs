@@ -385,11 +385,11 @@ namespace TowerAndShooting2
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
 							{
 								Vector2 vecTmp;
-								// Speed 1 becomes 0 after the cast to int in MovChk unless a
-								// component is exactly 1, so this move seldom changes Position.
+								// At speed 1 the cast to int in MovChk would drop both parts of
+								// a slanting step, so each part is rounded to a whole pixel first.
 								vecTmp = new Vector2(FMath.Sin(fltseekangle) * 1,FMath.Cos(fltseekangle) * 1);
-								float fltMovX = vecTmp.X;
-								float fltMovY = vecTmp.Y;
+								float fltMovX = (float)System.Math.Round(vecTmp.X);
+								float fltMovY = (float)System.Math.Round(vecTmp.Y);
 								MovChk(fltMovX,fltMovY);
 								
 								string strMov0;

@@ -514,8 +514,7 @@ namespace TowerAndShooting2
 				Vector2 vec = new Vector2(FMath.Sin(aflt) * 6.0f, FMath.Cos(aflt) * 6.0f);
 				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
 
-				// Only moves that call DragonChildMov advance the trailing segments; while the
-				// head backs away the segments keep their places.
+				// Every move of the head calls DragonChildMov, so the trailing segments follow.
 				DragonChildMov(vec);
 
 				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
@@ -529,6 +528,8 @@ namespace TowerAndShooting2
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
 				Vector2 vec = new Vector2(FMath.Sin(aflt) * -6.0f, FMath.Cos(aflt) * -6.0f);
 				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+
+				DragonChildMov(vec);
 
 				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
 				if (NextAnime != CurrentAnimation)

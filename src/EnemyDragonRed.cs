@@ -680,6 +680,8 @@ namespace TowerAndShooting2
 				vecAi = new Vector2( FMath.Sin( fltRad ) * -6 ,FMath.Cos( fltRad ) * -6 );
 				Position = new Vector2( Position.X +vecAi.X ,Position.Y +vecAi.Y );		// 移動先の計算
 
+				DragonRedChildMov( vecAi );
+
 				strAction = Anime.MovAnime( CurrentAnimation, vecAi.X, vecAi.Y );
 				// 移動アニメーション登録
 				if( strAction != CurrentAnimation )

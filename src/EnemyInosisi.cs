@@ -568,11 +568,11 @@ namespace TowerAndShooting2
 				// Otherwise the pick depends on whether the player is farther than 180.
 				if(this.enemyAI.IsClear() == true)
 				{
-					// If no other enemy lies within 1000, this returns (0,0). The overlap test
-					// then measures against the origin.
+					// If no other enemy lies within 1000, this returns (0,0), which is no
+					// neighbour.
 					Vector2 vecPos1ban = EnemyInosisiJibunIgaide1banTikai(this);
 
-					if(EnemyInosisiKyori(vecPos1ban) < this.fltAtariR * 1.0f)
+					if((vecPos1ban.X != 0 || vecPos1ban.Y != 0) && EnemyInosisiKyori(vecPos1ban) < this.fltAtariR * 1.0f)
 					{
 						this.enemyAI.EnemyAISeiton00();
 					}

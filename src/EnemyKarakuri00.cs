@@ -380,10 +380,10 @@ namespace TowerAndShooting2
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.Tyokusin)
 					{
-						// At length 1, MovChk moves only along an axis whose component is exactly
-						// 1 or more. A diagonal direction therefore makes no progress.
+						// At length 1, MovChk would drop both parts of a diagonal step, so each
+						// part is rounded to a whole pixel first.
 						Vector2 vecTT = new Vector2(FMath.Sin(fltPR)*1f,FMath.Cos(fltPR)*1f);
-						float x = vecTT.X;float y = vecTT.Y;
+						float x = (float)System.Math.Round(vecTT.X);float y = (float)System.Math.Round(vecTT.Y);
 						MovChk(x,y);
 						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}

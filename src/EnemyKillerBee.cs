@@ -372,11 +372,11 @@ namespace TowerAndShooting2
                     {
                         if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
                         {
-                            // This is a unit-length vector, so after MovChk truncates it, each
-                            // axis step is at most 1 pixel.
+                            // This is a unit-length vector. MovChk drops fractions, so each part
+                            // is rounded to a whole pixel first and a slanting heading still moves.
                             Vector2 lvecMov=new Vector2(FMath.Sin(fltPlayerAtan2), FMath.Cos(fltPlayerAtan2));
-                            float lfltMovX=lvecMov.X;
-                            float lfltMovY=lvecMov.Y;
+                            float lfltMovX=(float)System.Math.Round(lvecMov.X);
+                            float lfltMovY=(float)System.Math.Round(lvecMov.Y);
                             MovChk(lfltMovX,lfltMovY);
                             
                             string lstrAnimeNew=Anime.MovAnime(CurrentAnimation,lvecMov.X,lvecMov.Y);

@@ -314,11 +314,11 @@ namespace TowerAndShooting2 {
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.playerR){
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.Tyokusin){
-							// At speed 1 each part is usually below 1, so MovChk moves an axis
-							// only when sin or cos is exactly ±1.
+							// At speed 1 each part is usually below 1, which MovChk would drop, so
+							// each part is rounded to a whole pixel first.
 							Vector2 vecKyori = new Vector2(FMath.Sin(R) * (float)1, FMath.Cos(R) * (float)1);
-							float movx = vecKyori.X;
-							float movy = vecKyori.Y;
+							float movx = (float)System.Math.Round(vecKyori.X);
+							float movy = (float)System.Math.Round(vecKyori.Y);
 							MovChk(movx,movy);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);

@@ -433,8 +433,8 @@ namespace TowerAndShooting2
                     //近くの敵
                     Vector2 vecRobot = EnemyRobotJibunIgaide1banTikai(this);
                     // The nearest-other search returns (0,0) when no other robot is within 1000,
-                    // so a lone robot near the origin may still take the spread-out branch.
-                    if (EnemyRobotKyori(vecRobot) < fltAtariR * 1.0f)
+                    // which is no neighbour.
+                    if ((vecRobot.X != 0 || vecRobot.Y != 0) && EnemyRobotKyori(vecRobot) < fltAtariR * 1.0f)
                     {
                         enemyAI.EnemyAISeiton00();
                     }

@@ -491,10 +491,9 @@ namespace TowerAndShooting2
                 if (enemyAI.IsClear())
                 {
 
-                    // If this is the only spider, this returns (0,0), so the distance test is
-                    // against the origin.
+                    // If this is the only spider, this returns (0,0), which is no neighbour.
                     Vector2 vecTmp00 = EnemySpiderJibunIgaide1banTikai(this);
-                    if (EnemySpiderKyori(vecTmp00) < fltAtariR * 1
+                    if ((vecTmp00.X != 0 || vecTmp00.Y != 0) && EnemySpiderKyori(vecTmp00) < fltAtariR * 1
                         )
                     {
                         enemyAI.EnemyAISeiton00();

@@ -508,13 +508,13 @@ namespace TowerAndShooting2
 				
 				if (enemyAI.IsClear() == true)
 				{
-					// If no other spider is closer than 1000, this returns (0,0), and the distance
-					// below is then measured to the origin.
+					// If no other spider is closer than 1000, this returns (0,0), which is no
+					// neighbour.
 					Vector2 vecWk = EnemySpiderRedJibunIgaide1banTikai(this);
 					// When another spider's top-left corner lies within fltAtariR (32) of this
 					// one, the separation pattern is chosen. Otherwise the pattern depends on the
 					// player's distance, with 250 as the boundary.
-					if (EnemySpiderRedKyori(vecWk) < fltAtariR * 1.0f)
+					if ((vecWk.X != 0 || vecWk.Y != 0) && EnemySpiderRedKyori(vecWk) < fltAtariR * 1.0f)
 					{
 						enemyAI.EnemyAISeiton00();
 					}

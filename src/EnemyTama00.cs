@@ -247,9 +247,8 @@ namespace TowerAndShooting2
             {
                 if (sctEnemyTama[iLpc].Enable)
                 {
-                    // While paused, bullets near the camera are only drawn and skip everything
-                    // else, so they freeze in place. Bullets outside that area are not skipped and
-                    // keep moving during the pause.
+                    // While paused, bullets near the camera are only drawn, and every bullet skips
+                    // everything else, so they all freeze in place.
                     if (Game.Instance.FlgPause && sctEnemyTama[iLpc].Enable)
                     {
                         gameEngine2D.Base.Camera2D cmaReal = (gameEngine2D.Base.Camera2D)((gameEngine2D.Node)gameEngine2D.Director.Instance.CurrentScene).Camera;
@@ -263,8 +262,8 @@ namespace TowerAndShooting2
                                                                    sctEnemyTama[iLpc].vec2Pos,
                                                                    vecEnemyTama00Img[(int)sctEnemyTama[iLpc].TamaTyp],
                                                                    false, sctEnemyTama[iLpc].fltR);
-                            continue;
                         }
+                        continue;
                     }
                     if (sctEnemyTama[iLpc].Enable)
                     {
