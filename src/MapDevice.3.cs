@@ -128,9 +128,9 @@ namespace TowerAndShooting2
                         if (Game.Instance.Player.PlayerKyori(Position + new Vector2(fltAtariR, fltAtariR)) < fltAtariR + Game.Instance.Player.fltDeviceAtariR)
                         {
                             IntStepAtariTime++;
-                            // The player must stay on the pad for more than 20 ticks in a row;
-                            // leaving it resets the count below.
-                            if (IntStepAtariTime > 20)
+                            // The player must stay on the pad for more than 20 ticks in a row,
+                            // alive; leaving it resets the count below.
+                            if (IntStepAtariTime > 20 && Game.Instance.Player.IntHP > 0)
                             {
                                 Support.MusicSystem.Instance.StopAll();//停止
                                 Support.SoundSystem.Instance.Play("StepA1_16261.WAV");

@@ -109,10 +109,12 @@ namespace TowerAndShooting2
                 return;
             }
             // At 0 HP or below, HP is pinned to 0 and the Dead animation starts once. The cursor
-            // and barrier are hidden and nothing else runs.
+            // and barrier are hidden; the best score and a running bomb keep up, nothing else runs.
             if (IntHP <= 0)
             {
                 IntHP = 0;
+                Game.Instance.ScoreRankingNode.HighScore();
+                PlayerItem.ItemKouka();
                 MiniMap();
                 ItemDraw();
                 if (CurrentAnimation != "Dead")
@@ -124,9 +126,10 @@ namespace TowerAndShooting2
                 return;
             }
             // On stage 17 the player draws only the marker and bar, so it cannot move, shoot or
-            // lose HP.
+            // lose HP. The best score still takes the clear's points.
             if (17 == Game.Instance.IntStage)
             {
+                Game.Instance.ScoreRankingNode.HighScore();
                 MiniMap();
                 ItemDraw();
                 return;

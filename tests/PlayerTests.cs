@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
+using Sce.PlayStation.Core;
 using Xunit;
 
 namespace TowerAndShooting2.Tests
@@ -142,6 +143,19 @@ namespace TowerAndShooting2.Tests
 			Assert.Equal("x999 x300", Counts(game.Last));
 			var lines = game.Run("Circle", "*10");
 			Assert.DoesNotContain(lines, l => l.Contains("Bakuhatu01.png"));
+		}
+
+		[Fact]
+		public void BombRunsOutAfterDeath()
+		{
+			var game = GameDriver.NewGame(5);
+			game.Run("Circle");
+			Game.Instance.Player.IntHP = 0;
+			game.Run("*10");
+			// A ghost that comes near the body afterwards lives.
+			var ghost = new EnemyGhost(new Vector2(328, 5956), 99, 0, true, EnemyGhost.AICategory.None);
+			game.Run("*5");
+			Assert.True(ghost.IsRunning);
 		}
 
 		[Fact]

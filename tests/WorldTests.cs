@@ -40,6 +40,9 @@ namespace TowerAndShooting2.Tests
 			Assert.Equal(17, parts.Count);
 
 			var game = new GameDriver();
+			// Below this walk's final score, so the best score must take the clear's points.
+			long high = ScoreRanking.LngHighScore;
+			ScoreRanking.LngHighScore = 0;
 			game.Run(parts[0].ToArray());
 			Assert.Contains("\"Stage 1\"", game.Last);
 			Assert.Contains("block02.png", game.Last);
@@ -63,6 +66,20 @@ namespace TowerAndShooting2.Tests
 				Assert.Contains("block02.png", game.Last);
 			}
 			Assert.Contains("GameClear00.png", game.Last);
+			Assert.Equal(Game.Instance.Player.LngScore, ScoreRanking.LngHighScore);
+			ScoreRanking.LngHighScore = high;
+		}
+
+		[Fact]
+		public void StepPadTakesNoDeadPlayerOn()
+		{
+			// The stage 1 walk of tests/data/world-full-run.txt, stopped on the pad before its 21st tick.
+			var game = GameDriver.NewGame(5);
+			game.Run("*42 lx=1", "lx=0.716667", "*10 ly=1", "ly=0.716667", "*74 lx=1", "lx=0.716667", "*32 ly=1");
+			Game.Instance.Player.IntHP = 0;
+			game.Run("*60");
+			Assert.Contains("GameOver.png", game.Last);
+			Assert.Contains("\"Stage 1\"", game.Last);
 		}
 
 		[Fact]
