@@ -361,14 +361,13 @@ namespace TowerAndShooting2
         }
         /// <summary>
         /// Returns the index of the nearest point. Ties keep the lower index. A (0,0) entry is the
-        /// searches' none-found value and is never nearer than a real one. An empty array throws
-        /// at vecAra[0].
+        /// searches' none-found value and is never nearer than a real one; with no real one, 0.
         /// </summary>
         private int int1banTikaiKyori(Vector2[] vecAra, Vector2 aPos)
         {
             int intTikai = 0;
-            float fltKyori = (vecAra[0].X == 0 && vecAra[0].Y == 0) ? float.MaxValue : Kyori(aPos ,vecAra[0]);
-            for (int i = 1; i < vecAra.Length; i++)
+            float fltKyori = float.MaxValue;
+            for (int i = 0; i < vecAra.Length; i++)
             {
                 float fltKyoritikai = (vecAra[i].X == 0 && vecAra[i].Y == 0) ? float.MaxValue : Kyori(aPos, vecAra[i]);
 
