@@ -528,9 +528,9 @@ namespace TowerAndShooting2
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
 					{
-						// Adding PI2 and scaling by -2 turns the motion sideways to the player
+						// Adding PI / 2 and scaling by -2 turns the motion sideways to the player
 						// direction rather than toward it.
-						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR + FMath.PI2  )*-2 ,FMath.Cos( fltPlayerR + FMath.PI2 )*-2);
+						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR + FMath.PI / 2  )*-2 ,FMath.Cos( fltPlayerR + FMath.PI / 2 )*-2);
 						PositionMove(vec2Mov.X ,vec2Mov.Y );
 						string strAnimation = Anime.MovAnime(CurrentAnimation,vec2Mov.X ,vec2Mov.Y );
 						
@@ -542,7 +542,7 @@ namespace TowerAndShooting2
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight45)
 					{
-						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR + FMath.PI2 /2 *3 )*-4 ,FMath.Cos( fltPlayerR + FMath.PI2 /2 *3 )*-4);
+						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR + FMath.PI /4 *3 )*-4 ,FMath.Cos( fltPlayerR + FMath.PI /4 *3 )*-4);
 						PositionMove(vec2Mov.X ,vec2Mov.Y );
 						string strAnimation = Anime.MovAnime(CurrentAnimation,vec2Mov.X ,vec2Mov.Y );
 						
@@ -554,7 +554,7 @@ namespace TowerAndShooting2
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 					{
-						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR - FMath.PI2  )*-1.2f ,FMath.Cos( fltPlayerR - FMath.PI2 )*-1.2f);
+						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR - FMath.PI / 2  )*-1.2f ,FMath.Cos( fltPlayerR - FMath.PI / 2 )*-1.2f);
 						PositionMove(vec2Mov.X ,vec2Mov.Y );
 						string strAnimation = Anime.MovAnime(CurrentAnimation,vec2Mov.X ,vec2Mov.Y );
 						
@@ -566,7 +566,7 @@ namespace TowerAndShooting2
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft45)
 					{
-						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR - FMath.PI2 /2 *3 )*-4 ,FMath.Cos( fltPlayerR - FMath.PI2 /2 *3 )*-4);
+						Vector2 vec2Mov = new Vector2(FMath.Sin( fltPlayerR - FMath.PI /4 *3 )*-4 ,FMath.Cos( fltPlayerR - FMath.PI /4 *3 )*-4);
 						PositionMove(vec2Mov.X ,vec2Mov.Y );
 						string strAnimation = Anime.MovAnime(CurrentAnimation,vec2Mov.X ,vec2Mov.Y );
 						
@@ -600,12 +600,12 @@ namespace TowerAndShooting2
 						// どっち回りで襲うか
 						int intRand = Game.Instance.Random.Next( 0,1000 );
 						
-						// A 50/50 chance between -PI2 and +PI2 picks which side the amoeba circles
+						// A 50/50 chance between -PI / 2 and +PI / 2 picks which side the amoeba circles
 						// around the player.
 						if(intRand < 500)
-							PPlayerR = fltPlayerR - FMath.PI2;
+							PPlayerR = fltPlayerR - FMath.PI / 2;
 						else
-							PPlayerR = fltPlayerR + FMath.PI2;
+							PPlayerR = fltPlayerR + FMath.PI / 2;
 					}
 					else
 					{

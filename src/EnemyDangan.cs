@@ -314,10 +314,10 @@ namespace TowerAndShooting2
 							{
 								// Angles of 2*PI/9 and 6*PI/9 from the +Y axis with their mirrored
 								// pair: four shots 40° and 120° round.
-								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2( 6 * FMath.Sin((FMath.PI_F/9)*2)   ,   6 * FMath.Cos((FMath.PI_F/9)*2)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
-								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2( 6 * FMath.Sin((FMath.PI_F/9)*6)   ,   6 * FMath.Cos((FMath.PI_F/9)*6)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
-								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2(-6 * FMath.Sin((FMath.PI_F/9)*2)   ,  -6 * FMath.Cos((FMath.PI_F/9)*2)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
-								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2(-6 * FMath.Sin((FMath.PI_F/9)*6)   ,  -6 * FMath.Cos((FMath.PI_F/9)*6)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
+								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2( 6 * FMath.Sin((FMath.PI/9)*2)   ,   6 * FMath.Cos((FMath.PI/9)*2)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
+								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2( 6 * FMath.Sin((FMath.PI/9)*6)   ,   6 * FMath.Cos((FMath.PI/9)*6)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
+								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2(-6 * FMath.Sin((FMath.PI/9)*2)   ,  -6 * FMath.Cos((FMath.PI/9)*2)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
+								EnemyTama00.EnemyTama00s.funcEnable(new Vector2(this.Position.X+fltAtariR+4, this.Position.Y +fltAtariR+8),new  Vector2(-6 * FMath.Sin((FMath.PI/9)*6)   ,  -6 * FMath.Cos((FMath.PI/9)*6)  ),EnemyTama00.EnemyTama00Category.Normal00,720,0,0);
 								SetAnimation("Attack01");
 							} 
 							
@@ -353,7 +353,7 @@ namespace TowerAndShooting2
 							{
 								Vector2 vecTmp;
 								// The sideways moves turn the away direction by ±PI/2.
-								vecTmp = new Vector2(FMath.Sin(fltseekangle + FMath.PI_F/2) * -2.4f,FMath.Cos(fltseekangle + FMath.PI_F/2) * -2.4f);
+								vecTmp = new Vector2(FMath.Sin(fltseekangle + FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle + FMath.PI/2) * -2.4f);
 								MovChk(vecTmp.X,vecTmp.Y);
 								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
 								if (strMov0 != CurrentAnimation)
@@ -365,7 +365,7 @@ namespace TowerAndShooting2
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 							{
 								Vector2 vecTmp;
-								vecTmp = new Vector2(FMath.Sin(fltseekangle - FMath.PI_F/2) * -2.4f,FMath.Cos(fltseekangle - FMath.PI_F/2) * -2.4f);
+								vecTmp = new Vector2(FMath.Sin(fltseekangle - FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle - FMath.PI/2) * -2.4f);
 								MovChk(vecTmp.X,vecTmp.Y);
 								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
 								if (strMov0 != CurrentAnimation)

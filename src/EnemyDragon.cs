@@ -542,7 +542,7 @@ namespace TowerAndShooting2
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
 				// Adding a quarter turn and negating gives a side step at right angles to the line
 				// to the player.
-				Vector2 vec = new Vector2(FMath.Sin(aflt + FMath.PI_HALF) * -6.0f, FMath.Cos(aflt + FMath.PI_HALF) * -6.0f);
+				Vector2 vec = new Vector2(FMath.Sin(aflt + FMath.PI / 2) * -6.0f, FMath.Cos(aflt + FMath.PI / 2) * -6.0f);
 				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
 
 				DragonChildMov(vec);
@@ -556,7 +556,7 @@ namespace TowerAndShooting2
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 			{
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vec = new Vector2(FMath.Sin(aflt - FMath.PI_HALF) * -6.0f, FMath.Cos(aflt - FMath.PI_HALF) * -6.0f);
+				Vector2 vec = new Vector2(FMath.Sin(aflt - FMath.PI / 2) * -6.0f, FMath.Cos(aflt - FMath.PI / 2) * -6.0f);
 				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
 
 				DragonChildMov(vec);

@@ -323,8 +323,8 @@ namespace TowerAndShooting2
 							// The three shots start at the centre and 40 to each side,
 							// perpendicular to the aim angle, and all fly parallel at speed 6
 							// toward the player.
-							EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR + 40.0f * FMath.Sin(fltPlayerAtan2+(FMath.PI_OVER_2)), Position.Y + fltAtariR + 40.0f * FMath.Cos(fltPlayerAtan2+(FMath.PI_OVER_2))), new Vector2(6.0f * FMath.Sin(fltPlayerAtan2), 6.0f * FMath.Cos(fltPlayerAtan2)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f);
-							EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR + -40.0f * FMath.Sin(fltPlayerAtan2+(FMath.PI_OVER_2)), Position.Y + fltAtariR + -40.0f * FMath.Cos(fltPlayerAtan2+(FMath.PI_OVER_2))), new Vector2(6.0f * FMath.Sin(fltPlayerAtan2), 6.0f * FMath.Cos(fltPlayerAtan2)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f);
+							EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR + 40.0f * FMath.Sin(fltPlayerAtan2+(FMath.PI / 2)), Position.Y + fltAtariR + 40.0f * FMath.Cos(fltPlayerAtan2+(FMath.PI / 2))), new Vector2(6.0f * FMath.Sin(fltPlayerAtan2), 6.0f * FMath.Cos(fltPlayerAtan2)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f);
+							EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR + -40.0f * FMath.Sin(fltPlayerAtan2+(FMath.PI / 2)), Position.Y + fltAtariR + -40.0f * FMath.Cos(fltPlayerAtan2+(FMath.PI / 2))), new Vector2(6.0f * FMath.Sin(fltPlayerAtan2), 6.0f * FMath.Cos(fltPlayerAtan2)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f);
 							EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(fltPlayerAtan2), 6.0f * FMath.Cos(fltPlayerAtan2)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f);
 							SetAnimation(Anime.AttackAnime(CurrentAnimation));
 						}
@@ -347,14 +347,14 @@ namespace TowerAndShooting2
 						}else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight){
 							// Circling moves at 5.6 per frame at right angles to the player
 							// direction, with the side set by adding or subtracting half pi.
-							Vector2 vecJyouge = new Vector2((FMath.Sin(fltPlayerAtan2+(FMath.PI_OVER_2))*-2.8f * 2.0f), (FMath.Cos(fltPlayerAtan2+(FMath.PI_OVER_2))*-2.8f * 2.0f));
+							Vector2 vecJyouge = new Vector2((FMath.Sin(fltPlayerAtan2+(FMath.PI / 2))*-2.8f * 2.0f), (FMath.Cos(fltPlayerAtan2+(FMath.PI / 2))*-2.8f * 2.0f));
 							Position = new Vector2(Position.X + vecJyouge.X,Position.Y + vecJyouge.Y);
 							string next = Anime.MovAnime(CurrentAnimation, vecJyouge.X, vecJyouge.Y);
 							if(next != CurrentAnimation){
 								SetAnimation(next);
 							}
 						}else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft){
-							Vector2 vecJyouge = new Vector2((FMath.Sin(fltPlayerAtan2-(FMath.PI_OVER_2))*-2.8f * 2.0f), (FMath.Cos(fltPlayerAtan2-(FMath.PI_OVER_2))*-2.8f * 2.0f));
+							Vector2 vecJyouge = new Vector2((FMath.Sin(fltPlayerAtan2-(FMath.PI / 2))*-2.8f * 2.0f), (FMath.Cos(fltPlayerAtan2-(FMath.PI / 2))*-2.8f * 2.0f));
 							Position = new Vector2(Position.X + vecJyouge.X,Position.Y + vecJyouge.Y);
 							string next = Anime.MovAnime(CurrentAnimation, vecJyouge.X, vecJyouge.Y);
 							if(next != CurrentAnimation){

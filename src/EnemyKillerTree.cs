@@ -262,7 +262,7 @@ namespace TowerAndShooting2 {
 					if (!Anime.ISDamage(CurrentAnimation) || AnimationTable[CurrentAnimation].IsDefault()) {
 						#region 描画・アニメーションを切り替える [ 37..6 / 43..0 / 53..0]
 						// The angle is used as sin for X and cos for Y. Scaling by -2.8 moves away
-						// from the player, and adding ±PI_HALF moves sideways around the player.
+						// from the player, and adding ±PI / 2 moves sideways around the player.
 						var R = Game.Instance.Player.PlayerAtan2(Position);
 						#region 攻撃
 						// 	攻撃
@@ -295,7 +295,7 @@ namespace TowerAndShooting2 {
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerRight){
-							Vector2 vecKyori = new Vector2(FMath.Sin(R + FMath.PI_HALF) * (float)-2.8, FMath.Cos(R + FMath.PI_HALF) * (float)-2.8);
+							Vector2 vecKyori = new Vector2(FMath.Sin(R + FMath.PI / 2) * (float)-2.8, FMath.Cos(R + FMath.PI / 2) * (float)-2.8);
 							MovChk(vecKyori.X, vecKyori.Y);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
@@ -304,7 +304,7 @@ namespace TowerAndShooting2 {
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerLeft){
-							Vector2 vecKyori = new Vector2(FMath.Sin(R - FMath.PI_HALF) * (float)-2.8, FMath.Cos(R - FMath.PI_HALF) * (float)-2.8);
+							Vector2 vecKyori = new Vector2(FMath.Sin(R - FMath.PI / 2) * (float)-2.8, FMath.Cos(R - FMath.PI / 2) * (float)-2.8);
 							MovChk(vecKyori.X,vecKyori.Y);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);

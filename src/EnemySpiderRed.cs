@@ -349,8 +349,8 @@ namespace TowerAndShooting2
 					if (enemyAI.SctEnemyAI[0].OpeAttack == EnemyAICore.OperationTypeAttack.Attack00)
 					{
 						EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR) , new Vector2(2.8f * FMath.Sin(fltPlayerKaku), 2.8f * FMath.Cos(fltPlayerKaku)) ,EnemyTama00.EnemyTama00Category.ItoMoto ,113 , 0 , 0);
-						EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR) , new Vector2(2.8f * FMath.Sin(- 0.125f * FMath.Pi + fltPlayerKaku), 2.8f * FMath.Cos(- 0.125f * FMath.Pi + fltPlayerKaku)) ,EnemyTama00.EnemyTama00Category.ItoMoto ,96 , 0 , 0);
-						EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR) , new Vector2(2.8f * FMath.Sin(0.125f * FMath.Pi + fltPlayerKaku), 2.8f * FMath.Cos(0.125f * FMath.Pi + fltPlayerKaku)) ,EnemyTama00.EnemyTama00Category.ItoMoto ,96 , 0 , 0);
+						EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR) , new Vector2(2.8f * FMath.Sin(- 0.125f * FMath.PI + fltPlayerKaku), 2.8f * FMath.Cos(- 0.125f * FMath.PI + fltPlayerKaku)) ,EnemyTama00.EnemyTama00Category.ItoMoto ,96 , 0 , 0);
+						EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR) , new Vector2(2.8f * FMath.Sin(0.125f * FMath.PI + fltPlayerKaku), 2.8f * FMath.Cos(0.125f * FMath.PI + fltPlayerKaku)) ,EnemyTama00.EnemyTama00Category.ItoMoto ,96 , 0 , 0);
 				   		SetAnimation(Anime.AttackAnime(CurrentAnimation));
 					}
 					
@@ -381,7 +381,7 @@ namespace TowerAndShooting2
 							// Adding π/2 to the player angle and negating gives a sideways step of
 							// length 2. The PlayerLeft branch subtracts π/2 to strafe the other
 							// way.
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku + 0.5f * FMath.Pi) * -2.0f, FMath.Cos(fltPlayerKaku + 0.5f * FMath.Pi) * -2.0f);
+							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f);
 							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
 							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
 							
@@ -392,7 +392,7 @@ namespace TowerAndShooting2
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 					{
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku - 0.5f * FMath.Pi) * -2.0f, FMath.Cos(fltPlayerKaku - 0.5f * FMath.Pi) * -2.0f);
+							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f);
 							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
 							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
 							
@@ -487,12 +487,12 @@ namespace TowerAndShooting2
 						if (intRand < 500)
 						{
 							//己から見たプレーヤーの方角を-90度
-							PPlayerR = Game.Instance.Player.PlayerAtan2(Position) - 0.5f * FMath.Pi;
+							PPlayerR = Game.Instance.Player.PlayerAtan2(Position) - 0.5f * FMath.PI;
 						}
 						else
 						{
 							//己から見たプレーヤーの方角を+90度
-							PPlayerR = Game.Instance.Player.PlayerAtan2(Position) + 0.5f * FMath.Pi;
+							PPlayerR = Game.Instance.Player.PlayerAtan2(Position) + 0.5f * FMath.PI;
 						}
 				   	}
 				   	else

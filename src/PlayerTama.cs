@@ -669,7 +669,7 @@ namespace TowerAndShooting2
                     // 2 rings × 6 children at 60° steps (π/2 ÷ 1.5 = π/3). The inner ring moves at
                     // speed 1 and the outer at speed 2. Each child lives 60 ticks through
                     // IntLaserTime.
-                    new PlayerTama(false, vecPos, new Vector2((i + 1) * FMath.Sin((float)(FMath.PiOver2 / 1.5 * j)), (i + 1) * FMath.Cos((float)(FMath.PiOver2 / 1.5 * j))), PlayerTamaCategory.ClusterChild00, 0, 60);
+                    new PlayerTama(false, vecPos, new Vector2((i + 1) * FMath.Sin((float)(FMath.PI / 2 / 1.5 * j)), (i + 1) * FMath.Cos((float)(FMath.PI / 2 / 1.5 * j))), PlayerTamaCategory.ClusterChild00, 0, 60);
                 }
             }
         }

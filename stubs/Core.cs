@@ -37,13 +37,6 @@ namespace Sce.PlayStation.Core
 	public static class FMath
 	{
 		public const float PI = (float)Math.PI;
-		public const float Pi = (float)Math.PI;
-		public const float PI_F = (float)Math.PI;
-		// Callers add it to turn a motion sideways: a quarter turn.
-		public const float PI2 = (float)(Math.PI / 2);
-		public const float PI_HALF = (float)(Math.PI / 2);
-		public const float PI_OVER_2 = (float)(Math.PI / 2);
-		public const float PiOver2 = (float)(Math.PI / 2);
 
 		public static float Sin (float x) { return (float)Math.Sin (x); }
 		public static float Cos (float x) { return (float)Math.Cos (x); }
