@@ -6,7 +6,6 @@ using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Audio;
-using Anime = Support.AnimeConverter;
 
 using System.Collections.Generic;
 

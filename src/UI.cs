@@ -2,7 +2,6 @@ using System;
 using Sce.PlayStation.Core;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
-using Sce.PlayStation.HighLevel.GameEngine2D.RTree;
 
 namespace TowerAndShooting2
 {

@@ -638,9 +638,3 @@ namespace Sce.PlayStation.HighLevel.GameEngine2D.Base
 		}
 	}
 }
-
-// Namespaces the code imports but takes nothing from.
-namespace Sce.PlayStation.HighLevel.GameEngine2D.Viewport { internal static class NamespaceAnchor { } }
-namespace Sce.PlayStation.HighLevel.GameEngine2D.RTree { internal static class NamespaceAnchor { } }
-namespace Sce.PlayStation.HighLevel.GameEngine2D.Particle { internal static class NamespaceAnchor { } }
-namespace Sce.PlayStation.HighLevel.GameEngine2D.Collision { internal static class NamespaceAnchor { } }

@@ -1,5 +1,5 @@
 // Stands in for the SDK samples' helper class Support: sprite loading, sound and music players,
-// the texture tile map store, the animation-name converter and the tile animation action.
+// the texture tile map store and the tile animation action.
 using System.Collections.Generic;
 using Sce.PlayStation.Core.Audio;
 using Sce.PlayStation.Core.Graphics;
@@ -79,11 +79,6 @@ public class Support
 	}
 
 	public class TextureTileMapManager
-	{
-	}
-
-	// Named by a using alias in EnemyGhost.cs; the project's own Anime class is what its calls reach.
-	public class AnimeConverter
 	{
 	}
 
