@@ -68,7 +68,7 @@ namespace TowerAndShooting2
 		public static int DragonMax()
 		{
 			int aintMax = 0;																						// ★リンクリスト用★
-			foreach (EnemyDragon Dragon in EnemyDragons)															// ★リンクリスト用★
+			foreach (EnemyDragon objDragon in EnemyDragons)															// ★リンクリスト用★
 			{
 				aintMax++;
 			}
@@ -84,9 +84,9 @@ namespace TowerAndShooting2
 		public static int DragonMax(int aintGenerator)
 		{
 			int aintMax = 0;																						// ★リンクリスト用★
-			foreach (EnemyDragon ed in EnemyDragons)															// ★リンクリスト用★
+			foreach (EnemyDragon objDragon in EnemyDragons)															// ★リンクリスト用★
 			{
-				if (aintGenerator == ed.IntGeneratorNo)
+				if (aintGenerator == objDragon.IntGeneratorNo)
 				{
 					aintMax++;
 				}
@@ -113,13 +113,13 @@ namespace TowerAndShooting2
 
 			float aflt;
 
-			foreach (EnemyDragon Dragon in EnemyDragons)															// ★リンクリスト用★
+			foreach (EnemyDragon objDragon in EnemyDragons)															// ★リンクリスト用★
 			{
 				// Distance is measured from the top-left Position, not from the circle centre.
-				aflt = Dragon.EnemyDragonKyori(vecPos);
+				aflt = objDragon.EnemyDragonKyori(vecPos);
 				if (aflt < fltBansyo) {
 					fltBansyo = aflt;
-					vecPosiTion = Dragon.Position;
+					vecPosiTion = objDragon.Position;
 				}
 			}
 			return vecPosiTion;
@@ -135,21 +135,21 @@ namespace TowerAndShooting2
 		public static bool EnemyDragonHantei(float fltHantei, Vector2 vecPosition)
 		{ 
 			int i;
-			foreach (EnemyDragon Dragon in EnemyDragons) {													// ★リンクリスト用★
+			foreach (EnemyDragon objDragon in EnemyDragons) {													// ★リンクリスト用★
 				// Shots are tested against the centre, Position plus radius, of the head and then
 				// each segment; the first hit returns at once, so one dragon hit stops the search.
-				if(PlayerTama.TamaHantei(Dragon.fltAtariR, new Vector2(Dragon.Position.X + Dragon.fltAtariR, Dragon.Position.Y + Dragon.fltAtariR), fltHantei, vecPosition))	// ★当たり判定専用★
+				if(PlayerTama.TamaHantei(objDragon.fltAtariR, new Vector2(objDragon.Position.X + objDragon.fltAtariR, objDragon.Position.Y + objDragon.fltAtariR), fltHantei, vecPosition))	// ★当たり判定専用★
 				{
-					new EffectBakuhatu(new Vector2(Dragon.Position.X+ Dragon.fltAtariR, Dragon.Position.Y+ Dragon.fltAtariR), 7, false, false);	// ★エフェクト呼び出し★★★
+					new EffectBakuhatu(new Vector2(objDragon.Position.X+ objDragon.fltAtariR, objDragon.Position.Y+ objDragon.fltAtariR), 7, false, false);	// ★エフェクト呼び出し★★★
 					return true;
 				}
-				for (i = 0; i < Dragon.SctDragonChild.Length;i++ )
+				for (i = 0; i < objDragon.SctDragonChild.Length;i++ )
 				{
-					if(PlayerTama.TamaHantei(Dragon.fltAtariR, new Vector2(Dragon.SctDragonChild[i].vecPos.X + Dragon.fltAtariR, Dragon.SctDragonChild[i].vecPos.Y + Dragon.fltAtariR), fltHantei, vecPosition))	// ★当たり判定専用★
+					if(PlayerTama.TamaHantei(objDragon.fltAtariR, new Vector2(objDragon.SctDragonChild[i].vecPos.X + objDragon.fltAtariR, objDragon.SctDragonChild[i].vecPos.Y + objDragon.fltAtariR), fltHantei, vecPosition))	// ★当たり判定専用★
 					{
 						// The blast is drawn at the head centre even when a segment is the one
 						// hit.
-						new EffectBakuhatu(new Vector2(Dragon.Position.X + Dragon.fltAtariR, Dragon.Position.Y + Dragon.fltAtariR), 7, false, false);	// ★エフェクト呼び出し★★★
+						new EffectBakuhatu(new Vector2(objDragon.Position.X + objDragon.fltAtariR, objDragon.Position.Y + objDragon.fltAtariR), 7, false, false);	// ★エフェクト呼び出し★★★
 						return true;
 					}
 				}
@@ -187,10 +187,10 @@ namespace TowerAndShooting2
 			}
 			else
 			{																	// リンクリスト初存在してる場合
-				foreach (EnemyDragon Dragon in EnemyDragons)
+				foreach (EnemyDragon objDragon in EnemyDragons)
 				{
 					// Die is called on every dragon before the entries are removed.
-					Dragon.Die();
+					objDragon.Die();
 				}
 				int size = EnemyDragons.Count;
 				for (int i = 0; i < size; i++ )

@@ -57,7 +57,7 @@ namespace TowerAndShooting2
 			// here.
 			int aintCount = 0;
 
-			foreach( var arg in EnemyDragonReds )
+			foreach( var objDragonRed in EnemyDragonReds )
 			{
 				aintCount++;
 			}
@@ -72,9 +72,9 @@ namespace TowerAndShooting2
 		{
 			int aintCount = 0;
 
-			foreach( var arg in EnemyDragonReds )
+			foreach( var objDragonRed in EnemyDragonReds )
 			{
-				if( aintGenerator == arg.IntGeneratorNo )
+				if( aintGenerator == objDragonRed.IntGeneratorNo )
 				{
 					aintCount++;
 				}
@@ -98,13 +98,13 @@ namespace TowerAndShooting2
 				return vecNew;
 			}
 
-			foreach( var arg in EnemyDragonReds )
+			foreach( var objDragonRed in EnemyDragonReds )
 			{
-				fltCheck = arg.EnemyDragonRedKyori( vecPos );
+				fltCheck = objDragonRed.EnemyDragonRedKyori( vecPos );
 				if( fltCheck < fltNew )
 				{
 					fltNew = fltCheck;
-					vecNew = arg.Position;
+					vecNew = objDragonRed.Position;
 				}
 			}
 
@@ -120,33 +120,33 @@ namespace TowerAndShooting2
 			int intCount;
 
 			// 球面X - X判定
-			foreach( var arg in EnemyDragonReds )
+			foreach( var objDragonRed in EnemyDragonReds )
 			{
 				// 本体の判定
 				if( PlayerTama.TamaHantei(
-					arg.fltAtariR
-					,new Vector2( arg.Position.X +arg.fltAtariR ,arg.Position.Y +arg.fltAtariR )
+					objDragonRed.fltAtariR
+					,new Vector2( objDragonRed.Position.X +objDragonRed.fltAtariR ,objDragonRed.Position.Y +objDragonRed.fltAtariR )
 					,fltHantei
 					,vecPosition
 					)
 				)
 				{
-					new EffectBakuhatu( new Vector2( arg.Position.X +arg.fltAtariR ,arg.Position.Y +arg.fltAtariR ) ,7 );
+					new EffectBakuhatu( new Vector2( objDragonRed.Position.X +objDragonRed.fltAtariR ,objDragonRed.Position.Y +objDragonRed.fltAtariR ) ,7 );
 					return true;
 				}
 
 				// 子ども達の判定
-				for( intCount = 0; intCount < arg.SctDragonRedChild.Length; intCount++ )
+				for( intCount = 0; intCount < objDragonRed.SctDragonRedChild.Length; intCount++ )
 				{
 					if( PlayerTama.TamaHantei(
-						arg.fltAtariR
-						,new Vector2( arg.SctDragonRedChild[intCount].vecPos.X +arg.fltAtariR ,arg.SctDragonRedChild[intCount].vecPos.Y +arg.fltAtariR )
+						objDragonRed.fltAtariR
+						,new Vector2( objDragonRed.SctDragonRedChild[intCount].vecPos.X +objDragonRed.fltAtariR ,objDragonRed.SctDragonRedChild[intCount].vecPos.Y +objDragonRed.fltAtariR )
 						,fltHantei
 						,vecPosition
 						)
 					)
 					{
-						new EffectBakuhatu( new Vector2( arg.Position.X +arg.fltAtariR ,arg.Position.Y +arg.fltAtariR ) ,7 );
+						new EffectBakuhatu( new Vector2( objDragonRed.Position.X +objDragonRed.fltAtariR ,objDragonRed.Position.Y +objDragonRed.fltAtariR ) ,7 );
 						return true;
 					}
 				}
@@ -181,9 +181,9 @@ namespace TowerAndShooting2
 				return;
 			}
 
-			foreach( var arg in EnemyDragonReds )
+			foreach( var objDragonRed in EnemyDragonReds )
 			{
-				arg.Die();
+				objDragonRed.Die();
 			}
 
 			{

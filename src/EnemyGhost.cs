@@ -43,7 +43,7 @@ namespace TowerAndShooting2
 		//現在の総数
 		public static int GhostMax (){
 			int intCnt = 0;
-			foreach(var enm in EnemyGhosts){
+			foreach(var objGhost in EnemyGhosts){
 				intCnt++;
 			}
 			return intCnt;
@@ -51,8 +51,8 @@ namespace TowerAndShooting2
 		
 		public static int GhostMax (int aintGenerator){
 			int intCnt = 0;
-			foreach(var enm in EnemyGhosts){
-				if(aintGenerator == enm.IntGeneratorNo){
+			foreach(var objGhost in EnemyGhosts){
+				if(aintGenerator == objGhost.IntGeneratorNo){
 					intCnt++;
 				}
 			}

@@ -33,7 +33,7 @@ namespace TowerAndShooting2
 			// Counts by enumerating the list rather than using Count; throws if the list has not
 			// been created.
 			int max = 0;
-			foreach(EnemyGhostRed each in EnemyGhostReds){
+			foreach(EnemyGhostRed objGhostRed in EnemyGhostReds){
 				max++;
 			}
 			return max;
@@ -45,8 +45,8 @@ namespace TowerAndShooting2
 		public static int GhostRedMax(int aintGenerator)
 		{
 			int max = 0;
-			foreach(EnemyGhostRed each in EnemyGhostReds){
-				if((aintGenerator == each.IntGeneratorNo)){
+			foreach(EnemyGhostRed objGhostRed in EnemyGhostReds){
+				if((aintGenerator == objGhostRed.IntGeneratorNo)){
 					max++;
 				}
 			}
@@ -67,13 +67,13 @@ namespace TowerAndShooting2
 			{
 				return enemyPos;
 			}
-			foreach (EnemyGhostRed each in EnemyGhostReds)
+			foreach (EnemyGhostRed objGhostRed in EnemyGhostReds)
 			{
-				float fltKyori = each.EnemyGhostRedKyori(vecPos);
+				float fltKyori = objGhostRed.EnemyGhostRedKyori(vecPos);
 				if (fltKyori < fltMin)
 				{
 					fltMin = fltKyori;
-					enemyPos = each.Position;
+					enemyPos = objGhostRed.Position;
 				}
 			}
 			return enemyPos;
@@ -81,11 +81,11 @@ namespace TowerAndShooting2
 		public static Boolean EnemyGhostRedHantei(float fltHantei, Vector2 vecPosition)
 		{
 			// Only the first ghost hit gets an explosion, and the search stops there.
-			foreach (EnemyGhostRed each in EnemyGhostReds)
+			foreach (EnemyGhostRed objGhostRed in EnemyGhostReds)
 			{
-				if (PlayerTama.TamaHantei(each.fltAtariR, new Vector2(each.Position.X + each.fltAtariR, each.Position.Y + each.fltAtariR), fltHantei, vecPosition))
+				if (PlayerTama.TamaHantei(objGhostRed.fltAtariR, new Vector2(objGhostRed.Position.X + objGhostRed.fltAtariR, objGhostRed.Position.Y + objGhostRed.fltAtariR), fltHantei, vecPosition))
 				{
-					new EffectBakuhatu(new Vector2(each.Position.X + each.fltAtariR, each.Position.Y + each.fltAtariR), 7);
+					new EffectBakuhatu(new Vector2(objGhostRed.Position.X + objGhostRed.fltAtariR, objGhostRed.Position.Y + objGhostRed.fltAtariR), 7);
 					return true;
 				}
 			}
@@ -130,8 +130,8 @@ namespace TowerAndShooting2
 			if(EnemyGhostReds == null){
 				EnemyGhostReds = new LinkedList<EnemyGhostRed>();
 			}else{
-				foreach(EnemyGhostRed each in EnemyGhostReds){
-					each.Die();
+				foreach(EnemyGhostRed objGhostRed in EnemyGhostReds){
+					objGhostRed.Die();
 				}
 				{
 					int intListMax, intCnt;
