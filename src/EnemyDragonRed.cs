@@ -330,27 +330,27 @@ namespace TowerAndShooting2
 			// 画像設定
 			Sprite = Support.TiledSpriteFromFile("/Application/assets/DragonRed05.png", 8, 4 );
 			// アクションテーブルを作成、追加する。
-			Dictionary<string, Support.AnimationAction> pLocalTable =
+			Dictionary<string, Support.AnimationAction> animationTable =
 				new Dictionary<string, Support.AnimationAction>();
 
 			// 絵柄の値をそのまま格納する。
-			pLocalTable.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
-			pLocalTable.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, 0.33333334f, 0, true, 0));
-			pLocalTable.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
-			pLocalTable.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, 0.13333334f, 1, false, 24));
-			pLocalTable.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
-			pLocalTable.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
-			pLocalTable.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
-			pLocalTable.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 16));
-			pLocalTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 8));
-			pLocalTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
-			pLocalTable.Add("LeftAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 8));
-			pLocalTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 8));
-			pLocalTable.Add("RightIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 0));
-			pLocalTable.Add("RightWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
-			pLocalTable.Add("RightAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 0));
-			pLocalTable.Add("RightDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 0));
-			AnimationTable = pLocalTable;
+			animationTable.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
+			animationTable.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, 0.33333334f, 0, true, 0));
+			animationTable.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
+			animationTable.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, 0.13333334f, 1, false, 24));
+			animationTable.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
+			animationTable.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
+			animationTable.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
+			animationTable.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 16));
+			animationTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 8));
+			animationTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
+			animationTable.Add("LeftAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 8));
+			animationTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 8));
+			animationTable.Add("RightIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 0));
+			animationTable.Add("RightWalk", new Support.AnimationAction(Sprite, 17, 19, 0.33333334f, 0, true, 0));
+			animationTable.Add("RightAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 0));
+			animationTable.Add("RightDamage", new Support.AnimationAction(Sprite, 21, 24, 0.13333334f, 1, false, 0));
+			AnimationTable = animationTable;
 
 			SetAnimation("DownIdle");
 
