@@ -511,13 +511,13 @@ namespace TowerAndShooting2
 			if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
 			{
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vec = new Vector2(FMath.Sin(aflt) * 6.0f, FMath.Cos(aflt) * 6.0f);
-				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+				Vector2 vecMov = new Vector2(FMath.Sin(aflt) * 6.0f, FMath.Cos(aflt) * 6.0f);
+				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
 				// Every move of the head calls DragonChildMov, so the trailing segments follow.
-				DragonChildMov(vec);
+				DragonChildMov(vecMov);
 
-				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
+				String NextAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 				if (NextAnime != CurrentAnimation)
 				{
 					SetAnimation(NextAnime);
@@ -526,12 +526,12 @@ namespace TowerAndShooting2
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
 			{
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vec = new Vector2(FMath.Sin(aflt) * -6.0f, FMath.Cos(aflt) * -6.0f);
-				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+				Vector2 vecMov = new Vector2(FMath.Sin(aflt) * -6.0f, FMath.Cos(aflt) * -6.0f);
+				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
-				DragonChildMov(vec);
+				DragonChildMov(vecMov);
 
-				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
+				String NextAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 				if (NextAnime != CurrentAnimation)
 				{
 					SetAnimation(NextAnime);
@@ -542,12 +542,12 @@ namespace TowerAndShooting2
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
 				// Adding a quarter turn and negating gives a side step at right angles to the line
 				// to the player.
-				Vector2 vec = new Vector2(FMath.Sin(aflt + FMath.PI / 2) * -6.0f, FMath.Cos(aflt + FMath.PI / 2) * -6.0f);
-				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+				Vector2 vecMov = new Vector2(FMath.Sin(aflt + FMath.PI / 2) * -6.0f, FMath.Cos(aflt + FMath.PI / 2) * -6.0f);
+				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
-				DragonChildMov(vec);
+				DragonChildMov(vecMov);
 
-				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
+				String NextAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 				if (NextAnime != CurrentAnimation)
 				{
 					SetAnimation(NextAnime);
@@ -556,12 +556,12 @@ namespace TowerAndShooting2
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 			{
 				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vec = new Vector2(FMath.Sin(aflt - FMath.PI / 2) * -6.0f, FMath.Cos(aflt - FMath.PI / 2) * -6.0f);
-				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+				Vector2 vecMov = new Vector2(FMath.Sin(aflt - FMath.PI / 2) * -6.0f, FMath.Cos(aflt - FMath.PI / 2) * -6.0f);
+				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
-				DragonChildMov(vec);
+				DragonChildMov(vecMov);
 
-				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
+				String NextAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 				if (NextAnime != CurrentAnimation)
 				{
 					SetAnimation(NextAnime);
@@ -575,12 +575,12 @@ namespace TowerAndShooting2
 			}
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
 			{
-				Vector2 vec = new Vector2(FMath.Sin(this.PPlayerR) * 8.0f , FMath.Cos(this.PPlayerR) * 8.0f);
-				this.Position = new Vector2(Position.X + vec.X, Position.Y + vec.Y);
+				Vector2 vecMov = new Vector2(FMath.Sin(this.PPlayerR) * 8.0f , FMath.Cos(this.PPlayerR) * 8.0f);
+				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
-				DragonChildMov(vec);
+				DragonChildMov(vecMov);
 
-				String NextAnime = Anime.MovAnime(CurrentAnimation, vec.X, vec.Y);
+				String NextAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 				if (NextAnime != CurrentAnimation)
 				{
 					SetAnimation(NextAnime);

@@ -307,28 +307,28 @@ namespace TowerAndShooting2
 					if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku){
 						// Speed is 2*2 = 4 units per tick along the player direction. Negative
 						// factors move away; a PI/2 offset circles the player.
-						Vector2 sta = new Vector2(FMath.Sin(fltRadian) * 2.0f * 2.0f, FMath.Cos(fltRadian) * 2.0f * 2.0f);
-						Position = new Vector2(Position.X + sta.X,Position.Y + sta.Y);
-						string strHis = Anime.MovAnime(CurrentAnimation, sta.X, sta.Y);
-						if (strHis != CurrentAnimation) { SetAnimation(strHis); } 
+						Vector2 vecMov = new Vector2(FMath.Sin(fltRadian) * 2.0f * 2.0f, FMath.Cos(fltRadian) * 2.0f * 2.0f);
+						Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+						string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+						if (strAnime != CurrentAnimation) { SetAnimation(strAnime); } 
 					}else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku){
-						Vector2 sta = new Vector2(FMath.Sin(fltRadian) * -2.0f * 2.0f, FMath.Cos(fltRadian) * -2.0f * 2.0f);
-						Position = new Vector2(Position.X + sta.X,Position.Y + sta.Y);
-						string strHis = Anime.MovAnime(CurrentAnimation, sta.X, sta.Y);
-						if (strHis != CurrentAnimation) { SetAnimation(strHis); } 
+						Vector2 vecMov = new Vector2(FMath.Sin(fltRadian) * -2.0f * 2.0f, FMath.Cos(fltRadian) * -2.0f * 2.0f);
+						Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+						string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+						if (strAnime != CurrentAnimation) { SetAnimation(strAnime); } 
 					}else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight){
-						Vector2 sta = new Vector2(FMath.Sin(fltRadian + FMath.PI/2.0f) * -2.0f * 2.0f, FMath.Cos(fltRadian + FMath.PI/2.0f) * -2.0f * 2.0f);
-							Position = new Vector2(Position.X + sta.X,Position.Y + sta.Y);
-							string strHis = Anime.MovAnime(CurrentAnimation, sta.X, sta.Y);
-							if (strHis != CurrentAnimation) { SetAnimation(strHis); } 
+						Vector2 vecMov = new Vector2(FMath.Sin(fltRadian + FMath.PI/2.0f) * -2.0f * 2.0f, FMath.Cos(fltRadian + FMath.PI/2.0f) * -2.0f * 2.0f);
+							Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+							string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+							if (strAnime != CurrentAnimation) { SetAnimation(strAnime); } 
 					}else if(enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft){
-						Vector2 sta = new Vector2(FMath.Sin(fltRadian - FMath.PI/2.0f) * -2.0f * 2.0f, FMath.Cos(fltRadian - FMath.PI/2.0f) * -2.0f * 2.0f);
-						Position = new Vector2(Position.X + sta.X,Position.Y + sta.Y);
-						string strHis = Anime.MovAnime(CurrentAnimation, sta.X, sta.Y);
-						if (strHis != CurrentAnimation) { SetAnimation(strHis); } 
+						Vector2 vecMov = new Vector2(FMath.Sin(fltRadian - FMath.PI/2.0f) * -2.0f * 2.0f, FMath.Cos(fltRadian - FMath.PI/2.0f) * -2.0f * 2.0f);
+						Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+						string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+						if (strAnime != CurrentAnimation) { SetAnimation(strAnime); } 
 					}else{
-						string strHis = Anime.IdleAnime(CurrentAnimation);
-						if (strHis != CurrentAnimation) { SetAnimation(strHis); } 
+						string strAnime = Anime.IdleAnime(CurrentAnimation);
+						if (strAnime != CurrentAnimation) { SetAnimation(strAnime); } 
 					}
 				}
 				//敵の動き用ＡＩ
