@@ -111,14 +111,14 @@ namespace TowerAndShooting2
 				return vecPosiTion;
 			}
 
-			float aflt;
+			float fltKyori;
 
 			foreach (EnemyDragon objDragon in EnemyDragons)															// ★リンクリスト用★
 			{
 				// Distance is measured from the top-left Position, not from the circle centre.
-				aflt = objDragon.EnemyDragonKyori(vecPos);
-				if (aflt < fltBansyo) {
-					fltBansyo = aflt;
+				fltKyori = objDragon.EnemyDragonKyori(vecPos);
+				if (fltKyori < fltBansyo) {
+					fltBansyo = fltKyori;
 					vecPosiTion = objDragon.Position;
 				}
 			}
@@ -485,21 +485,21 @@ namespace TowerAndShooting2
 
 			if(enemyAI.SctEnemyAI[0].OpeAttack == EnemyAICore.OperationTypeAttack.Attack00)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
 				// Sin on X and Cos on Y matches the angle from PlayerAtan2; shots leave at speed 6
 				// from the head centre.
-				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(aflt), 6.0f * FMath.Cos(aflt)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
+				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(fltRad), 6.0f * FMath.Cos(fltRad)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
 
 				SetAnimation(Anime.AttackAnime(CurrentAnimation));
 			}
 			else if (enemyAI.SctEnemyAI[0].OpeAttack == EnemyAICore.OperationTypeAttack.Attack01)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(aflt), 6.0f * FMath.Cos(aflt)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
+				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(fltRad), 6.0f * FMath.Cos(fltRad)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
 				// 0.3926991 is pi/8, so the three shots spread 22.5 degrees each side of the aimed
 				// line.
-				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(-0.3926991f + aflt), 6.0f * FMath.Cos(-0.3926991f + aflt)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
-				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(0.3926991f + aflt), 6.0f * FMath.Cos(0.3926991f + aflt)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
+				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(-0.3926991f + fltRad), 6.0f * FMath.Cos(-0.3926991f + fltRad)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
+				EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(6.0f * FMath.Sin(0.3926991f + fltRad), 6.0f * FMath.Cos(0.3926991f + fltRad)), EnemyTama00.EnemyTama00Category.Normal00, 720, 0.0f, 0);
 
 				SetAnimation(Anime.AttackAnime(CurrentAnimation));
 			}
@@ -510,8 +510,8 @@ namespace TowerAndShooting2
 			// ★運動用★　　　　　　★FMath.Sin、Cosを使って簡単移動★
 			if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vecMov = new Vector2(FMath.Sin(aflt) * 6.0f, FMath.Cos(aflt) * 6.0f);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
+				Vector2 vecMov = new Vector2(FMath.Sin(fltRad) * 6.0f, FMath.Cos(fltRad) * 6.0f);
 				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
 				// Every move of the head calls DragonChildMov, so the trailing segments follow.
@@ -525,8 +525,8 @@ namespace TowerAndShooting2
 			}
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vecMov = new Vector2(FMath.Sin(aflt) * -6.0f, FMath.Cos(aflt) * -6.0f);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
+				Vector2 vecMov = new Vector2(FMath.Sin(fltRad) * -6.0f, FMath.Cos(fltRad) * -6.0f);
 				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
 				DragonChildMov(vecMov);
@@ -539,10 +539,10 @@ namespace TowerAndShooting2
 			}
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
 				// Adding a quarter turn and negating gives a side step at right angles to the line
 				// to the player.
-				Vector2 vecMov = new Vector2(FMath.Sin(aflt + FMath.PI / 2) * -6.0f, FMath.Cos(aflt + FMath.PI / 2) * -6.0f);
+				Vector2 vecMov = new Vector2(FMath.Sin(fltRad + FMath.PI / 2) * -6.0f, FMath.Cos(fltRad + FMath.PI / 2) * -6.0f);
 				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
 				DragonChildMov(vecMov);
@@ -555,8 +555,8 @@ namespace TowerAndShooting2
 			}
 			else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 			{
-				float aflt = Game.Instance.Player.PlayerAtan2(this.Position);
-				Vector2 vecMov = new Vector2(FMath.Sin(aflt - FMath.PI / 2) * -6.0f, FMath.Cos(aflt - FMath.PI / 2) * -6.0f);
+				float fltRad = Game.Instance.Player.PlayerAtan2(this.Position);
+				Vector2 vecMov = new Vector2(FMath.Sin(fltRad - FMath.PI / 2) * -6.0f, FMath.Cos(fltRad - FMath.PI / 2) * -6.0f);
 				this.Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
 
 				DragonChildMov(vecMov);
@@ -602,20 +602,20 @@ namespace TowerAndShooting2
 			{
 				// Once the AI queue is empty, past 450 it closes in; nearer, the integer distance
 				// mod 4 picks the next pattern, so choices vary with small position changes.
-				int i = (int)Game.Instance.Player.PlayerKyori(this.Position);
-				if (i > 450)
+				int intKyori = (int)Game.Instance.Player.PlayerKyori(this.Position);
+				if (intKyori > 450)
 				{
 					enemyAI.EnemyAITikaduku();
 				}
-				else if (i % 4 == 1)
+				else if (intKyori % 4 == 1)
 				{
 					enemyAI.EnemyAITokusin02();
 				}
-				else if (i % 4 == 2)
+				else if (intKyori % 4 == 2)
 				{
 					enemyAI.EnemyAITokusin03();
 				}
-				else if (i % 4 == 3)
+				else if (intKyori % 4 == 3)
 				{
 					enemyAI.EnemyAIPlayerLeft02();
 				}

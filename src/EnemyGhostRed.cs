@@ -370,19 +370,19 @@ namespace TowerAndShooting2
 					// A new AI plan is chosen only when the previous one is used up; otherwise the
 					// queue is shifted by one step.
 					if(enemyAI.IsClear()){
-						int fltKyori = (int)Game.Instance.Player.PlayerKyori(Position);
+						int intKyori = (int)Game.Instance.Player.PlayerKyori(Position);
 						// Distance bands: over 1050 stay put, over 285 close in, under 110 back
 						// away, and from 110 to 285 circle.
-						if(1050 < fltKyori){
+						if(1050 < intKyori){
 							enemyAI.EnemyAINotMov();
-						}else if(285 < fltKyori){
+						}else if(285 < intKyori){
 							enemyAI.EnemyAITikaduku00();
-						}else if(110 > fltKyori){
+						}else if(110 > intKyori){
 							enemyAI.EnemyAITounoku();
 						}else{
 							// The circling side is picked from the whole-number distance modulo 3,
 							// so about one in three distances goes right.
-							if (fltKyori % 3 == 0)
+							if (intKyori % 3 == 0)
 							{
 								enemyAI.EnemyAIPlayerRight();
 							}
