@@ -206,7 +206,7 @@ namespace TowerAndShooting2
 			animationTable.Add("LeftIdle",		new AnimationAction(Sprite,   8,  8, 0.5f,	1, false,  8));
 			animationTable.Add("LeftWalk",		new AnimationAction(Sprite,   9, 11, 0.25f,	0, true,    0));
 			animationTable.Add("LeftAttack",	new AnimationAction(Sprite,  11, 14, 0.25f,	1, false,  8));
-			animationTable.Add("LeftDamage",	new AnimationAction(Sprite,  cintHPMax, 16, 0.13333334f,	5, false,  8));
+			animationTable.Add("LeftDamage",	new AnimationAction(Sprite,  13, 16, 0.13333334f,	5, false,  8));
 
 			animationTable.Add("RightIdle",		new AnimationAction(Sprite,   0,  0, 0.5f,	1, false,  0));
 			animationTable.Add("RightWalk",		new AnimationAction(Sprite,   1,  3, 0.25f,	0, true,    0));
