@@ -17,11 +17,11 @@ namespace TowerAndShooting2
 		private int IntAttackCount ;
 	 	public EnemyAICore enemyAI;	
 
-		public static int GhostMax()
+		public static int AilenRobotMax()
 		{
 			int intEnemyMax=0;
 
-			foreach( EnemyAlienRobot _this in EnemyAlienRobots ){
+			foreach( EnemyAlienRobot objAlienRobot in EnemyAlienRobots ){
 				intEnemyMax++;
 			}
 			return intEnemyMax;
@@ -31,8 +31,8 @@ namespace TowerAndShooting2
 		{
 			int intMax=0;
 
-			foreach( EnemyAlienRobot _this in EnemyAlienRobots ){
-				if(aintGenerator==_this.IntGeneratorNo){
+			foreach( EnemyAlienRobot objAlienRobot in EnemyAlienRobots ){
+				if(aintGenerator==objAlienRobot.IntGeneratorNo){
 					intMax++;
 				}
 			}
@@ -49,13 +49,13 @@ namespace TowerAndShooting2
 			
 			if(EnemyAlienRobots==null) return vecRet;
 
-			foreach( EnemyAlienRobot _this in EnemyAlienRobots ){
-				float fltKyori = _this.EnemyAlienRobotKyori(vecPos);
+			foreach( EnemyAlienRobot objAlienRobot in EnemyAlienRobots ){
+				float fltKyori = objAlienRobot.EnemyAlienRobotKyori(vecPos);
 				if(fltKyori < fltRetKyori)
 				{
 					fltRetKyori = fltKyori;
 					// The returned point is the robot's centre, not its Position.
-					vecRet = _this.Position + new Vector2(_this.fltAtariR,_this.fltAtariR);
+					vecRet = objAlienRobot.Position + new Vector2(objAlienRobot.fltAtariR,objAlienRobot.fltAtariR);
 				}
 			}
 			return vecRet;
@@ -67,16 +67,16 @@ namespace TowerAndShooting2
 		/// </summary>
 		public static bool EnemyAlienRobotHantei(float fltHantei,Vector2 vecPosition)
 		{
-			foreach( EnemyAlienRobot _this in EnemyAlienRobots ){
-				if(PlayerTama.TamaHantei(_this.fltAtariR,
-				                         new Vector2(_this.Position.X+_this.fltAtariR,
-		            	                             _this.Position.Y+_this.fltAtariR),
+			foreach( EnemyAlienRobot objAlienRobot in EnemyAlienRobots ){
+				if(PlayerTama.TamaHantei(objAlienRobot.fltAtariR,
+				                         new Vector2(objAlienRobot.Position.X+objAlienRobot.fltAtariR,
+		            	                             objAlienRobot.Position.Y+objAlienRobot.fltAtariR),
 				                         fltHantei,vecPosition
 				                        )
 		            )
 				{
-      				new EffectBakuhatu(new Vector2(_this.Position.X+_this.fltAtariR,
-		            	                             _this.Position.Y+_this.fltAtariR),
+      				new EffectBakuhatu(new Vector2(objAlienRobot.Position.X+objAlienRobot.fltAtariR,
+		            	                             objAlienRobot.Position.Y+objAlienRobot.fltAtariR),
 									   7,false,false);
 					return true;
 				}
@@ -95,8 +95,8 @@ namespace TowerAndShooting2
 			// fltAtariR is added to move this robot's top-left Position to its centre before
 			// taking the distance. A robot at (100,100) measured from (164,164) gives a distance
 			// of 0.
-			Vector2 vector2 = new Vector2(base.Position.X-vecEntity.X+fltAtariR,base.Position.Y-vecEntity.Y+fltAtariR);
-			return FMath.Sqrt( (vector2.X*vector2.X)+(vector2.Y*vector2.Y) );
+			Vector2 vecKyori = new Vector2(base.Position.X-vecEntity.X+fltAtariR,base.Position.Y-vecEntity.Y+fltAtariR);
+			return FMath.Sqrt( (vecKyori.X*vecKyori.X)+(vecKyori.Y*vecKyori.Y) );
 		}
 
 		public static void EnemyAlienRobotInit()
@@ -109,8 +109,8 @@ namespace TowerAndShooting2
 			}
 			else
 			{
-				foreach( EnemyAlienRobot _this in EnemyAlienRobots ){
-					_this.Die();
+				foreach( EnemyAlienRobot objAlienRobot in EnemyAlienRobots ){
+					objAlienRobot.Die();
 				}
 
 				int intEnemyMax=EnemyAlienRobots.Count;
