@@ -108,13 +108,13 @@ namespace TowerAndShooting2
             // With no list created yet, the result is the (0,0) fallback instead of an exception.
             if (EnemyAliens == null) return vecTikai;
 
-            foreach (EnemyAlien sprAlien in EnemyAliens)
+            foreach (EnemyAlien objAlien in EnemyAliens)
             {
-                float fltKyori = sprAlien.EnemyAlienKyori(vecPos);
+                float fltKyori = objAlien.EnemyAlienKyori(vecPos);
                 if (fltKyori < fltMax)
                 {
                     fltMax = fltKyori;
-                    vecTikai = sprAlien.Position;
+                    vecTikai = objAlien.Position;
                 }
             }
             return vecTikai;
@@ -132,15 +132,15 @@ namespace TowerAndShooting2
             float fltMax = 1000.0f;
             Sce.PlayStation.Core.Vector2 vecTikai = new Sce.PlayStation.Core.Vector2(0.0f, 0.0f);
 
-            foreach (EnemyAlien sprAlien in EnemyAliens)
+            foreach (EnemyAlien objEnemy in EnemyAliens)
             {
-                float fltKyori = sprAlien.EnemyAlienKyori(objAlien.Position);
+                float fltKyori = objEnemy.EnemyAlienKyori(objAlien.Position);
                 // The alien compares against itself at distance 0, so skipping self is required or
                 // it would always return its own position.
-                if (fltKyori < fltMax && sprAlien!=objAlien)
+                if (fltKyori < fltMax && objEnemy!=objAlien)
                 {
                     fltMax = fltKyori;
-                    vecTikai = sprAlien.Position;
+                    vecTikai = objEnemy.Position;
                 }
             }
             return vecTikai;
@@ -332,8 +332,8 @@ namespace TowerAndShooting2
         /// </remarks>
         public float EnemyAlienKyori(Sce.PlayStation.Core.Vector2 vecEntity)
         {
-            Sce.PlayStation.Core.Vector2 vecPos = new Sce.PlayStation.Core.Vector2(Position.X - vecEntity.X, Position.Y - vecEntity.Y);
-            return Sce.PlayStation.Core.FMath.Sqrt((vecPos.X * vecPos.X) + (vecPos.Y * vecPos.Y));
+            Sce.PlayStation.Core.Vector2 vecKyori = new Sce.PlayStation.Core.Vector2(Position.X - vecEntity.X, Position.Y - vecEntity.Y);
+            return Sce.PlayStation.Core.FMath.Sqrt((vecKyori.X * vecKyori.X) + (vecKyori.Y * vecKyori.Y));
         }
         /// <summary>
         /// 移動禁止領域を考慮した移動
@@ -609,7 +609,7 @@ namespace TowerAndShooting2
                     // below repeat MovChk inline.
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(PPlayerR) * 2f*3f, Sce.PlayStation.Core.FMath.Cos(PPlayerR) * 2f*3f);
                     float fltMovX = vecMov.X;
-                    float fltMovZ = vecMov.Y;
+                    float fltMovY = vecMov.Y;
                     if (fltMovX > 0)
                     {
                         for (int i = (int)fltMovX; i > 0; i--)
@@ -634,9 +634,9 @@ namespace TowerAndShooting2
                             }
                         }
                     }
-                    if (fltMovZ > 0)
+                    if (fltMovY > 0)
                     {
-                        for (int i = (int)fltMovZ; i > 0; i--)
+                        for (int i = (int)fltMovY; i > 0; i--)
                         {
                             //当たり判定
                             if (Map.MapChk(RecAtari, new Sce.PlayStation.Core.Vector2(Position.X, Position.Y + i)))
@@ -646,9 +646,9 @@ namespace TowerAndShooting2
                             }
                         }
                     }
-                    else if (fltMovZ < 0)
+                    else if (fltMovY < 0)
                     {
-                        for (int i = (int)fltMovZ; i < 0; i++)
+                        for (int i = (int)fltMovY; i < 0; i++)
                         {
                             //当たり判定
                             if (Map.MapChk(RecAtari, new Sce.PlayStation.Core.Vector2(Position.X, Position.Y + i)))
