@@ -179,8 +179,8 @@ namespace TowerAndShooting2
 
 		// エネミーの距離計算
 		public float EnemyAmebaKyori(Vector2 vecEntity) {
-			var dstAmebaShot = new Vector2(Position.X - vecEntity.X, Position.Y - vecEntity.Y);
-			return(FMath.Sqrt(dstAmebaShot.X*dstAmebaShot.X+dstAmebaShot.Y*dstAmebaShot.Y));
+			var vecKyori = new Vector2(Position.X - vecEntity.X, Position.Y - vecEntity.Y);
+			return(FMath.Sqrt(vecKyori.X*vecKyori.X+vecKyori.Y*vecKyori.Y));
 		}
 		// エネミーメンバーを追加
 		public void EnemyAmebaAddChild() {
@@ -463,33 +463,33 @@ namespace TowerAndShooting2
 						// The speed is 1.8 * 2 = 3.6. After truncation each axis moves at most 3
 						// per tick.
 						var vecDir00 = new Vector2(FMath.Sin (PPlayerR) * 1.8f * 2, FMath.Cos (PPlayerR) * 1.8f * 2);
-						var vecDirX = vecDir00.X;
-						var vecDirY = vecDir00.Y;
+						var fltDirX = vecDir00.X;
+						var fltDirY = vecDir00.Y;
 
-						if (vecDirX > 0) {
-							for (int intCountX = (int)vecDirX; intCountX > 0; intCountX--) {
+						if (fltDirX > 0) {
+							for (int intCountX = (int)fltDirX; intCountX > 0; intCountX--) {
 								if (Map.MapChk (RecAtari, new Vector2 (Position.X + intCountX, Position.Y))) {
 									Position += new Vector2 (intCountX, 0.0f);
 									break;
 								}
 							}
-						} else if (vecDirX < 0) {
-							for (int intCountX = (int)vecDirX; intCountX < 0; intCountX++) {
+						} else if (fltDirX < 0) {
+							for (int intCountX = (int)fltDirX; intCountX < 0; intCountX++) {
 								if (Map.MapChk (RecAtari, new Vector2 (Position.X + intCountX, Position.Y))) {
 									Position += new Vector2 (intCountX, 0.0f);
 									break;
 								}
 							}
 						}
-						if (vecDirY > 0) {
-							for (int intCountY = (int)vecDirY; intCountY > 0; intCountY--) {
+						if (fltDirY > 0) {
+							for (int intCountY = (int)fltDirY; intCountY > 0; intCountY--) {
 								if (Map.MapChk (RecAtari, new Vector2 (Position.X, Position.Y + intCountY))) {
 									Position += new Vector2 (0.0f, intCountY);
 									break;
 								}
 							}
-						} else if (vecDirY < 0) {
-							for (int intCountY = (int)vecDirY; intCountY < 0; intCountY++) {
+						} else if (fltDirY < 0) {
+							for (int intCountY = (int)fltDirY; intCountY < 0; intCountY++) {
 								if (Map.MapChk (RecAtari, new Vector2 (Position.X, Position.Y + intCountY))) {
 									Position += new Vector2 (0.0f, intCountY);
 									break;
@@ -522,11 +522,11 @@ namespace TowerAndShooting2
 				// アメーバAI のスイッチはMOVかATTACK、Actionループが一巡したタイミングでスイッチング
 				if(enemyAI.IsClear()) {
 					// 自分以外で一番近いアメーバを検索
-					Vector2 vecAmebaR = EnemyAmebaJibunIgaide1banTikai(this);
+					Vector2 vecTikai = EnemyAmebaJibunIgaide1banTikai(this);
 					// If this blob overlaps its nearest neighbour, it first runs the separating
 					// pattern. If not, it uses the long-distance pattern beyond 400 from the
 					// player, and the diagonal circling pattern otherwise. (0,0) means none found.
-					if((vecAmebaR.X != 0 || vecAmebaR.Y != 0) && EnemyAmebaKyori(vecAmebaR) < fltAtariR*1.0f) {
+					if((vecTikai.X != 0 || vecTikai.Y != 0) && EnemyAmebaKyori(vecTikai) < fltAtariR*1.0f) {
 						enemyAI.EnemyAISeiton01();
 					} else if(Game.Instance.Player.PlayerKyori(Position) > 400f) {
 						enemyAI.EnemyAITokusin01();
