@@ -21,7 +21,7 @@ namespace TowerAndShooting2
 		public static int EnemyDanganMax()
 		{
 			int intCount = 0;
-		    foreach (EnemyDangan vecEnemyDangan in EnemyDangans)
+		    foreach (EnemyDangan objDangan in EnemyDangans)
 		    {
 		        intCount ++;
 		    }
@@ -32,9 +32,9 @@ namespace TowerAndShooting2
 		public static int EnemyDanganMax(int aintGenerator)
 		{
 			int intCount = 0;
-		    foreach (EnemyDangan vecEnemyDangan in EnemyDangans)
+		    foreach (EnemyDangan objDangan in EnemyDangans)
 		    {
-				if (aintGenerator==vecEnemyDangan.IntGeneratorNo)
+				if (aintGenerator==objDangan.IntGeneratorNo)
 				{
 		        	intCount ++;
 				}
@@ -52,13 +52,13 @@ namespace TowerAndShooting2
 			float fltMin = 1000.0f;
 			Vector2 vecReturn = new Vector2(0,0);
 			if (EnemyDangans == null) {return vecReturn;}
-		    foreach (EnemyDangan vecEnemyDangan in EnemyDangans)
+		    foreach (EnemyDangan objDangan in EnemyDangans)
 		    {
-				float fltTmp = vecEnemyDangan.EnemyDanganKyori(vecPos);
-		        if (fltTmp < fltMin)
+				float fltKyori = objDangan.EnemyDanganKyori(vecPos);
+		        if (fltKyori < fltMin)
 				{
-					fltMin = fltTmp;
-					vecReturn = vecEnemyDangan.Position;
+					fltMin = fltKyori;
+					vecReturn = objDangan.Position;
 				}
 		    }
 			
@@ -71,13 +71,13 @@ namespace TowerAndShooting2
 		/// </summary>
 		public static bool  EnemyDanganHantei(float fltHantei,Vector2 vecPosition)
 		{
-		    foreach (EnemyDangan vecEnemyDangan in EnemyDangans)
+		    foreach (EnemyDangan objDangan in EnemyDangans)
 		    {
 				// Hit centre is Position + 32 on each axis, while elsewhere the centre is Position
 				// + fltAtariR (28).
-				if (PlayerTama.TamaHantei(vecEnemyDangan.fltAtariR,new Vector2(vecEnemyDangan.Position.X+32,vecEnemyDangan.Position.Y+32),fltHantei,vecPosition))
+				if (PlayerTama.TamaHantei(objDangan.fltAtariR,new Vector2(objDangan.Position.X+32,objDangan.Position.Y+32),fltHantei,vecPosition))
 				{
-					new EffectBakuhatu(new Vector2(vecEnemyDangan.Position.X+vecEnemyDangan.fltAtariR,vecEnemyDangan.Position.Y+vecEnemyDangan.fltAtariR),07,false,false);
+					new EffectBakuhatu(new Vector2(objDangan.Position.X+objDangan.fltAtariR,objDangan.Position.Y+objDangan.fltAtariR),07,false,false);
 					return true;
 				}
 		    }
@@ -95,9 +95,9 @@ namespace TowerAndShooting2
 				EnemyDangans = new LinkedList<EnemyDangan>();
 			} else
 		    {
-		        foreach (EnemyDangan vecEnemyDangan in EnemyDangans)
+		        foreach (EnemyDangan objDangan in EnemyDangans)
 		        {
-		            vecEnemyDangan.Die();
+		            objDangan.Die();
 		        }
 		        int max = EnemyDangans.Count;
 		        for (int i = 0; i < max; i++)
@@ -122,22 +122,22 @@ namespace TowerAndShooting2
 		
 		public float EnemyDanganKyori(Vector2 vecEntity)
 		{
-			Vector2 vecTmp = new Vector2(this.Position.X - vecEntity.X,this.Position.Y - vecEntity.Y);
-			return FMath.Sqrt(vecTmp.X*vecTmp.X+vecTmp.Y*vecTmp.Y);
+			Vector2 vecKyori = new Vector2(this.Position.X - vecEntity.X,this.Position.Y - vecEntity.Y);
+			return FMath.Sqrt(vecKyori.X*vecKyori.X+vecKyori.Y*vecKyori.Y);
 		}
 		
 		public void EnemyDanganAddChild()
 		{
 			Sprite = Support.TiledSpriteFromFile("/Application/assets/Dangan02.png", 8, 1);
-			Dictionary<string,Support.AnimationAction>	BDlist = new Dictionary<string,Support.AnimationAction>();
+			Dictionary<string,Support.AnimationAction>	animationTable = new Dictionary<string,Support.AnimationAction>();
 			
 			//------(Sprite(コンストラクタで入れる),始点,終点,秒数,回数,勝手にリセット,ループかどうか)
-			BDlist.Add("Idle", 			new Support.AnimationAction(Sprite, 0, 0, 		0.5f, 1, false,0));
-			BDlist.Add("Attack00", 		new Support.AnimationAction(Sprite, 1, 3, 		0.25f, 1, false,0));
-			BDlist.Add("Attack01", 		new Support.AnimationAction(Sprite, 3, 6, 		0.25f, 1, false,0));
+			animationTable.Add("Idle", 			new Support.AnimationAction(Sprite, 0, 0, 		0.5f, 1, false,0));
+			animationTable.Add("Attack00", 		new Support.AnimationAction(Sprite, 1, 3, 		0.25f, 1, false,0));
+			animationTable.Add("Attack01", 		new Support.AnimationAction(Sprite, 3, 6, 		0.25f, 1, false,0));
 			// Six-frame range played 5 times at 0.8/6 s per frame.
-			BDlist.Add("Damage", 		new Support.AnimationAction(Sprite, 5, 8, 		0.8f/6, 5, false,0));
-			AnimationTable = BDlist;
+			animationTable.Add("Damage", 		new Support.AnimationAction(Sprite, 5, 8, 		0.8f/6, 5, false,0));
+			AnimationTable = animationTable;
 			SetAnimation("Idle");
 			IntHP = cintHPMax;
 			EnemyDangans.AddFirst(this);
@@ -325,52 +325,52 @@ namespace TowerAndShooting2
 							//プレイヤー追従
 							if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
 							{
-								Vector2 vecTmp;
+								Vector2 vecMov;
 								// Sin goes to X and Cos to Y, so the angle from PlayerAtan2 is
 								// read from the +Y axis.
-								vecTmp = new Vector2(FMath.Sin(fltseekangle) * 2.4f,FMath.Cos(fltseekangle) * 2.4f);
-								MovChk(vecTmp.X,vecTmp.Y);
-								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
-								if (strMov0 != CurrentAnimation)
+								vecMov = new Vector2(FMath.Sin(fltseekangle) * 2.4f,FMath.Cos(fltseekangle) * 2.4f);
+								MovChk(vecMov.X,vecMov.Y);
+								string strAnime = (Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y));
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							} 
 							//プレイヤ離脱
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
 							{
-								Vector2 vecTmp;
-								vecTmp = new Vector2(FMath.Sin(fltseekangle) * -2.4f,FMath.Cos(fltseekangle) * -2.4f);
-								MovChk(vecTmp.X,vecTmp.Y);
-								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
-								if (strMov0 != CurrentAnimation)
+								Vector2 vecMov;
+								vecMov = new Vector2(FMath.Sin(fltseekangle) * -2.4f,FMath.Cos(fltseekangle) * -2.4f);
+								MovChk(vecMov.X,vecMov.Y);
+								string strAnime = (Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y));
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							}
 							//プレイヤー右追従
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
 							{
-								Vector2 vecTmp;
+								Vector2 vecMov;
 								// The sideways moves turn the away direction by ±PI/2.
-								vecTmp = new Vector2(FMath.Sin(fltseekangle + FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle + FMath.PI/2) * -2.4f);
-								MovChk(vecTmp.X,vecTmp.Y);
-								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
-								if (strMov0 != CurrentAnimation)
+								vecMov = new Vector2(FMath.Sin(fltseekangle + FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle + FMath.PI/2) * -2.4f);
+								MovChk(vecMov.X,vecMov.Y);
+								string strAnime = (Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y));
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							}
 							//プレイヤー左追従
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 							{
-								Vector2 vecTmp;
-								vecTmp = new Vector2(FMath.Sin(fltseekangle - FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle - FMath.PI/2) * -2.4f);
-								MovChk(vecTmp.X,vecTmp.Y);
-								string strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
-								if (strMov0 != CurrentAnimation)
+								Vector2 vecMov;
+								vecMov = new Vector2(FMath.Sin(fltseekangle - FMath.PI/2) * -2.4f,FMath.Cos(fltseekangle - FMath.PI/2) * -2.4f);
+								MovChk(vecMov.X,vecMov.Y);
+								string strAnime = (Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y));
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							}
 							//プレイヤーの方向R記録
@@ -384,28 +384,28 @@ namespace TowerAndShooting2
 							//プレイヤーの方向直進移動
 							else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
 							{
-								Vector2 vecTmp;
+								Vector2 vecMov;
 								// At speed 1 the cast to int in MovChk would drop both parts of
 								// a slanting step, so each part is rounded to a whole pixel first.
-								vecTmp = new Vector2(FMath.Sin(fltseekangle) * 1,FMath.Cos(fltseekangle) * 1);
-								float fltMovX = (float)System.Math.Round(vecTmp.X);
-								float fltMovY = (float)System.Math.Round(vecTmp.Y);
+								vecMov = new Vector2(FMath.Sin(fltseekangle) * 1,FMath.Cos(fltseekangle) * 1);
+								float fltMovX = (float)System.Math.Round(vecMov.X);
+								float fltMovY = (float)System.Math.Round(vecMov.Y);
 								MovChk(fltMovX,fltMovY);
 								
-								string strMov0;
-								strMov0 = (Anime.MovAnime(CurrentAnimation,vecTmp.X,vecTmp.Y));
-								if (strMov0 != CurrentAnimation)
+								string strAnime;
+								strAnime = (Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y));
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							} else
 							{
 								//動きがなかったら停止
-								string strMov0;
-								strMov0 = Anime.IdleAnime(CurrentAnimation);
-								if (strMov0 != CurrentAnimation)
+								string strAnime;
+								strAnime = Anime.IdleAnime(CurrentAnimation);
+								if (strAnime != CurrentAnimation)
 								{
-									SetAnimation(strMov0);
+									SetAnimation(strAnime);
 								}
 							}
 						}
