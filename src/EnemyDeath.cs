@@ -62,29 +62,29 @@ namespace TowerAndShooting2 {
 		public static Vector2 EnemyDeath1banTikai( Vector2 vecPos){
 
 			// 敵までの距離
-			float fltKyori = 1000.0f;
+			float fltKyoriMin = 1000.0f;
 
 			// 戻り値
-			Vector2 _vec = new Vector2( 0.0f, 0.0f);
+			Vector2 vecRet = new Vector2( 0.0f, 0.0f);
 
 			// 存在する全enemyの中を探します
 			if( EnemyDeaths == null)
-				return _vec;
+				return vecRet;
 			
 			// The search starts at 1000, so units 1000 or more away are never chosen. With no unit
 			// in range, or a null list, it returns (0,0), which callers cannot tell apart from a
 			// unit at the origin.
 			foreach( EnemyDeath enemyDeath in EnemyDeaths){
 				
-				float _fltKyori = enemyDeath.EnemyDeathKyori(vecPos);
-				if( _fltKyori < fltKyori){
-					fltKyori = _fltKyori;
-					_vec = enemyDeath.Position;
+				float fltKyori = enemyDeath.EnemyDeathKyori(vecPos);
+				if( fltKyori < fltKyoriMin){
+					fltKyoriMin = fltKyori;
+					vecRet = enemyDeath.Position;
 				}
 				
 			}
 
-			return _vec;
+			return vecRet;
 
 		}
 
@@ -148,28 +148,28 @@ namespace TowerAndShooting2 {
 			// 16-23 and up 24-31. Walk loops, while idle, attack and damage do not loop.
 			Sprite = Support.TiledSpriteFromFile("/Application/assets/Death04.png", 8, 4, 0);
 
-			Dictionary<string, Support.AnimationAction> _dic = new Dictionary<string, Support.AnimationAction>();
-			_dic.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
-			_dic.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, (1.0f/3.0f), 0, true, 0));
-			_dic.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
-			_dic.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, (2.0f/15.0f), 3, false, 24));
+			Dictionary<string, Support.AnimationAction> animationTable = new Dictionary<string, Support.AnimationAction>();
+			animationTable.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
+			animationTable.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, (1.0f/3.0f), 0, true, 0));
+			animationTable.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
+			animationTable.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, (2.0f/15.0f), 3, false, 24));
 
-			_dic.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
-			_dic.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, (1.0f/3.0f), 0, true, 0));
-			_dic.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
-			_dic.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, (2.0f/15.0f), 3, false, 16));
+			animationTable.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
+			animationTable.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, (1.0f/3.0f), 0, true, 0));
+			animationTable.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
+			animationTable.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, (2.0f/15.0f), 3, false, 16));
 
-			_dic.Add("LeftIdle", new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));
-			_dic.Add("LeftWalk", new Support.AnimationAction(Sprite, 9, 11, (1.0f/3.0f), 0, true, 0));
-			_dic.Add("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f, 1, false, 8));
-			_dic.Add("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, (2.0f/15.0f), 3, false, 8));
+			animationTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));
+			animationTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 9, 11, (1.0f/3.0f), 0, true, 0));
+			animationTable.Add("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f, 1, false, 8));
+			animationTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, (2.0f/15.0f), 3, false, 8));
 
-			_dic.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false, 0));
-			_dic.Add("RightWalk", new Support.AnimationAction(Sprite, 1, 3, (1.0f/3.0f), 0, true, 0));
-			_dic.Add("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f, 1, false, 0));
-			_dic.Add("RightDamage", new Support.AnimationAction(Sprite, 5, 8, (2.0f/15.0f), 3, false, 0));
+			animationTable.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false, 0));
+			animationTable.Add("RightWalk", new Support.AnimationAction(Sprite, 1, 3, (1.0f/3.0f), 0, true, 0));
+			animationTable.Add("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f, 1, false, 0));
+			animationTable.Add("RightDamage", new Support.AnimationAction(Sprite, 5, 8, (2.0f/15.0f), 3, false, 0));
 
-			AnimationTable = _dic;
+			AnimationTable = animationTable;
 
 			// CurrentAnimation is still null here, so SetAnimation skips stopping a previous
 			// action.
@@ -359,10 +359,10 @@ namespace TowerAndShooting2 {
 				
 				this.Position = new Vector2( Position.X + _vecMov.X, Position.Y + _vecMov.Y);
 
-				string _str = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
+				string strAnime = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
 
-				if( _str != CurrentAnimation){
-					SetAnimation( _str);
+				if( strAnime != CurrentAnimation){
+					SetAnimation( strAnime);
 				}
 				
 			}else if( enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku){
@@ -371,10 +371,10 @@ namespace TowerAndShooting2 {
 				
 				this.Position = new Vector2( Position.X + _vecMov.X, Position.Y + _vecMov.Y);
 				
-				string _str = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
+				string strAnime = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
 
-				if( _str != CurrentAnimation){
-					SetAnimation( _str);
+				if( strAnime != CurrentAnimation){
+					SetAnimation( strAnime);
 				}
 				
 			}else if( enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight){
@@ -385,10 +385,10 @@ namespace TowerAndShooting2 {
 				
 				this.Position = new Vector2( Position.X + _vecMov.X, Position.Y + _vecMov.Y);
 
-				string _str = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
+				string strAnime = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
 
-				if( _str != CurrentAnimation){
-					SetAnimation( _str);
+				if( strAnime != CurrentAnimation){
+					SetAnimation( strAnime);
 				}
 				
 			}else if( enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft){
@@ -397,18 +397,18 @@ namespace TowerAndShooting2 {
 				
 				this.Position = new Vector2( Position.X + _vecMov.X, Position.Y + _vecMov.Y);
 
-				string _str = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
+				string strAnime = Anime.MovAnime( CurrentAnimation, _vecMov.X, _vecMov.Y);
 
-				if( _str != CurrentAnimation){
-					SetAnimation( _str);
+				if( strAnime != CurrentAnimation){
+					SetAnimation( strAnime);
 				}
 				
 			}else{
 				// Idleに変える
-				string _str = Anime.IdleAnime( this.CurrentAnimation);
+				string strAnime = Anime.IdleAnime( this.CurrentAnimation);
 
-				if( _str != CurrentAnimation){
-					SetAnimation( _str);
+				if( strAnime != CurrentAnimation){
+					SetAnimation( strAnime);
 				}
 				
 			}
