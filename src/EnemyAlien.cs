@@ -588,9 +588,7 @@ namespace TowerAndShooting2
                     // PlayerLeft sidesteps at speed 6 in the other perpendicular direction, also
                     // through MovChk so map walls stop it.
                     Sce.PlayStation.Core.Vector2 vecMov = new Sce.PlayStation.Core.Vector2(Sce.PlayStation.Core.FMath.Sin(fltAtan2 - (Sce.PlayStation.Core.FMath.PI / 2.0f)) * -6f, Sce.PlayStation.Core.FMath.Cos(fltAtan2 - (Sce.PlayStation.Core.FMath.PI / 2.0f)) * -6f);
-                    float fltMovX = vecMov.X;
-                    float fltMovZ = vecMov.Y;
-                    MovChk(fltMovX , fltMovZ);
+                    MovChk(vecMov.X, vecMov.Y);
                     string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
                     if (strAnime != CurrentAnimation)
                     {

@@ -46,12 +46,10 @@ namespace TowerAndShooting2
 		}
 		// アメーバ残数
 		public static int AmebaMax() {
-			var entEnemy = EnemyAmebas;
-		
 			int intCount = 0;
 			// The list is counted by walking it, so this costs time proportional to the number of
 			// blobs.
-			foreach(var objEnemy in entEnemy) {
+			foreach(var objEnemy in EnemyAmebas) {
 				intCount++;
 			}
 			return(intCount);
@@ -59,10 +57,8 @@ namespace TowerAndShooting2
 
 		// アメーバ残数（指定のジェネレータのみ）
 		public static int AmebaMax(int aintGenerator) {
-			var entEnemy = EnemyAmebas;
-		
 			int intCount = 0;
-			foreach(var objEnemy in entEnemy) {
+			foreach(var objEnemy in EnemyAmebas) {
 				if(aintGenerator == objEnemy.IntGeneratorNo) {
 					intCount++;
 				}

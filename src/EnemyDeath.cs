@@ -107,9 +107,7 @@ namespace TowerAndShooting2 {
 
 			Vector2 _vecHosei = new Vector2( Position.X - vecEntity.X, Position.Y - vecEntity.Y);
 
-			float a = FMath.Sqrt(_vecHosei.X*_vecHosei.X + _vecHosei.Y*_vecHosei.Y);
-
-			return a;
+			return FMath.Sqrt(_vecHosei.X*_vecHosei.X + _vecHosei.Y*_vecHosei.Y);
 
 		}
 
