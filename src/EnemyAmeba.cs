@@ -150,10 +150,10 @@ namespace TowerAndShooting2
 			// On the first call CurrentAnimation is null, so there is nothing to stop.
 			// AnimationTable must already be set before any call.
 			if (CurrentAnimation != null) {
-				Sprite.StopAction((ActionBase)AnimationTable [CurrentAnimation]);
+				Sprite.StopAction(AnimationTable [CurrentAnimation]);
 			}
 			CurrentAnimation = animation;
-			Sprite.RunAction((ActionBase)AnimationTable [animation]);
+			Sprite.RunAction(AnimationTable [animation]);
 			// The action is reset after it starts, so a reused animation plays from its beginning.
 			AnimationTable [animation].Reset ();
 		}
