@@ -433,7 +433,7 @@ namespace TowerAndShooting2
         // tick, so a full 16 HP alien reaches below zero on the second tick (16, 6, -4).
         if (Game.Instance.Player.PlayerItem.IntBomb00Time> 0)
         {
-            if (Game.Instance.Player.PlayerKyori(Position) < 550.0f)
+            if (Game.Instance.Player.PlayerKyori(Position) < Item.IntBomb00Kyori)
             {
                 new EffectBakuhatu(new Sce.PlayStation.Core.Vector2(Position.X+ fltAtariR, Position.Y+ fltAtariR), 6);
                 IntHP -= 10;

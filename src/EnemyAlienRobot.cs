@@ -237,7 +237,7 @@ namespace TowerAndShooting2
 			{
 				//Bomb更新処理
 				if(Game.Instance.Player.PlayerItem.IntBomb00Time >0 &&
-				    Game.Instance.Player.PlayerKyori(this.Position) < 550)
+				    Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori)
 				{
   					new EffectBakuhatu(new Vector2(Position.X+fltAtariR,
 		                               Position.Y+fltAtariR),6,false,false);

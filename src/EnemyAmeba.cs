@@ -299,7 +299,7 @@ namespace TowerAndShooting2
 			// アイテムチェック
 			if (0 < Game.Instance.Player.PlayerItem.IntBomb00Time) {
 				// 敵との距離が550未満だったら、爆発処理を実行
-				if (550 > Game.Instance.Player.PlayerKyori(Position)) {
+				if (Item.IntBomb00Kyori > Game.Instance.Player.PlayerKyori(Position)) {
 					new EffectBakuhatu (new Vector2 (Position.X + fltAtariR, Position.Y + fltAtariR), 6, false);
 					IntHP -= 10;
 					// Death is tested with < 0, not <= 0, so an enemy at exactly 0 HP survives one

@@ -343,7 +343,7 @@ namespace TowerAndShooting2
 			{
 				// A bomb hits every amoeba within 550 of the player on each tick while bomb time
 				// stays above 0, costing 10 HP per tick.
-				if( Game.Instance.Player.PlayerKyori( Position ) < 550 )
+				if( Game.Instance.Player.PlayerKyori( Position ) < Item.IntBomb00Kyori )
 				{
 					new EffectBakuhatu(new Vector2(Position.X + fltAtariR,Position.Y + fltAtariR),6,false,false);
 					//* 爆弾はHP-10

@@ -225,7 +225,7 @@ namespace TowerAndShooting2
 				{
 					
 					//ダメージ判定(ボム)
-					if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0&&Game.Instance.Player.PlayerKyori(this.Position) < 550)
+					if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0&&Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori)
 					{
 						new EffectBakuhatu(new Vector2(this.Position.X+fltAtariR,this.Position.Y+fltAtariR),06,false,false);
 						this.IntHP -= 4;
