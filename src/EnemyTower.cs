@@ -46,7 +46,7 @@ namespace TowerAndShooting2
             int intTowerMax = 0;
             // This counts by walking the list and gives the same result as EnemyTowers.Count. It
             // requires the list to be initialised.
-            foreach (EnemyTower EnemyTower in EnemyTowers)
+            foreach (EnemyTower objTower in EnemyTowers)
             {
                 intTowerMax++;
             }
@@ -61,9 +61,9 @@ namespace TowerAndShooting2
 
             // This counts the towers whose generator number matches the given one, for example so
             // a generator can limit how many of its towers exist at once.
-            foreach (EnemyTower ct in EnemyTowers)
+            foreach (EnemyTower objTower in EnemyTowers)
             {
-                if (aintGenerator == ct.IntGeneratorNo)
+                if (aintGenerator == objTower.IntGeneratorNo)
                 {
                     intTowerMax++;
                 }
@@ -86,14 +86,14 @@ namespace TowerAndShooting2
                 return vecNo1;
             }
 
-            foreach (EnemyTower et in EnemyTowers)
+            foreach (EnemyTower objTower in EnemyTowers)
             {
-                float Kyori = et.EnemyTowerKyori(vecPos);
+                float Kyori = objTower.EnemyTowerKyori(vecPos);
                 //比較
                 if (Kyori < fltKyoriMin)
                 {
                     fltKyoriMin = Kyori;
-                    vecNo1 = et.Position;
+                    vecNo1 = objTower.Position;
                 }
                           
             }
@@ -106,15 +106,15 @@ namespace TowerAndShooting2
         {
             // Unlike EnemyTower1banTikai, there is no null check, so EnemyTowerInit must have run
             // before this is called.
-            foreach (EnemyTower et in EnemyTowers)
+            foreach (EnemyTower objTower in EnemyTowers)
             {
                 // The hit circle is centred at Position + 32 here, while every other test uses
                 // Position + fltAtariR (24). It returns on the first tower hit and only plays the
                 // explosion; it does not damage that tower.
-                if (PlayerTama.TamaHantei(et.fltAtariR, new Vector2(et.Position.X + 32.0f, et.Position.Y + 32.0f), fltHantei, vecPosition))
+                if (PlayerTama.TamaHantei(objTower.fltAtariR, new Vector2(objTower.Position.X + 32.0f, objTower.Position.Y + 32.0f), fltHantei, vecPosition))
                 {
                     //Bakuhatu
-                    new EffectBakuhatu(new Vector2(et.Position.X + et.fltAtariR, et.Position.Y + et.fltAtariR), 7, false);
+                    new EffectBakuhatu(new Vector2(objTower.Position.X + objTower.fltAtariR, objTower.Position.Y + objTower.fltAtariR), 7, false);
                     return true;
                 }
             }
@@ -142,8 +142,8 @@ namespace TowerAndShooting2
         {
             // This is the Euclidean distance from the tower's top-left Position, not from its hit
             // centre.
-            Vector2 vec = new Vector2(this.Position.X - vecEntity.X, this.Position.Y - vecEntity.Y);
-            return FMath.Sqrt((vec.X * vec.X) + (vec.Y * vec.Y));
+            Vector2 vecKyori = new Vector2(this.Position.X - vecEntity.X, this.Position.Y - vecEntity.Y);
+            return FMath.Sqrt((vecKyori.X * vecKyori.X) + (vecKyori.Y * vecKyori.Y));
         }
 
         
@@ -177,9 +177,9 @@ namespace TowerAndShooting2
             else
             {
                 //foreach用
-                foreach (EnemyTower EnemyTower in EnemyTowers)
+                foreach (EnemyTower objTower in EnemyTowers)
                 {
-                    EnemyTower.Die();
+                    objTower.Die();
                 }
 
                 // The count is captured before the loop so that RemoveFirst runs exactly as many
