@@ -203,28 +203,28 @@ namespace TowerAndShooting2
 
 
             //ダメージ用アニメーション作成
-            Dictionary<string, Support.AnimationAction> jumpTable = new Dictionary<string, Support.AnimationAction>();
+            Dictionary<string, Support.AnimationAction> animationTable = new Dictionary<string, Support.AnimationAction>();
 
             // Each direction uses one row of four tiles: tile 0 is idle, tiles 1 to 3 are damage.
             // Damage plays 1 to 3 at 2/15 second a frame. The last argument is the row's idle
             // tile.
-            jumpTable.Add("UpIdle", new Support.AnimationAction(Sprite, 12, 12, 1.0f / 2.0f, 1, false, 12));
-            jumpTable.Add("UpWalk", new Support.AnimationAction(Sprite, 12, 12, 1.0f / 3.0f, 1, false, 12));
-            jumpTable.Add("UpDamage", new Support.AnimationAction(Sprite, 13, 15, 2.0f/15.0f, 5, false, 12));
+            animationTable.Add("UpIdle", new Support.AnimationAction(Sprite, 12, 12, 1.0f / 2.0f, 1, false, 12));
+            animationTable.Add("UpWalk", new Support.AnimationAction(Sprite, 12, 12, 1.0f / 3.0f, 1, false, 12));
+            animationTable.Add("UpDamage", new Support.AnimationAction(Sprite, 13, 15, 2.0f/15.0f, 5, false, 12));
 
-            jumpTable.Add("DownIdle", new Support.AnimationAction(Sprite, 8, 8, 1.0f / 2.0f, 1, false, 8));
-            jumpTable.Add("DownWalk", new Support.AnimationAction(Sprite, 8, 8, 1.0f / 3.0f, 1, false, 8));
-            jumpTable.Add("DownDamage", new Support.AnimationAction(Sprite, 9, 11, 2.0f/15.0f, 5, false, 8));
+            animationTable.Add("DownIdle", new Support.AnimationAction(Sprite, 8, 8, 1.0f / 2.0f, 1, false, 8));
+            animationTable.Add("DownWalk", new Support.AnimationAction(Sprite, 8, 8, 1.0f / 3.0f, 1, false, 8));
+            animationTable.Add("DownDamage", new Support.AnimationAction(Sprite, 9, 11, 2.0f/15.0f, 5, false, 8));
             
-            jumpTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 4, 4, 1.0f / 2.0f, 1, false, 4));
-            jumpTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 4, 4, 1.0f / 3.0f, 1, false, 4));
-            jumpTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 5, 7, 2.0f/15.0f, 5, false, 4));
+            animationTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 4, 4, 1.0f / 2.0f, 1, false, 4));
+            animationTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 4, 4, 1.0f / 3.0f, 1, false, 4));
+            animationTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 5, 7, 2.0f/15.0f, 5, false, 4));
 
-            jumpTable.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 1.0f / 2.0f, 1, false, 0));
-            jumpTable.Add("RightWalk", new Support.AnimationAction(Sprite, 0, 0, 1.0f / 3.0f, 1, false, 0));
-            jumpTable.Add("RightDamage", new Support.AnimationAction(Sprite, 1, 3, 2.0f/15.0f, 5, false, 0));
+            animationTable.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 1.0f / 2.0f, 1, false, 0));
+            animationTable.Add("RightWalk", new Support.AnimationAction(Sprite, 0, 0, 1.0f / 3.0f, 1, false, 0));
+            animationTable.Add("RightDamage", new Support.AnimationAction(Sprite, 1, 3, 2.0f/15.0f, 5, false, 0));
 
-            AnimationTable = jumpTable;
+            AnimationTable = animationTable;
             SetAnimation("DownIdle");
 
             // HP is reset to the maximum each time the tower is added, so every new tower starts
@@ -462,10 +462,10 @@ namespace TowerAndShooting2
                         vecMov = new Vector2(FMath.Sin(theta) * 2.0f, FMath.Cos(theta) * 2.0f);
 
                         this.Position = new Vector2(this.Position.X + vecMov.X, this.Position.Y + vecMov.Y);
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //逃げる
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
@@ -476,10 +476,10 @@ namespace TowerAndShooting2
                         vecMov = new Vector2(FMath.Sin(theta) * -2.0f, FMath.Cos(theta) * -2.0f);
 
                         this.Position = new Vector2(this.Position.X + vecMov.X, this.Position.Y + vecMov.Y);
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //右に移動
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
@@ -490,10 +490,10 @@ namespace TowerAndShooting2
                         vecMov = new Vector2(FMath.Sin(theta + FMath.PI / 2) * -2.0f, FMath.Cos(theta + FMath.PI / 2) * -2.0f);
 
                         this.Position = new Vector2(this.Position.X + vecMov.X, this.Position.Y + vecMov.Y);
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //左に移動
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
@@ -504,10 +504,10 @@ namespace TowerAndShooting2
                         vecMov = new Vector2(FMath.Sin(theta - FMath.PI / 2) * -2.0f, FMath.Cos(theta - FMath.PI / 2) * -2.0f);
 
                         this.Position = new Vector2(this.Position.X + vecMov.X, this.Position.Y + vecMov.Y);
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
 
                     //X+にのみ移動
@@ -523,10 +523,10 @@ namespace TowerAndShooting2
                         //移動した後もchipの中心に居る場合は軌跡を出す
                         if ((int)(this.Position.X) % 19 == 0) new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 5, false);
 
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //X-にのみ移動
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Xm)
@@ -541,10 +541,10 @@ namespace TowerAndShooting2
                         //移動した後もchipの中心に居る場合は軌跡を出す
                         if ((int)(this.Position.X) % 19 == 0) new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 5, false);
 
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //Y+にのみ移動
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Yp)
@@ -559,10 +559,10 @@ namespace TowerAndShooting2
                         //移動した後もchipの中心に居る場合は軌跡を出す
                         if ((int)(this.Position.Y) % 19 == 0) new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 5, false);
 
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //Y-にのみ移動
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Ym)
@@ -577,19 +577,19 @@ namespace TowerAndShooting2
                         //移動した後もchipの中心に居る場合は軌跡を出す
                         if ((int)(this.Position.Y) % 19 == 0) new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 5, false);
 
-                        String jmpStr = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        String strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     //Move系///////////////////////
 
                     else
                     {
-                        String jmpStr = Anime.IdleAnime(CurrentAnimation);
+                        String strAnime = Anime.IdleAnime(CurrentAnimation);
 
-                        if (jmpStr != CurrentAnimation)
-                            SetAnimation(jmpStr);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
 
                 }
