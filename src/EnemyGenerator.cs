@@ -117,9 +117,9 @@ namespace TowerAndShooting2
         /// </summary>
         public static int EnemyGeneratorCount(EnemyGeneratorCategory aType){
             int intNum = 0;
-            foreach (EnemyGenerator aEnemyGe in EnemyGenerators)
+            foreach (EnemyGenerator objGenerator in EnemyGenerators)
             {
-                if (aEnemyGe.EnemyGeneratorTyp == aType)
+                if (objGenerator.EnemyGeneratorTyp == aType)
                 {
                     ++intNum;
                 }
@@ -133,18 +133,18 @@ namespace TowerAndShooting2
             // Any generator whose distance is 1000 or more is never picked, and with none closer
             // the result stays at (0,0), so callers get the origin on an empty list or when
             // everything is far away.
-            float kyori2 = 1000.0f;
+            float fltKyoriMin = 1000.0f;
             Vector2    vecTikai = new Vector2(0.0f, 0.0f);
-            float kyoriT;
-            foreach (EnemyGenerator et in EnemyGenerators)
+            float fltKyori;
+            foreach (EnemyGenerator objGenerator in EnemyGenerators)
             {
-                kyoriT = et.EnemyGeneratorKyori(vecPos);
-                if (kyoriT < kyori2)
+                fltKyori = objGenerator.EnemyGeneratorKyori(vecPos);
+                if (fltKyori < fltKyoriMin)
                 {
-                    kyori2 = kyoriT;
+                    fltKyoriMin = fltKyori;
                     // Returns the hit-circle centre rather than Position, so it matches the point
                     // used for damage checks.
-                    vecTikai = et.Position + et.vec2AtariOffset;
+                    vecTikai = objGenerator.Position + objGenerator.vec2AtariOffset;
                 }
             }
             return vecTikai;
@@ -173,12 +173,12 @@ namespace TowerAndShooting2
             {
                 // Die is called while this foreach is still running, so Die must not change
                 // EnemyGenerators, or the enumerator throws.
-                foreach (EnemyGenerator aEnemy in EnemyGenerators)
+                foreach (EnemyGenerator objGenerator in EnemyGenerators)
                 {
-                    aEnemy.Die(null);
+                    objGenerator.Die(null);
                 }
                 // 連結リストのDIE
-                for (int ii = EnemyGenerators.Count, i = 0; i < ii; ++i)
+                for (int intMax = EnemyGenerators.Count, i = 0; i < intMax; ++i)
                 {
                     // Removes every node one at a time. The Clear that follows then runs on a list
                     // that is already empty.
