@@ -267,14 +267,14 @@ namespace TowerAndShooting2
             {
                 if (this.Visible)
                 {
-                    Camera2D    vecCamera2d = ((Camera2D)Director.Instance.CurrentScene.Camera);
+                    Camera2D    objCamera = ((Camera2D)Director.Instance.CurrentScene.Camera);
                     // The box is off-centre around the camera: 600 to the left, 500 to the right,
                     // 400 below and 300 above. Only Position is tested, so a sprite just outside
                     // the box is skipped even if part of it would show.
-                    if (vecCamera2d.Center.X - 600.0f < base.Position.X
-                    && vecCamera2d.Center.X + 500.0f > base.Position.X
-                    && vecCamera2d.Center.Y - 400.0f < base.Position.Y
-                    && vecCamera2d.Center.Y + 300.0f > base.Position.Y)
+                    if (objCamera.Center.X - 600.0f < base.Position.X
+                    && objCamera.Center.X + 500.0f > base.Position.X
+                    && objCamera.Center.Y - 400.0f < base.Position.Y
+                    && objCamera.Center.Y + 300.0f > base.Position.Y)
                     {
                         Game.Instance.SpriteBatchMap.Register(SpriteBatchMapType.MapDevice, base.Position,
                                     vecEnemyGeneratorImg[(int)this.EnemyGeneratorTyp ],
@@ -468,11 +468,11 @@ namespace TowerAndShooting2
                 //点滅判定
                 if (IntDamageTime > 0)    IntDamageTime--;
 
-                Camera2D    vecCamera2d = ((Camera2D)Director.Instance.CurrentScene.Camera);
-                if (vecCamera2d.Center.X - 600.0f < base.Position.X
-                && vecCamera2d.Center.X + 500.0f > base.Position.X
-                && vecCamera2d.Center.Y - 400.0f < base.Position.Y
-                && vecCamera2d.Center.Y + 300.0f > base.Position.Y)
+                Camera2D    objCamera = ((Camera2D)Director.Instance.CurrentScene.Camera);
+                if (objCamera.Center.X - 600.0f < base.Position.X
+                && objCamera.Center.X + 500.0f > base.Position.X
+                && objCamera.Center.Y - 400.0f < base.Position.Y
+                && objCamera.Center.Y + 300.0f > base.Position.Y)
                 {
                     // Shows the damage frame for 4 frames out of every 8 while IntDamageTime is
                     // above zero, which makes the flash alternate.
