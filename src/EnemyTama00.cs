@@ -4,7 +4,8 @@ using Sce.PlayStation.Core.Environment;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.Core.Imaging;
 using Sce.PlayStation.Core.Input;
-using gameEngine2D = Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 namespace TowerAndShooting2
 {
@@ -43,18 +44,18 @@ namespace TowerAndShooting2
         /// Indexed by (int)TamaTyp, so the order must match EnemyTama00Category, with one entry for
         /// each value from None up to Kaiten00.
         /// </summary>
-        public static gameEngine2D.Base.Vector2i[] vecEnemyTama00Img = new gameEngine2D.Base.Vector2i[]{
-                    new gameEngine2D.Base.Vector2i(){X=0,Y=0},
-                    new gameEngine2D.Base.Vector2i(){X=4,Y=6},
-                    new gameEngine2D.Base.Vector2i(){X=1,Y=6},
-                    new gameEngine2D.Base.Vector2i(){X=2,Y=2},
-                    new gameEngine2D.Base.Vector2i(){X=2,Y=4},
-                    new gameEngine2D.Base.Vector2i(){X=2,Y=3},
-                    new gameEngine2D.Base.Vector2i(){X=3,Y=4},
-                    new gameEngine2D.Base.Vector2i(){X=3,Y=3},
-                    new gameEngine2D.Base.Vector2i(){X=4,Y=5},
-                    new gameEngine2D.Base.Vector2i(){X=5,Y=5},
-                    new gameEngine2D.Base.Vector2i(){X=1,Y=6},
+        public static Vector2i[] vecEnemyTama00Img = new Vector2i[]{
+                    new Vector2i(){X=0,Y=0},
+                    new Vector2i(){X=4,Y=6},
+                    new Vector2i(){X=1,Y=6},
+                    new Vector2i(){X=2,Y=2},
+                    new Vector2i(){X=2,Y=4},
+                    new Vector2i(){X=2,Y=3},
+                    new Vector2i(){X=3,Y=4},
+                    new Vector2i(){X=3,Y=3},
+                    new Vector2i(){X=4,Y=5},
+                    new Vector2i(){X=5,Y=5},
+                    new Vector2i(){X=1,Y=6},
                 };
 
         public EnemyTama00.structEnemyTama00[] sctEnemyTama;
@@ -251,7 +252,7 @@ namespace TowerAndShooting2
                     // everything else, so they all freeze in place.
                     if (Game.Instance.FlgPause && sctEnemyTama[iLpc].Enable)
                     {
-                        gameEngine2D.Base.Camera2D cmaReal = (gameEngine2D.Base.Camera2D)((gameEngine2D.Node)gameEngine2D.Director.Instance.CurrentScene).Camera;
+                        Camera2D cmaReal = (Camera2D)Director.Instance.CurrentScene.Camera;
                         // The visible box is uneven around the camera center: from 600 left to 500
                         // right and from 400 below to 300 above. The same box is used again for
                         // normal drawing further down.
@@ -401,7 +402,7 @@ namespace TowerAndShooting2
                     //表示
                     else if (sctEnemyTama[iLpc].Enable)
                     {
-                        gameEngine2D.Base.Camera2D cmaReal = (gameEngine2D.Base.Camera2D)((gameEngine2D.Node)gameEngine2D.Director.Instance.CurrentScene).Camera;
+                        Camera2D cmaReal = (Camera2D)Director.Instance.CurrentScene.Camera;
                         if (cmaReal.Center.X - 600 < sctEnemyTama[iLpc].vec2Pos.X && sctEnemyTama[iLpc].vec2Pos.X < cmaReal.Center.X + 500 &&
                             cmaReal.Center.Y - 400 < sctEnemyTama[iLpc].vec2Pos.Y && sctEnemyTama[iLpc].vec2Pos.Y < cmaReal.Center.Y + 300)
                         {
