@@ -252,12 +252,12 @@ namespace TowerAndShooting2
                     // everything else, so they all freeze in place.
                     if (Game.Instance.FlgPause && sctEnemyTama[iLpc].Enable)
                     {
-                        Camera2D cmaReal = (Camera2D)Director.Instance.CurrentScene.Camera;
+                        Camera2D objCamera = (Camera2D)Director.Instance.CurrentScene.Camera;
                         // The visible box is uneven around the camera center: from 600 left to 500
                         // right and from 400 below to 300 above. The same box is used again for
                         // normal drawing further down.
-                        if (cmaReal.Center.X - 600 < sctEnemyTama[iLpc].vec2Pos.X && sctEnemyTama[iLpc].vec2Pos.X < cmaReal.Center.X + 500 &&
-                            cmaReal.Center.Y - 400 < sctEnemyTama[iLpc].vec2Pos.Y && sctEnemyTama[iLpc].vec2Pos.Y < cmaReal.Center.Y + 300)
+                        if (objCamera.Center.X - 600 < sctEnemyTama[iLpc].vec2Pos.X && sctEnemyTama[iLpc].vec2Pos.X < objCamera.Center.X + 500 &&
+                            objCamera.Center.Y - 400 < sctEnemyTama[iLpc].vec2Pos.Y && sctEnemyTama[iLpc].vec2Pos.Y < objCamera.Center.Y + 300)
                         {
                             Game.Instance.SpriteBatchTama.Register(SpriteBatchTamaType.EnemyTama,
                                                                    sctEnemyTama[iLpc].vec2Pos,
@@ -402,9 +402,9 @@ namespace TowerAndShooting2
                     //表示
                     else if (sctEnemyTama[iLpc].Enable)
                     {
-                        Camera2D cmaReal = (Camera2D)Director.Instance.CurrentScene.Camera;
-                        if (cmaReal.Center.X - 600 < sctEnemyTama[iLpc].vec2Pos.X && sctEnemyTama[iLpc].vec2Pos.X < cmaReal.Center.X + 500 &&
-                            cmaReal.Center.Y - 400 < sctEnemyTama[iLpc].vec2Pos.Y && sctEnemyTama[iLpc].vec2Pos.Y < cmaReal.Center.Y + 300)
+                        Camera2D objCamera = (Camera2D)Director.Instance.CurrentScene.Camera;
+                        if (objCamera.Center.X - 600 < sctEnemyTama[iLpc].vec2Pos.X && sctEnemyTama[iLpc].vec2Pos.X < objCamera.Center.X + 500 &&
+                            objCamera.Center.Y - 400 < sctEnemyTama[iLpc].vec2Pos.Y && sctEnemyTama[iLpc].vec2Pos.Y < objCamera.Center.Y + 300)
                         {
                             Game.Instance.SpriteBatchTama.Register(SpriteBatchTamaType.EnemyTama,
                                                                    sctEnemyTama[iLpc].vec2Pos,
