@@ -37,7 +37,7 @@ namespace TowerAndShooting2
 		{
 			int ret = 0;
 			// This gives the same result as EnemyKarakuri00s.Count.
-			foreach(EnemyKarakuri00 kari in EnemyKarakuri00s)
+			foreach(EnemyKarakuri00 objKarakuri00 in EnemyKarakuri00s)
 			{
 
 				ret++;
@@ -53,11 +53,11 @@ namespace TowerAndShooting2
 		public static int EnemyKarakuri00Max(int aintGenerator)
 		{
 			int ret = 0;
-			foreach(EnemyKarakuri00 kari in EnemyKarakuri00s)
+			foreach(EnemyKarakuri00 objKarakuri00 in EnemyKarakuri00s)
 			{
 				// IntGeneratorNo defaults to 0 in the constructor, so enemies created without a
 				// number are counted under generator 0.
-				if(aintGenerator == kari.IntGeneratorNo)
+				if(aintGenerator == objKarakuri00.IntGeneratorNo)
 					ret++;
 			}
 			return ret;
@@ -76,10 +76,10 @@ namespace TowerAndShooting2
 			Vector2 ret = new Vector2(0f,0f);
 			if(EnemyKarakuri00s == null)return ret;
 			float kyori2;
-			foreach(EnemyKarakuri00 kari00 in EnemyKarakuri00s)
+			foreach(EnemyKarakuri00 objKarakuri00 in EnemyKarakuri00s)
 			{
-				kyori2 = kari00.EnemyKarakuri00Kyori(vecPos);
-				if(kyori2<kyori){kyori = kyori2;ret = kari00.Position;}
+				kyori2 = objKarakuri00.EnemyKarakuri00Kyori(vecPos);
+				if(kyori2<kyori){kyori = kyori2;ret = objKarakuri00.Position;}
 			}
 			return ret;
 		}
@@ -94,11 +94,11 @@ namespace TowerAndShooting2
 		{
 			// The list must have been created by enemyKarakuri00Init, because foreach over null
 			// throws. Only the first enemy hit spawns an effect and returns true.
-			foreach(EnemyKarakuri00 kari in EnemyKarakuri00s)
+			foreach(EnemyKarakuri00 objKarakuri00 in EnemyKarakuri00s)
 			{
-				if(PlayerTama.TamaHantei(kari.fltAtariR,new Vector2(kari.Position.X+kari.fltAtariR,kari.Position.Y+kari.fltAtariR),fltHantei,vecPosition))
+				if(PlayerTama.TamaHantei(objKarakuri00.fltAtariR,new Vector2(objKarakuri00.Position.X+objKarakuri00.fltAtariR,objKarakuri00.Position.Y+objKarakuri00.fltAtariR),fltHantei,vecPosition))
 				{
-					new EffectBakuhatu(new Vector2(kari.Position.X+kari.fltAtariR,kari.Position.Y+kari.fltAtariR),7,false,false);
+					new EffectBakuhatu(new Vector2(objKarakuri00.Position.X+objKarakuri00.fltAtariR,objKarakuri00.Position.Y+objKarakuri00.fltAtariR),7,false,false);
 					return true;
 				}
 			}
@@ -120,8 +120,8 @@ namespace TowerAndShooting2
 				{
 					enemy.Die();
 				}
-				int mas = EnemyKarakuri00s.Count;
-				for (int i = 0; i < mas; ++i)
+				int intCount = EnemyKarakuri00s.Count;
+				for (int i = 0; i < intCount; ++i)
 				{
 					EnemyKarakuri00s.RemoveFirst();
 				}
@@ -346,32 +346,32 @@ namespace TowerAndShooting2
 					{
 						// Sin goes to X and Cos to Y to match the angle from PlayerAtan2. A length
 						// of 2.4 becomes a 2-pixel step after MovChk truncates it.
-						Vector2 vecTT = new Vector2(FMath.Sin(fltPR)*2.4f,FMath.Cos(fltPR)*2.4f);
-						MovChk(vecTT.X,vecTT.Y);
-						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
+						Vector2 vecMov = new Vector2(FMath.Sin(fltPR)*2.4f,FMath.Cos(fltPR)*2.4f);
+						MovChk(vecMov.X,vecMov.Y);
+						string anime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
 					{
-						Vector2 vecTT = new Vector2(FMath.Sin(fltPR)*-2.4f,FMath.Cos(fltPR)*-2.4f);
-						MovChk(vecTT.X,vecTT.Y);
-						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
+						Vector2 vecMov = new Vector2(FMath.Sin(fltPR)*-2.4f,FMath.Cos(fltPR)*-2.4f);
+						MovChk(vecMov.X,vecMov.Y);
+						string anime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerRight)
 					{
 						// Adding or subtracting PI/2 turns the away-from-player direction
 						// sideways, so the enemy circles the player.
-						Vector2 vecTT = new Vector2(FMath.Sin(fltPR+FMath.PI/2)*-2.4f,FMath.Cos(fltPR+FMath.PI/2)*-2.4f);
-						MovChk(vecTT.X,vecTT.Y);
-						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
+						Vector2 vecMov = new Vector2(FMath.Sin(fltPR+FMath.PI/2)*-2.4f,FMath.Cos(fltPR+FMath.PI/2)*-2.4f);
+						MovChk(vecMov.X,vecMov.Y);
+						string anime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerLeft)
 					{
-						Vector2 vecTT = new Vector2(FMath.Sin(fltPR-FMath.PI/2)*-2.4f,FMath.Cos(fltPR-FMath.PI/2)*-2.4f);
-						MovChk(vecTT.X,vecTT.Y);
-						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
+						Vector2 vecMov = new Vector2(FMath.Sin(fltPR-FMath.PI/2)*-2.4f,FMath.Cos(fltPR-FMath.PI/2)*-2.4f);
+						MovChk(vecMov.X,vecMov.Y);
+						string anime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}
 					}
 					else if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.playerR)
@@ -382,10 +382,10 @@ namespace TowerAndShooting2
 					{
 						// At length 1, MovChk would drop both parts of a diagonal step, so each
 						// part is rounded to a whole pixel first.
-						Vector2 vecTT = new Vector2(FMath.Sin(fltPR)*1f,FMath.Cos(fltPR)*1f);
-						float x = (float)System.Math.Round(vecTT.X);float y = (float)System.Math.Round(vecTT.Y);
+						Vector2 vecMov = new Vector2(FMath.Sin(fltPR)*1f,FMath.Cos(fltPR)*1f);
+						float x = (float)System.Math.Round(vecMov.X);float y = (float)System.Math.Round(vecMov.Y);
 						MovChk(x,y);
-						string anime = Anime.MovAnime(CurrentAnimation,vecTT.X,vecTT.Y);
+						string anime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						if(anime!=CurrentAnimation){SetAnimation(anime);}
 					}
 					else
