@@ -23,7 +23,7 @@ namespace TowerAndShooting2
 			int lintEnemyMax=0;
 			// This is the same as EnemyKillerBees.Count. It throws if Init has not created the
 			// list yet.
-			foreach ( EnemyKillerBee mobActivity in EnemyKillerBees)
+			foreach ( EnemyKillerBee objKillerBee in EnemyKillerBees)
 			{
 				lintEnemyMax++;
 			}
@@ -42,9 +42,9 @@ namespace TowerAndShooting2
 		public static int EnemyKillerBeeMax(int aintGenerator)
 		{
 			int lintEnemyMax=0;
-			foreach ( EnemyKillerBee mobActivity in EnemyKillerBees)
+			foreach ( EnemyKillerBee objKillerBee in EnemyKillerBees)
 			{
-                if(aintGenerator==mobActivity.IntGeneratorNo)
+                if(aintGenerator==objKillerBee.IntGeneratorNo)
                 {
 				    lintEnemyMax++;
                 }
@@ -113,9 +113,9 @@ namespace TowerAndShooting2
             }
             else
             {
-            	foreach ( EnemyKillerBee mobActivity in EnemyKillerBees)
+            	foreach ( EnemyKillerBee objKillerBee in EnemyKillerBees)
                 {
-            		mobActivity.Die();
+            		objKillerBee.Die();
             	}
                 int intCntMax=EnemyKillerBees.Count;
                 for (int intCnt = 0; intCnt < intCntMax; intCnt++)
@@ -160,28 +160,28 @@ namespace TowerAndShooting2
             // The sheet is 8 tiles wide by 4 tiles high. Tiles 0-7 are the right-facing frames,
             // 8-15 left, 16-23 down and 24-31 up, which is the order the tables below use.
             this.Sprite=Support.TiledSpriteFromFile("/Application/assets/Inosisi06.png", 8, 4, 0);
-            Dictionary<string, Support.AnimationAction> matrix = new Dictionary<string, Support.AnimationAction>();
-            matrix.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
-            matrix.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, 2.0f/12.0f, 0, true,0));
-            matrix.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
-            matrix.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, 2.0f / 12.0f / 1.25f, 5, false, 24));
+            Dictionary<string, Support.AnimationAction> animationTable = new Dictionary<string, Support.AnimationAction>();
+            animationTable.Add("UpIdle", new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false, 24));
+            animationTable.Add("UpWalk", new Support.AnimationAction(Sprite, 25, 27, 2.0f/12.0f, 0, true,0));
+            animationTable.Add("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f, 1, false, 24));
+            animationTable.Add("UpDamage", new Support.AnimationAction(Sprite, 29, 32, 2.0f / 12.0f / 1.25f, 5, false, 24));
 
-            matrix.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
-            matrix.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, 2.0f/12.0f, 0, true,0));
-            matrix.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
-            matrix.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, 2.0f / 12.0f / 1.25f, 5, false, 16));
+            animationTable.Add("DownIdle", new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false, 16));
+            animationTable.Add("DownWalk", new Support.AnimationAction(Sprite, 17, 19, 2.0f/12.0f, 0, true,0));
+            animationTable.Add("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f, 1, false, 16));
+            animationTable.Add("DownDamage", new Support.AnimationAction(Sprite, 21, 24, 2.0f / 12.0f / 1.25f, 5, false, 16));
 
-            matrix.Add("LeftIdle", new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));
-            matrix.Add("LeftWalk", new Support.AnimationAction(Sprite, 9, 11, 2.0f/12.0f, 0, true,0));
-            matrix.Add("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f, 1, false, 8));
-            matrix.Add("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, 2.0f / 12.0f / 1.25f, 5, false, 8));
+            animationTable.Add("LeftIdle", new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));
+            animationTable.Add("LeftWalk", new Support.AnimationAction(Sprite, 9, 11, 2.0f/12.0f, 0, true,0));
+            animationTable.Add("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f, 1, false, 8));
+            animationTable.Add("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, 2.0f / 12.0f / 1.25f, 5, false, 8));
 
-            matrix.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false, 0));
-            matrix.Add("RightWalk", new Support.AnimationAction(Sprite, 1, 3, 2.0f/12.0f, 0, true,0));
-            matrix.Add("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f, 1, false, 0));
-            matrix.Add("RightDamage", new Support.AnimationAction(Sprite, 5, 8, 2.0f / 12.0f / 1.25f, 5, false, 0));
+            animationTable.Add("RightIdle", new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false, 0));
+            animationTable.Add("RightWalk", new Support.AnimationAction(Sprite, 1, 3, 2.0f/12.0f, 0, true,0));
+            animationTable.Add("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f, 1, false, 0));
+            animationTable.Add("RightDamage", new Support.AnimationAction(Sprite, 5, 8, 2.0f / 12.0f / 1.25f, 5, false, 0));
 
-            this.AnimationTable = matrix;
+            this.AnimationTable = animationTable;
 
             // This sets CurrentAnimation, which SetAnimation then uses to stop the old action.
             this.SetAnimation("DownIdle");
