@@ -135,7 +135,7 @@ namespace TowerAndShooting2
 	    public Dictionary<string, Support.AnimationAction> AnimationTable { get; set; }
         public string CurrentAnimation { get; set; }
         public float fltAtariR=24/2;
-        public Rectangle RecAtari=new Rectangle((int)0+2,(int)0-2,(int)28,(int)26);
+        public Rectangle RecAtari=new Rectangle(0+2,0-2,28,26);
         public EnemyKillerBee(Vector2 aVecPos, int aIntGeneratorNo = 0)
         {
             // The caller passes the centre point; Position is the corner, fltAtariR (12) back from
