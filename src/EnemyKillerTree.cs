@@ -127,30 +127,30 @@ namespace TowerAndShooting2 {
 			// アニメーション向けの瞬き
 			Sprite = Support.TiledSpriteFromFile("/Application/assets/Inosisi06.png", 8, 4);
 			// まばたきアニメーション
-			var animation = new Dictionary<string, Support.AnimationAction>();
+			var animationTable = new Dictionary<string, Support.AnimationAction>();
 			// 上行動アニメ
-			animation.Add ("UpIdle",   new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false,24));		// 上:指定しない
-			animation.Add ("UpWalk",   new Support.AnimationAction(Sprite, 25, 27, 0.25f, 0, true, 0));		// 上:動き
-			animation.Add ("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f,1, false,24));		// 上：攻撃
+			animationTable.Add ("UpIdle",   new Support.AnimationAction(Sprite, 24, 24, 0.5f, 1, false,24));		// 上:指定しない
+			animationTable.Add ("UpWalk",   new Support.AnimationAction(Sprite, 25, 27, 0.25f, 0, true, 0));		// 上:動き
+			animationTable.Add ("UpAttack", new Support.AnimationAction(Sprite, 27, 30, 0.25f,1, false,24));		// 上：攻撃
 			// Each direction uses eight tiles: right 0-7, left 8-15, down 16-23 and up 24-31.
 			// Damage frames last 2/15 second.
-			animation.Add ("UpDamage", new Support.AnimationAction(Sprite, 29, 32, (1/15.0f)*2, 5, false,24));		// 上：ダメージ
+			animationTable.Add ("UpDamage", new Support.AnimationAction(Sprite, 29, 32, (1/15.0f)*2, 5, false,24));		// 上：ダメージ
 			// 下行動アニメ
-			animation.Add ("DownIdle",   new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false,16));		// 下:指定しない
-			animation.Add ("DownWalk",   new Support.AnimationAction(Sprite, 17, 19, 0.25f, 0, true, 0));		// 下:動き
-			animation.Add ("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f,1, false,16));		// 下：攻撃
-			animation.Add ("DownDamage", new Support.AnimationAction(Sprite, 21, 24, (1/15.0f)*2, 5, false,16));		// 下：ダメージ
+			animationTable.Add ("DownIdle",   new Support.AnimationAction(Sprite, 16, 16, 0.5f, 1, false,16));		// 下:指定しない
+			animationTable.Add ("DownWalk",   new Support.AnimationAction(Sprite, 17, 19, 0.25f, 0, true, 0));		// 下:動き
+			animationTable.Add ("DownAttack", new Support.AnimationAction(Sprite, 19, 22, 0.25f,1, false,16));		// 下：攻撃
+			animationTable.Add ("DownDamage", new Support.AnimationAction(Sprite, 21, 24, (1/15.0f)*2, 5, false,16));		// 下：ダメージ
 			// 左行動アニメ
-			animation.Add ("LeftIdle",   new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));		// 左:指定しない
-			animation.Add ("LeftWalk",   new Support.AnimationAction(Sprite, 9, 11, 0.25f, 0, true, 0));		// 左:動き
-			animation.Add ("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f,1, false, 8));		// 左：攻撃
-			animation.Add ("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, (1/15.0f)*2, 5, false, 8));		// 左：ダメージ
+			animationTable.Add ("LeftIdle",   new Support.AnimationAction(Sprite, 8, 8, 0.5f, 1, false, 8));		// 左:指定しない
+			animationTable.Add ("LeftWalk",   new Support.AnimationAction(Sprite, 9, 11, 0.25f, 0, true, 0));		// 左:動き
+			animationTable.Add ("LeftAttack", new Support.AnimationAction(Sprite, 11, 14, 0.25f,1, false, 8));		// 左：攻撃
+			animationTable.Add ("LeftDamage", new Support.AnimationAction(Sprite, 13, 16, (1/15.0f)*2, 5, false, 8));		// 左：ダメージ
 			// 右行動アニメ
-			animation.Add ("RightIdle",   new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false,0));		// 右:指定しない
-			animation.Add ("RightWalk",   new Support.AnimationAction(Sprite, 1, 3, 0.25f, 0, true, 0));		// 右:動き
-			animation.Add ("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f,1, false, 0));		// 右：攻撃
-			animation.Add ("RightDamage", new Support.AnimationAction(Sprite, 5, 8,(1/15.0f)*2, 5, false, 0));		// 右：ダメージ
-			AnimationTable = animation;
+			animationTable.Add ("RightIdle",   new Support.AnimationAction(Sprite, 0, 0, 0.5f, 1, false,0));		// 右:指定しない
+			animationTable.Add ("RightWalk",   new Support.AnimationAction(Sprite, 1, 3, 0.25f, 0, true, 0));		// 右:動き
+			animationTable.Add ("RightAttack", new Support.AnimationAction(Sprite, 3, 6, 0.25f,1, false, 0));		// 右：攻撃
+			animationTable.Add ("RightDamage", new Support.AnimationAction(Sprite, 5, 8,(1/15.0f)*2, 5, false, 0));		// 右：ダメージ
+			AnimationTable = animationTable;
 			SetAnimation ("DownIdle");
 			
 			this.IntHP = cintHPMax;
@@ -278,36 +278,36 @@ namespace TowerAndShooting2 {
 						// 移動
 						if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerNiTikaduku){
 							
-							Vector2 vecKyori = new Vector2(FMath.Sin(R) * 2.8f, FMath.Cos(R) * 2.8f);
-							MovChk(vecKyori.X, vecKyori.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(R) * 2.8f, FMath.Cos(R) * 2.8f);
+							MovChk(vecMov.X, vecMov.Y);
 							// プレイヤー向きアニメの始み
-							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
+							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 							if (strAnimation != CurrentAnimation) {	// もし、アニメーションを更新したら更新内
 								SetAnimation (strAnimation);
 							}
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerKaraTounoku){
-							Vector2 vecKyori = new Vector2(FMath.Sin(R) * (float)-2.8, FMath.Cos(R) * (float)-2.8);
-							MovChk(vecKyori.X, vecKyori.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(R) * (float)-2.8, FMath.Cos(R) * (float)-2.8);
+							MovChk(vecMov.X, vecMov.Y);
 							// プレイヤー向きアニメの始み
-							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
+							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 							if (strAnimation != CurrentAnimation) {	// もし、アニメーションを更新したら更新内
 								SetAnimation (strAnimation);
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerRight){
-							Vector2 vecKyori = new Vector2(FMath.Sin(R + FMath.PI / 2) * (float)-2.8, FMath.Cos(R + FMath.PI / 2) * (float)-2.8);
-							MovChk(vecKyori.X, vecKyori.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(R + FMath.PI / 2) * (float)-2.8, FMath.Cos(R + FMath.PI / 2) * (float)-2.8);
+							MovChk(vecMov.X, vecMov.Y);
 							// プレイヤー向きアニメの始み
-							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
+							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 							if (strAnimation != CurrentAnimation) {	// もし、アニメーションを更新したら更新内
 								SetAnimation (strAnimation);
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerLeft){
-							Vector2 vecKyori = new Vector2(FMath.Sin(R - FMath.PI / 2) * (float)-2.8, FMath.Cos(R - FMath.PI / 2) * (float)-2.8);
-							MovChk(vecKyori.X,vecKyori.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(R - FMath.PI / 2) * (float)-2.8, FMath.Cos(R - FMath.PI / 2) * (float)-2.8);
+							MovChk(vecMov.X,vecMov.Y);
 							// プレイヤー向きアニメの始み
-							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
+							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 							if (strAnimation != CurrentAnimation) {	// もし、アニメーションを更新したら更新内
 								SetAnimation (strAnimation);
 							}
@@ -316,12 +316,12 @@ namespace TowerAndShooting2 {
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.Tyokusin){
 							// At speed 1 each part is usually below 1, which MovChk would drop, so
 							// each part is rounded to a whole pixel first.
-							Vector2 vecKyori = new Vector2(FMath.Sin(R) * (float)1, FMath.Cos(R) * (float)1);
-							float movx = (float)System.Math.Round(vecKyori.X);
-							float movy = (float)System.Math.Round(vecKyori.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(R) * (float)1, FMath.Cos(R) * (float)1);
+							float movx = (float)System.Math.Round(vecMov.X);
+							float movy = (float)System.Math.Round(vecMov.Y);
 							MovChk(movx,movy);
 							// プレイヤー向きアニメの始み
-							String strAnimation = Anime.MovAnime(CurrentAnimation, vecKyori.X, vecKyori.Y);
+							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
 							if (strAnimation != CurrentAnimation) {	// もし、アニメーションを更新したら更新内
 								SetAnimation (strAnimation);
 							}
