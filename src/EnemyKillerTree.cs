@@ -286,7 +286,7 @@ namespace TowerAndShooting2 {
 								SetAnimation (strAnimation);
 							}
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerKaraTounoku){
-							Vector2 vecMov = new Vector2(FMath.Sin(R) * (float)-2.8, FMath.Cos(R) * (float)-2.8);
+							Vector2 vecMov = new Vector2(FMath.Sin(R) * -2.8f, FMath.Cos(R) * -2.8f);
 							MovChk(vecMov.X, vecMov.Y);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
@@ -295,7 +295,7 @@ namespace TowerAndShooting2 {
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerRight){
-							Vector2 vecMov = new Vector2(FMath.Sin(R + FMath.PI / 2) * (float)-2.8, FMath.Cos(R + FMath.PI / 2) * (float)-2.8);
+							Vector2 vecMov = new Vector2(FMath.Sin(R + FMath.PI / 2) * -2.8f, FMath.Cos(R + FMath.PI / 2) * -2.8f);
 							MovChk(vecMov.X, vecMov.Y);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
@@ -304,7 +304,7 @@ namespace TowerAndShooting2 {
 							}
 							
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.PlayerLeft){
-							Vector2 vecMov = new Vector2(FMath.Sin(R - FMath.PI / 2) * (float)-2.8, FMath.Cos(R - FMath.PI / 2) * (float)-2.8);
+							Vector2 vecMov = new Vector2(FMath.Sin(R - FMath.PI / 2) * -2.8f, FMath.Cos(R - FMath.PI / 2) * -2.8f);
 							MovChk(vecMov.X,vecMov.Y);
 							// プレイヤー向きアニメの始み
 							String strAnimation = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
@@ -316,7 +316,7 @@ namespace TowerAndShooting2 {
 						} else  if(enemyAI.SctEnemyAI[0].OpeMov==EnemyAICore.OperationTypeMov.Tyokusin){
 							// At speed 1 each part is usually below 1, which MovChk would drop, so
 							// each part is rounded to a whole pixel first.
-							Vector2 vecMov = new Vector2(FMath.Sin(R) * (float)1, FMath.Cos(R) * (float)1);
+							Vector2 vecMov = new Vector2(FMath.Sin(R) * 1f, FMath.Cos(R) * 1f);
 							float movx = (float)System.Math.Round(vecMov.X);
 							float movy = (float)System.Math.Round(vecMov.Y);
 							MovChk(movx,movy);
