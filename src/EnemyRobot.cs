@@ -301,17 +301,17 @@ namespace TowerAndShooting2
                         Vector2 vecMove = new Vector2(FMath.Sin(r) * 1.5f, FMath.Cos(r) * 1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
 
-                        string Ani = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
                     {
                         Vector2 vecMove = new Vector2(FMath.Sin(r) * -1.5f, FMath.Cos(r) * -1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
-                        string Ani = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov== EnemyAICore.OperationTypeMov.PlayerRight)
                     {
@@ -320,9 +320,9 @@ namespace TowerAndShooting2
                         // closing in.
                         Vector2 vecMove = new Vector2(FMath.Sin(r + 1.5707964f) * -1.5f, FMath.Cos(r + 1.5707964f) * -1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
-                        string Ani = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
                     {
@@ -330,9 +330,9 @@ namespace TowerAndShooting2
                         // round at the same 1.5 speed.
                         Vector2 vecMove = new Vector2(FMath.Sin(r - 1.5707964f) * -1.5f, FMath.Cos(r - 1.5707964f) * -1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
-                        string Ani = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.playerR)
                     {
@@ -401,9 +401,9 @@ namespace TowerAndShooting2
                             }
                         }
 
-                        string Ani = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.EnemyR)
                     {
@@ -418,9 +418,9 @@ namespace TowerAndShooting2
                     }
                     else
                     {
-                        string Ani = Anime.IdleAnime(CurrentAnimation);
-                        if (Ani != CurrentAnimation)
-                            SetAnimation(Ani);
+                        string strAnime = Anime.IdleAnime(CurrentAnimation);
+                        if (strAnime != CurrentAnimation)
+                            SetAnimation(strAnime);
                     }
                 }
 
