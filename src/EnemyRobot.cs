@@ -318,7 +318,7 @@ namespace TowerAndShooting2
                         // Adding a quarter turn (1.5707964 rad) to the player angle and negating
                         // gives a sideways step, so the robot circles the player instead of
                         // closing in.
-                        Vector2 vecMove = new Vector2(FMath.Sin(r + 1.5707964f) * -1.5f, FMath.Cos(r + 1.5707964f) * -1.5f);
+                        Vector2 vecMove = new Vector2(FMath.Sin(r + FMath.PI / 2) * -1.5f, FMath.Cos(r + FMath.PI / 2) * -1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
                         string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
                         if (strAnime != CurrentAnimation)
@@ -328,7 +328,7 @@ namespace TowerAndShooting2
                     {
                         // Subtracting the quarter turn instead of adding it circles the other way
                         // round at the same 1.5 speed.
-                        Vector2 vecMove = new Vector2(FMath.Sin(r - 1.5707964f) * -1.5f, FMath.Cos(r - 1.5707964f) * -1.5f);
+                        Vector2 vecMove = new Vector2(FMath.Sin(r - FMath.PI / 2) * -1.5f, FMath.Cos(r - FMath.PI / 2) * -1.5f);
                         Position = new Vector2(Position.X + vecMove.X, Position.Y + vecMove.Y);
                         string strAnime = Anime.MovAnime(CurrentAnimation, vecMove.X, vecMove.Y);
                         if (strAnime != CurrentAnimation)
@@ -412,9 +412,9 @@ namespace TowerAndShooting2
                         // charge.
                         int r2 = Game.Instance.Random.Next(0, 1000);
                         if (r2 < 500)
-                            PPlayerR = Game.Instance.Player.PlayerAtan2(Position) - 1.5707964f;
+                            PPlayerR = Game.Instance.Player.PlayerAtan2(Position) - FMath.PI / 2;
                         else
-                            PPlayerR = Game.Instance.Player.PlayerAtan2(Position) + 1.5707964f;
+                            PPlayerR = Game.Instance.Player.PlayerAtan2(Position) + FMath.PI / 2;
                     }
                     else
                     {
