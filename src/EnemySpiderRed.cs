@@ -165,8 +165,8 @@ namespace TowerAndShooting2
 	    /// </summary>
 	    public float EnemySpiderRedKyori(Vector2 vecEntity)
 	    {
-			Vector2 vecZiki = new Vector2(Position.X - vecEntity.X , Position.Y - vecEntity.Y);
-			return FMath.Sqrt(vecZiki.X * vecZiki.X + vecZiki.Y * vecZiki.Y);
+			Vector2 vecKyori = new Vector2(Position.X - vecEntity.X , Position.Y - vecEntity.Y);
+			return FMath.Sqrt(vecKyori.X * vecKyori.X + vecKyori.Y * vecKyori.Y);
 	    }
 		
 		public void EnemySpiderRedAddChild()
@@ -244,14 +244,14 @@ namespace TowerAndShooting2
 			{
 				if (Visible == true)
 				{
-					Camera2D test = (Camera2D)Director.Instance.CurrentScene.Camera;
+					Camera2D objCamera = (Camera2D)Director.Instance.CurrentScene.Camera;
 					// The culling window is not centred on the camera. It reaches 600 to the left
 					// but 500 to the right, and 400 above but 300 below, and it is tested against
 					// the top-left corner rather than the centre.
-					if (test.Center.X - 600.0f < Position.X
-						&& test.Center.X + 500.0f > Position.X
-						&& test.Center.Y - 400.0f < Position.Y
-						&& test.Center.Y + 300.0f > Position.Y )
+					if (objCamera.Center.X - 600.0f < Position.X
+						&& objCamera.Center.X + 500.0f > Position.X
+						&& objCamera.Center.Y - 400.0f < Position.Y
+						&& objCamera.Center.Y + 300.0f > Position.Y )
 					{
 						Game.Instance.SpriteBatchEnemy.Register(SpriteBatchEnemyType.SpiderRed,Position, Sprite.TileIndex2D, Sprite.FlipU);
 					}
@@ -356,24 +356,24 @@ namespace TowerAndShooting2
 					
 					if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
 					{
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku) * 2.0f, FMath.Cos(fltPlayerKaku) * 2.0f);
-							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
-							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(fltPlayerKaku) * 2.0f, FMath.Cos(fltPlayerKaku) * 2.0f);
+							Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+							string strAnime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 							
-							if (sSetAni != CurrentAnimation)
+							if (strAnime != CurrentAnimation)
 							{
-								SetAnimation(sSetAni);
+								SetAnimation(strAnime);
 							}
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
 					{
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku) * -2.0f, FMath.Cos(fltPlayerKaku) * -2.0f);
-							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
-							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(fltPlayerKaku) * -2.0f, FMath.Cos(fltPlayerKaku) * -2.0f);
+							Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+							string strAnime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 							
-							if (sSetAni != CurrentAnimation)
+							if (strAnime != CurrentAnimation)
 							{
-								SetAnimation(sSetAni);
+								SetAnimation(strAnime);
 							}
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
@@ -381,24 +381,24 @@ namespace TowerAndShooting2
 							// Adding π/2 to the player angle and negating gives a sideways step of
 							// length 2. The PlayerLeft branch subtracts π/2 to strafe the other
 							// way.
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f);
-							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
-							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku + 0.5f * FMath.PI) * -2.0f);
+							Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+							string strAnime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 							
-							if (sSetAni != CurrentAnimation)
+							if (strAnime != CurrentAnimation)
 							{
-								SetAnimation(sSetAni);
+								SetAnimation(strAnime);
 							}
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
 					{
-							Vector2 vecWk = new Vector2(FMath.Sin(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f);
-							Position = new Vector2(Position.X + vecWk.X,Position.Y + vecWk.Y);
-							string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
+							Vector2 vecMov = new Vector2(FMath.Sin(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f, FMath.Cos(fltPlayerKaku - 0.5f * FMath.PI) * -2.0f);
+							Position = new Vector2(Position.X + vecMov.X,Position.Y + vecMov.Y);
+							string strAnime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 							
-							if (sSetAni != CurrentAnimation)
+							if (strAnime != CurrentAnimation)
 							{
-								SetAnimation(sSetAni);
+								SetAnimation(strAnime);
 							}
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.playerR)
@@ -409,11 +409,11 @@ namespace TowerAndShooting2
 					else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
 					{
 						// The charge step is 2.6 × 2 = 5.2 per tick along the stored heading.
-						Vector2 vecWk = new Vector2(FMath.Sin(PPlayerR) * 2.6f * 2.0f, FMath.Cos(PPlayerR) * 2.6f * 2.0f);
+						Vector2 vecMov = new Vector2(FMath.Sin(PPlayerR) * 2.6f * 2.0f, FMath.Cos(PPlayerR) * 2.6f * 2.0f);
 						
 						//XYの移動量を出して毎クロック総当たりで当り判定をしながら移動可能かを求める
-						float fltPixelX = vecWk.X;
-						float fltPixelY = vecWk.Y;
+						float fltPixelX = vecMov.X;
+						float fltPixelY = vecMov.Y;
 						
 						//X方向当たり判定
 						if (fltPixelX > 0.0f)//右方向
@@ -469,13 +469,13 @@ namespace TowerAndShooting2
 							}
 						}
 						
-						// The facing is chosen from the intended step vecWk, not from the distance
+						// The facing is chosen from the intended step vecMov, not from the distance
 						// actually moved, so a blocked charge still faces its heading.
-						string sSetAni = Anime.MovAnime(CurrentAnimation,vecWk.X,vecWk.Y);
+						string strAnime = Anime.MovAnime(CurrentAnimation,vecMov.X,vecMov.Y);
 						
-						if (sSetAni != CurrentAnimation)
+						if (strAnime != CurrentAnimation)
 						{
-							SetAnimation(sSetAni);
+							SetAnimation(strAnime);
 						}
 				   	}
 				   	else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.EnemyR)
@@ -497,11 +497,11 @@ namespace TowerAndShooting2
 				   	}
 				   	else
 				   	{
-				   		string sSetAni = Anime.IdleAnime(CurrentAnimation);
+				   		string strAnime = Anime.IdleAnime(CurrentAnimation);
 				   		
-						if (sSetAni != CurrentAnimation)
+						if (strAnime != CurrentAnimation)
 						{
-							SetAnimation(sSetAni);
+							SetAnimation(strAnime);
 						}
 				   	}
 				}
@@ -510,11 +510,11 @@ namespace TowerAndShooting2
 				{
 					// If no other spider is closer than 1000, this returns (0,0), which is no
 					// neighbour.
-					Vector2 vecWk = EnemySpiderRedJibunIgaide1banTikai(this);
+					Vector2 vecSpiderRed = EnemySpiderRedJibunIgaide1banTikai(this);
 					// When another spider's top-left corner lies within fltAtariR (32) of this
 					// one, the separation pattern is chosen. Otherwise the pattern depends on the
 					// player's distance, with 250 as the boundary.
-					if ((vecWk.X != 0 || vecWk.Y != 0) && EnemySpiderRedKyori(vecWk) < fltAtariR * 1.0f)
+					if ((vecSpiderRed.X != 0 || vecSpiderRed.Y != 0) && EnemySpiderRedKyori(vecSpiderRed) < fltAtariR * 1.0f)
 					{
 						enemyAI.EnemyAISeiton00();
 					}
@@ -540,11 +540,11 @@ namespace TowerAndShooting2
 			
 			if (Visible == true)
 			{
-				Camera2D test = (Camera2D)Director.Instance.CurrentScene.Camera;
-				if (test.Center.X - 600.0f < Position.X
-					&& test.Center.X + 500.0f > Position.X
-					&& test.Center.Y - 400.0f < Position.Y
-					&& test.Center.Y + 300.0f > Position.Y )
+				Camera2D objCamera = (Camera2D)Director.Instance.CurrentScene.Camera;
+				if (objCamera.Center.X - 600.0f < Position.X
+					&& objCamera.Center.X + 500.0f > Position.X
+					&& objCamera.Center.Y - 400.0f < Position.Y
+					&& objCamera.Center.Y + 300.0f > Position.Y )
 				{
 					Game.Instance.SpriteBatchEnemy.Register(SpriteBatchEnemyType.SpiderRed,Position, Sprite.TileIndex2D, Sprite.FlipU);
 				}
