@@ -308,10 +308,10 @@ namespace TowerAndShooting2
                 if (!Anime.ISDamage(CurrentAnimation)
                 || AnimationTable[CurrentAnimation].IsDefault())
                 {
-                    float fltTmp00 = Game.Instance.Player.PlayerAtan2(Position);
+                    float fltPlayerKaku = Game.Instance.Player.PlayerAtan2(Position);
                     if (enemyAI.SctEnemyAI[0].OpeAttack == EnemyAICore.OperationTypeAttack.Attack00)
                     {
-                        EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(FMath.Sin(fltTmp00) * 2.5f, FMath.Cos(fltTmp00) * 2.5f), EnemyTama00.EnemyTama00Category.ItoMoto, 96, 0, 0);
+                        EnemyTama00.EnemyTama00s.funcEnable(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), new Vector2(FMath.Sin(fltPlayerKaku) * 2.5f, FMath.Cos(fltPlayerKaku) * 2.5f), EnemyTama00.EnemyTama00Category.ItoMoto, 96, 0, 0);
                         // The shot is fired along the same player angle as the approach move: at
                         // 2.5 units per tick, a player straight below (angle 0) gives velocity (0,
                         // 2.5).
@@ -319,67 +319,67 @@ namespace TowerAndShooting2
                     }
                     if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerNiTikaduku)
                     {//プレイヤーに近づいていく
-                        Vector2 vecTmp00 = new Vector2((FMath.Sin(fltTmp00)) * 2, (FMath.Cos(fltTmp00)) * 2);
-                        Position = new Vector2(Position.X + vecTmp00.X, Position.Y + vecTmp00.Y);
-                        string strTmp00 = Anime.MovAnime(CurrentAnimation, vecTmp00.X, vecTmp00.Y);
-                        if (strTmp00 != CurrentAnimation)
+                        Vector2 vecMov = new Vector2((FMath.Sin(fltPlayerKaku)) * 2, (FMath.Cos(fltPlayerKaku)) * 2);
+                        Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
 
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerKaraTounoku)
                     {//プレイヤーから離れていく
-                        Vector2 vecTmp00 = new Vector2((FMath.Sin(fltTmp00)) * -2, (FMath.Cos(fltTmp00)) * -2);
-                        Position = new Vector2(Position.X + vecTmp00.X, Position.Y + vecTmp00.Y);
-                        string strTmp00 = Anime.MovAnime(CurrentAnimation, vecTmp00.X, vecTmp00.Y);
-                        if (strTmp00 != CurrentAnimation)
+                        Vector2 vecMov = new Vector2((FMath.Sin(fltPlayerKaku)) * -2, (FMath.Cos(fltPlayerKaku)) * -2);
+                        Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerRight)
                     {//プレイヤーの右に回り込む
                         // Adding a quarter turn and negating the step moves the spider at right
                         // angles to the player direction, at the same speed of 2.
-                        Vector2 vecTmp00 = new Vector2((FMath.Sin(fltTmp00 + FMath.PI / 2)) * -2, (FMath.Cos(fltTmp00 + FMath.PI / 2)) * -2);
-                        Position = new Vector2(Position.X + vecTmp00.X, Position.Y + vecTmp00.Y);
-                        string strTmp00 = Anime.MovAnime(CurrentAnimation, vecTmp00.X, vecTmp00.Y);
-                        if (strTmp00 != CurrentAnimation)
+                        Vector2 vecMov = new Vector2((FMath.Sin(fltPlayerKaku + FMath.PI / 2)) * -2, (FMath.Cos(fltPlayerKaku + FMath.PI / 2)) * -2);
+                        Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.PlayerLeft)
                     {//プレイヤーの左に回り込む
-                        Vector2 vecTmp00 = new Vector2((FMath.Sin(fltTmp00 + -FMath.PI / 2)) * -2, (FMath.Cos(fltTmp00 + -FMath.PI / 2)) * -2);
-                        Position = new Vector2(Position.X + vecTmp00.X, Position.Y + vecTmp00.Y);
-                        string strTmp00 = Anime.MovAnime(CurrentAnimation, vecTmp00.X, vecTmp00.Y);
-                        if (strTmp00 != CurrentAnimation)
+                        Vector2 vecMov = new Vector2((FMath.Sin(fltPlayerKaku + -FMath.PI / 2)) * -2, (FMath.Cos(fltPlayerKaku + -FMath.PI / 2)) * -2);
+                        Position = new Vector2(Position.X + vecMov.X, Position.Y + vecMov.Y);
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.playerR)
                     {//プレイヤーを追尾する（角度だけ）
                         // Stores only the current angle to the player; a later straight-line step
                         // uses it even if the player has moved.
-                        PPlayerR = fltTmp00;
+                        PPlayerR = fltPlayerKaku;
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.Tyokusin)
                     {//記憶した角度に直進する
                         // The remembered angle is used at double the normal speed: 2 * 2 gives a
                         // step of up to 4 units per tick.
-                        Vector2 vecTmp00 = new Vector2((FMath.Sin(PPlayerR)) * 2 * 2, (FMath.Cos(PPlayerR)) * 2 * 2);
+                        Vector2 vecMov = new Vector2((FMath.Sin(PPlayerR)) * 2 * 2, (FMath.Cos(PPlayerR)) * 2 * 2);
                         {
-                            float fltTmp00_00 = vecTmp00.X;
-                            float fltTmp00_01 = vecTmp00.Y;
+                            float fltMovX = vecMov.X;
+                            float fltMovY = vecMov.Y;
 
                             //横の当たり判定
-                            if (fltTmp00_00 > 0.0f)
+                            if (fltMovX > 0.0f)
                             {
                                 for (
-                                int i = (int)(fltTmp00_00);
+                                int i = (int)(fltMovX);
                                 i > 0;
                                 i--
                                 )
@@ -394,10 +394,10 @@ namespace TowerAndShooting2
                                     }
                                 }
                             }
-                            else if (fltTmp00_00 < 0.0f)
+                            else if (fltMovX < 0.0f)
                             {
                                 for (
-                                int i = (int)(fltTmp00_00);
+                                int i = (int)(fltMovX);
                                 i < 0;
                                 i++
                                 )
@@ -413,10 +413,10 @@ namespace TowerAndShooting2
                                 }
                             }
                             //縦の当たり判定
-                            if (fltTmp00_01 > 0.0f)
+                            if (fltMovY > 0.0f)
                             {
                                 for (
-                                int i = (int)(fltTmp00_01);
+                                int i = (int)(fltMovY);
                                 i > 0;
                                 i--
                                 )
@@ -431,10 +431,10 @@ namespace TowerAndShooting2
                                     }
                                 }
                             }
-                            else if (fltTmp00_01 < 0.0f)
+                            else if (fltMovY < 0.0f)
                             {
                                 for (
-                                int i = (int)(fltTmp00_01);
+                                int i = (int)(fltMovY);
                                 i < 0;
                                 i++
                                 )
@@ -451,18 +451,18 @@ namespace TowerAndShooting2
                             }
                         }
 
-                        string strTmp00 = Anime.MovAnime(CurrentAnimation, vecTmp00.X, vecTmp00.Y);
-                        if (strTmp00 != CurrentAnimation)
+                        string strAnime = Anime.MovAnime(CurrentAnimation, vecMov.X, vecMov.Y);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
                     }
                     else if (enemyAI.SctEnemyAI[0].OpeMov == EnemyAICore.OperationTypeMov.EnemyR)
                     {//自分を中心に回る
-                        int intTmp00 = Game.Instance.Random.Next(0, 1000);
+                        int intRand = Game.Instance.Random.Next(0, 1000);
                         //更新が遅い為自分ではないところを基準に回る場合があるので必ずプレイヤーを基準とする事にする
                         {
-                            if (intTmp00 < 500)
+                            if (intRand < 500)
                             {
                                 // A quarter turn either way from the player direction, chosen
                                 // 50/50, sets the sideways path that a later straight-line step
@@ -478,10 +478,10 @@ namespace TowerAndShooting2
                     else
                     {
 
-                        string strTmp00 = Anime.IdleAnime(CurrentAnimation);
-                        if (strTmp00 != CurrentAnimation)
+                        string strAnime = Anime.IdleAnime(CurrentAnimation);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(strTmp00);
+                            SetAnimation(strAnime);
                         }
                     }
                 }
@@ -492,8 +492,8 @@ namespace TowerAndShooting2
                 {
 
                     // If this is the only spider, this returns (0,0), which is no neighbour.
-                    Vector2 vecTmp00 = EnemySpiderJibunIgaide1banTikai(this);
-                    if ((vecTmp00.X != 0 || vecTmp00.Y != 0) && EnemySpiderKyori(vecTmp00) < fltAtariR * 1
+                    Vector2 vecSpider = EnemySpiderJibunIgaide1banTikai(this);
+                    if ((vecSpider.X != 0 || vecSpider.Y != 0) && EnemySpiderKyori(vecSpider) < fltAtariR * 1
                         )
                     {
                         enemyAI.EnemyAISeiton00();
