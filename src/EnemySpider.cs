@@ -14,27 +14,27 @@ namespace TowerAndShooting2
         /// </summary>
         public static int Max()
         {
-            int intTmp00 = 0;
-            foreach (EnemySpider objTmp in EnemySpiders)
+            int intMax = 0;
+            foreach (EnemySpider objSpider in EnemySpiders)
             {
-                intTmp00++;
+                intMax++;
             }
-            return intTmp00;
+            return intMax;
         }
         /// <summary>
         /// Counts only the spiders spawned by the given generator number.
         /// </summary>
         public static int SpiderMax(int aintGenerator)
         {
-            int intTmp00 = 0;
-            foreach (EnemySpider objTmp in EnemySpiders)
+            int intMax = 0;
+            foreach (EnemySpider objSpider in EnemySpiders)
             {
-                if (aintGenerator == objTmp.IntGeneratorNo)
+                if (aintGenerator == objSpider.IntGeneratorNo)
                 {
-                    intTmp00++;
+                    intMax++;
                 }
             }
-            return intTmp00;
+            return intMax;
         }
         //****************************************
         //[  [STATIC] METHOD                      ]
@@ -46,22 +46,22 @@ namespace TowerAndShooting2
         {
             // Same 1000 cut-off: with no spider nearer than 1000, or an empty or null list, this
             // returns (0,0).
-            float fltTmp00 = 1000;
-            Vector2 vecTmp00 = new Vector2(0, 0);
+            float fltKyori = 1000;
+            Vector2 vecTikai = new Vector2(0, 0);
             if (EnemySpiders == null)
             {
-                return vecTmp00;
+                return vecTikai;
             }
-            foreach (EnemySpider objTmp in EnemySpiders)
+            foreach (EnemySpider objSpider in EnemySpiders)
             {
-                float fltTmp01 = objTmp.EnemySpiderKyori(vecPos);
-                if (fltTmp01 < fltTmp00)
+                float fltKyori2 = objSpider.EnemySpiderKyori(vecPos);
+                if (fltKyori2 < fltKyori)
                 {
-                    fltTmp00 = fltTmp01;
-                    vecTmp00 = objTmp.Position;
+                    fltKyori = fltKyori2;
+                    vecTikai = objSpider.Position;
                 }
             }
-            return vecTmp00;
+            return vecTikai;
         }
         //========================================
         // 自分以外で最も近いエネミーの場所を教える
@@ -70,20 +70,20 @@ namespace TowerAndShooting2
         {
             // Distances of 1000 or more are never taken, so with no other spider within 1000 the
             // result is (0,0); callers cannot tell that from a real spider at the origin.
-            float fltTmp00 = 1000;
-            Vector2 vecTmp00 = new Vector2(0, 0);
-            foreach (EnemySpider objTmp in EnemySpiders)
+            float fltKyori = 1000;
+            Vector2 vecTikai = new Vector2(0, 0);
+            foreach (EnemySpider objSpider2 in EnemySpiders)
             {
-                float fltTmp01 = objTmp.EnemySpiderKyori(objSpider.Position);
+                float fltKyori2 = objSpider2.EnemySpiderKyori(objSpider.Position);
                 // The spider itself is at distance 0, so the identity check keeps it from always
                 // winning.
-                if (fltTmp01 < fltTmp00 && objTmp != objSpider)
+                if (fltKyori2 < fltKyori && objSpider2 != objSpider)
                 {
-                    fltTmp00 = fltTmp01;
-                    vecTmp00 = objTmp.Position;
+                    fltKyori = fltKyori2;
+                    vecTikai = objSpider2.Position;
                 }
             }
-            return vecTmp00;
+            return vecTikai;
         }
         //========================================
         // 敵全員との当たり判定を確認する
@@ -92,13 +92,13 @@ namespace TowerAndShooting2
         {
             // Stops at the first spider hit, shows an explosion at its centre and reports true;
             // the spider itself takes no damage here.
-            foreach (EnemySpider objTmp in EnemySpiders)
+            foreach (EnemySpider objSpider in EnemySpiders)
             {
                 if (PlayerTama.TamaHantei(
-                    objTmp.fltAtariR, new Vector2(objTmp.Position.X + objTmp.fltAtariR, objTmp.Position.Y + objTmp.fltAtariR),
+                    objSpider.fltAtariR, new Vector2(objSpider.Position.X + objSpider.fltAtariR, objSpider.Position.Y + objSpider.fltAtariR),
                     fltHantei, vecPosition))
                 {
-                    new EffectBakuhatu(new Vector2(objTmp.Position.X + objTmp.fltAtariR, objTmp.Position.Y + objTmp.fltAtariR), 7, false, false);
+                    new EffectBakuhatu(new Vector2(objSpider.Position.X + objSpider.fltAtariR, objSpider.Position.Y + objSpider.fltAtariR), 7, false, false);
                     return true;
                 }
             }
@@ -139,9 +139,9 @@ namespace TowerAndShooting2
         public float PPlayerR;//追いかける方角
         public float EnemySpiderKyori(Vector2 vecEntity)
         {
-            Vector2 vecTmp00 = new Vector2(Position.X - vecEntity.X,
+            Vector2 vecKyori = new Vector2(Position.X - vecEntity.X,
             Position.Y - vecEntity.Y);
-            return FMath.Sqrt(vecTmp00.X * vecTmp00.X + vecTmp00.Y * vecTmp00.Y);
+            return FMath.Sqrt(vecKyori.X * vecKyori.X + vecKyori.Y * vecKyori.Y);
         }
         public float fltAtariR = 32;//スプライトの半分　中心からの広さ
         public EnemyAICore enemyAI;
