@@ -77,13 +77,13 @@ namespace TowerAndShooting2
 				strNames[intScorec] = ScoreRanking.strNames[intScorec];
 			}
 			//ストリームの作成
-			using (FileStream fss = File.Open(SAVE_SCORE_FILE, FileMode.OpenOrCreate)) {
+			using (FileStream fs = File.Open(SAVE_SCORE_FILE, FileMode.OpenOrCreate)) {
 				for(int intScorec = 0;intScorec < LngScores.Length;intScorec++){
 					byte[] data3 = new byte[8];
 					byte[] data4 = new byte[5];
 					char[] chrCutouName = new char[5];
 					data3 = BitConverter.GetBytes(LngScores[intScorec]);
-					fss.Write(data3, 0, 8);
+					fs.Write(data3, 0, 8);
 					// Names must be at least five characters or the indexing below throws; each
 					// char is cut to its low byte, so only single-byte characters survive a round
 					// trip.
@@ -93,7 +93,7 @@ namespace TowerAndShooting2
 					data4[2] = (byte)chrCutouName[2];
 					data4[3] = (byte)chrCutouName[3];
 					data4[4] = (byte)chrCutouName[4];
-					fss.Write(data4, 0, 5);
+					fs.Write(data4, 0, 5);
 				}
 			}
 		}
