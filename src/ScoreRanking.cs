@@ -30,8 +30,8 @@ namespace TowerAndShooting2
 		public void NameInit(string strScore)
 		{
 			intNameIti = 0;
-			for(int intCha8 = 0; intCha8 < chrName.Length ;intCha8 ++){
-				chrName[intCha8] = 'A';
+			for(int intNamec = 0; intNamec < chrName.Length ;intNamec ++){
+				chrName[intNamec] = 'A';
 			}
 			strNewRankingScore = strScore;
 		}
@@ -74,14 +74,14 @@ namespace TowerAndShooting2
 		}
 		public bool IsNameEditEnd()
 		{
-			bool blIsTrue = false;
+			bool blIsEditEnd = false;
 			
 			//終了したらTrue
 			if(intNameIti >= chrName.Length){
 				//EndがOK
-				blIsTrue = true;
+				blIsEditEnd = true;
 			}
-			return blIsTrue;
+			return blIsEditEnd;
 		}
 		/// <summary>
 		/// Shows letters up to and including the cursor, for example "ABC" with the cursor on the
@@ -91,12 +91,12 @@ namespace TowerAndShooting2
 		{
 			string strEditName = "";
 			//文字列化
-			for(int intCha9 = 0; intCha9 < chrName.Length ;intCha9 ++){
+			for(int intNamec = 0; intNamec < chrName.Length ;intNamec ++){
 				//現在入力中の文字が入力された文字を抜けたら
-				if(intCha9 > intNameIti){
+				if(intNamec > intNameIti){
 					break;
 				}
-				strEditName = strEditName + chrName[intCha9].ToString();
+				strEditName = strEditName + chrName[intNamec].ToString();
 			}
 			if(intNameIti >= chrName.Length){
 				strEditName = strEditName + " End" ;
@@ -111,8 +111,8 @@ namespace TowerAndShooting2
 		{
 			string strEditName = "";
 			//文字列化
-			for(int intCha9 = 0; intCha9 < chrName.Length ;intCha9 ++){
-				strEditName = strEditName + chrName[intCha9].ToString();
+			for(int intNamec = 0; intNamec < chrName.Length ;intNamec ++){
+				strEditName = strEditName + chrName[intNamec].ToString();
 			}
 			return strEditName;
 		}
@@ -148,13 +148,13 @@ namespace TowerAndShooting2
 					break;
 				}
 				//交換して
-				long lngNewScore2 = LngScores[intLngScorec];
+				long lngSwapScore = LngScores[intLngScorec];
 				LngScores[intLngScorec] =  LngScores[intLngScorec + 1];
-				LngScores[intLngScorec + 1] = lngNewScore2;
+				LngScores[intLngScorec + 1] = lngSwapScore;
 				//名前も同様
-				string strNewName2 = strNames[intLngScorec];
+				string strSwapName = strNames[intLngScorec];
                 strNames[intLngScorec] = strNames[intLngScorec + 1];
-            	strNames[intLngScorec + 1] = strNewName2;
+            	strNames[intLngScorec + 1] = strSwapName;
 			}	
 		}
 		
