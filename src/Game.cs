@@ -79,7 +79,7 @@ namespace TowerAndShooting2{
 			
 			LoadingNode.subLoadingAnime();
 			var camera = Scene.Camera as Camera2D;
-			Vector2 LoadParentSize = new Vector2(960, 544);
+			Vector2 LoadParentSize = new Vector2(AppMain.DispWidth, AppMain.DispHeight);
 			camera.SetViewFromHeightAndCenter(LoadParentSize.Y , LoadParentSize / 2 );
 
 			TitleCameraCenter = camera.Center;
@@ -143,7 +143,7 @@ namespace TowerAndShooting2{
 					// 0 holds new game, continue and store; column 1 holds ranking, customize and
 					// help. Labels 0 to 5 follow that same order.
 					UI.Title.MenuCursorItiY ++;
-					if(UI.Title.MenuCursorItiY>2)
+					if(UI.Title.MenuCursorItiY>Title.MenuCursorItiYMax)
 					{
 						UI.Title.MenuCursorItiY = 0;
 					}
@@ -154,7 +154,7 @@ namespace TowerAndShooting2{
 					UI.Title.MenuCursorItiY --;
 					if(UI.Title.MenuCursorItiY<0)
 					{
-						UI.Title.MenuCursorItiY = 2;
+						UI.Title.MenuCursorItiY = Title.MenuCursorItiYMax;
 					}
 				}
 				if(PlayerInput.MenuLeftButton())
@@ -162,13 +162,13 @@ namespace TowerAndShooting2{
 					UI.Title.MenuCursorItiX --;
 					if(UI.Title.MenuCursorItiX<0)
 					{
-						UI.Title.MenuCursorItiX= 1;
+						UI.Title.MenuCursorItiX= Title.MenuCursorItiXMax;
 					}
 				}
 				if(PlayerInput.MenuRightButton())
 				{
 					UI.Title.MenuCursorItiX ++;
-					if(UI.Title.MenuCursorItiX>1)
+					if(UI.Title.MenuCursorItiX>Title.MenuCursorItiXMax)
 					{
 						UI.Title.MenuCursorItiX = 0;
 					}
@@ -414,7 +414,7 @@ namespace TowerAndShooting2{
 					UI.Title.CustomizeCursorItiY ++;
 					// The customize cursor has 5 rows (0 to 4) and wraps. Row 0 confirms and
 					// saves, row 1 cancels, rows 2 to 4 adjust the values.
-					if(UI.Title.CustomizeCursorItiY>4)
+					if(UI.Title.CustomizeCursorItiY>Title.CustomizeCursorItiYMax)
 					{
 						UI.Title.CustomizeCursorItiY = 0;
 					}
@@ -425,7 +425,7 @@ namespace TowerAndShooting2{
 					UI.Title.CustomizeCursorItiY --;
 					if(UI.Title.CustomizeCursorItiY<0)
 					{
-						UI.Title.CustomizeCursorItiY = 4;
+						UI.Title.CustomizeCursorItiY = Title.CustomizeCursorItiYMax;
 					}
 				}
 				

@@ -266,7 +266,7 @@ namespace TowerAndShooting2
 			Save.ContinueSave ();
 
 			//ラストステージ
-			if (Game.Instance.IntStage == 17) {
+			if (Game.Instance.IntStage == Game.CIntStageLast) {
 				Support.SoundSystem.Instance.Play ("RankIn_B9_15262.WAV");
 			}
 
@@ -311,7 +311,7 @@ namespace TowerAndShooting2
 			AllVisible (true);
 
 			//ラストステージ
-			if (Game.Instance.IntStage == 17) {
+			if (Game.Instance.IntStage == Game.CIntStageLast) {
 				Support.SoundSystem.Instance.Play ("RankIn_B9_15262.WAV");
 			}
 
