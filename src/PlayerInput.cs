@@ -206,7 +206,7 @@ namespace TowerAndShooting2
 		public static bool AnyButton()
 		{
 			var aPadData = GamePad.GetData(0);
-			if (((int)aPadData.Buttons & (int)66032) != 0)
+			if (((int)aPadData.Buttons & (int)(GamePadButtons.Square | GamePadButtons.Triangle | GamePadButtons.Circle | GamePadButtons.Cross | GamePadButtons.Start | GamePadButtons.Enter)) != 0)
 			{
 				Data.Skip = true;
 				return true;
@@ -218,7 +218,7 @@ namespace TowerAndShooting2
 		public static bool BackButton()
 		{
 			var aPadData = GamePad.GetData(0);
-			if (((int)aPadData.Buttons & (int)256) != 0)
+			if (((int)aPadData.Buttons & (int)GamePadButtons.Start) != 0)
 			{
                 Data.Skip = true;
 				return true;
@@ -229,7 +229,7 @@ namespace TowerAndShooting2
 		public static bool MenuStartButton()
 		{
 			var aPadData = GamePad.GetData(0);
-			if (((int)aPadData.Buttons & (int)65792) != 0)
+			if (((int)aPadData.Buttons & (int)(GamePadButtons.Start | GamePadButtons.Enter)) != 0)
 			{
                 Data.Skip = true;
 				return true;
@@ -417,7 +417,7 @@ namespace TowerAndShooting2
 			// or MenuStartButton is consumed by the check above before this point. One press that
 			// already counted elsewhere is therefore not also taken as a confirm.
 			Data = GamePad.GetData(0);
-			if (((int)Data.Buttons & (int)65536) != 0)
+			if (((int)Data.Buttons & (int)GamePadButtons.Enter) != 0)
 			{
 				// Only counts when the previous frame had no buttons at all, so a held button
 				// confirms once. This depends on MaePadState being called every frame after the
