@@ -239,8 +239,7 @@ namespace TowerAndShooting2
 
 		public static bool AnyTouch()
 		{
-		    Input2.TouchData Touch00 = Input2.Touch00;
-			if (Touch00.Press)
+			if (Input2.Touch00.Press)
 			{
 				return true;
 			}
