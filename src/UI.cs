@@ -462,7 +462,7 @@ namespace TowerAndShooting2
 			// even when it is zero.
 			if (Game.Instance.FlgPause || Game.Instance.Player.FlgMedalGet) {				
 				ItemCountLabel[3].Text = "x" + byteItemCount.ToString();
-				ItemCountLabel[3].Position = camLeftTopPos + new Vector2((float)(128.0f), -438.0f);
+				ItemCountLabel[3].Position = camLeftTopPos + new Vector2(128.0f, -438.0f);
 			} else {
 				ItemCountLabel[3].Text = "";
 				ItemCountLabel [3].Position = camLeftTopPos + new Vector2 (160.0f, -438.0f);
