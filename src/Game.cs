@@ -603,8 +603,8 @@ namespace TowerAndShooting2{
 			var camera = (Camera2D)(Director.Instance.CurrentScene.Camera);	//Cameraの座標が格納されてる。
 			
 			//Cameraの処理
-			Vector2 AA = GameEntity.GetCollisionCenter(Player.BodySprite);
-			CameraTarget = new Vector2(AA.X ,AA.Y );
+			Vector2 vecPlayerCenter = GameEntity.GetCollisionCenter(Player.BodySprite);
+			CameraTarget = new Vector2(vecPlayerCenter.X ,vecPlayerCenter.Y );
 			// Not used; the camera snaps straight to the player's collision center each tick with
 			// no easing.
 			var vecCameraVektor = CameraTarget - camera.Center;

@@ -406,7 +406,7 @@ namespace TowerAndShooting2
 		// 呼ばなくなったら処理が、前の処理を引き継いでしまう場所が発生してしまう
 		public static bool MenuEnter()
 		{
-			var aPadData3 = GamePad.GetData(0);
+			var aPadData = GamePad.GetData(0);
 			if (Data.Skip)
 			{
 				Data.Skip = false;
