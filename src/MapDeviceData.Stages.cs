@@ -6,7 +6,7 @@ namespace TowerAndShooting2
 		/// The rows of one stage (1 to 17), read by MapDevice.MapDevicesLoad and Map.MapsLoad: two
 		/// characters a 64-pixel cell, top row first, each row ending in "Qx". "L0" is terrain wall,
 		/// "00" open floor, "@@" the player's start and two digits a step pad to that stage; the
-		/// other codes are the things of MapDevice.2.cs. Each stage has one layout, which every
+		/// other codes are the things of MapDevice.Load.cs. Each stage has one layout, which every
 		/// variant number shares.
 		/// </summary>
 		public string[] strMapDeviceData(int aintMapNo, int aintMapDeviceRnd)
