@@ -61,16 +61,16 @@ namespace TowerAndShooting2
 		// 鉄球当たり判定
 		public static bool IronBallHantei(float fltHantei, Vector2 vecPosition)
 		{
-			foreach (IronBall sctIronBall in IronBalls) {
+			foreach (IronBall objIronBall in IronBalls) {
 				// The hit circle centre is Position plus vec2AtariOffset00 plus the current swing
 				// offset vec2AtariOffset01, the same point Tick tests, so the two tests agree.
-				if (PlayerTama.TamaHantei(sctIronBall.fltAtariR, new Vector2(sctIronBall.Position.X + sctIronBall.vec2AtariOffset00.X,
-					                                                 sctIronBall.Position.Y + sctIronBall.vec2AtariOffset00.Y) +
-				                                                                            sctIronBall.vec2AtariOffset01,
+				if (PlayerTama.TamaHantei(objIronBall.fltAtariR, new Vector2(objIronBall.Position.X + objIronBall.vec2AtariOffset00.X,
+					                                                 objIronBall.Position.Y + objIronBall.vec2AtariOffset00.Y) +
+				                                                                            objIronBall.vec2AtariOffset01,
 					fltHantei, vecPosition)) {
-					new EffectBakuhatu(new Vector2(sctIronBall.Position.X+sctIronBall.fltAtariR,
-						sctIronBall.Position.Y+sctIronBall.fltAtariR) + sctIronBall.vec2AtariOffset00 +
-					                  sctIronBall.vec2AtariOffset01, 7);
+					new EffectBakuhatu(new Vector2(objIronBall.Position.X+objIronBall.fltAtariR,
+						objIronBall.Position.Y+objIronBall.fltAtariR) + objIronBall.vec2AtariOffset00 +
+					                  objIronBall.vec2AtariOffset01, 7);
 					// Stops at the first ball hit, so one shot explodes on at most one ball.
 					return true;
 				}
@@ -85,10 +85,10 @@ namespace TowerAndShooting2
 				IronBalls = new LinkedList<IronBall>();
 				return;
 			}
-			foreach (IronBall sctIronBall in IronBalls) {
+			foreach (IronBall objIronBall in IronBalls) {
 				// Die is called on every ball before any removal, since removing while the foreach
 				// runs would throw.
-				sctIronBall.Die();
+				objIronBall.Die();
 			}
 			// 手抜き
 			for (int intcnt = IronBalls.Count, intcntA = 0; intcntA < intcnt; intcntA++) {
@@ -101,38 +101,38 @@ namespace TowerAndShooting2
 		public static void IronBallsAdd(int aIndex, IronBallCategory aIronBallTyp, bool aFlipU, Vector2 aPosition, double aDbItiOmega = 0)
 		{
 			// IronBalls must already exist, so IronBallInit has to run before the first add.
-			var sctIronBall = new IronBall();
-			sctIronBall.index = aIndex;
-			sctIronBall.Scale = new Vector2(1f);
-			sctIronBall.StopAllActions();
-			sctIronBall.UnscheduleAll();
+			var objIronBall = new IronBall();
+			objIronBall.index = aIndex;
+			objIronBall.Scale = new Vector2(1f);
+			objIronBall.StopAllActions();
+			objIronBall.UnscheduleAll();
 
-			sctIronBall.IronBallType = aIronBallTyp;
-			sctIronBall.FlipU = aFlipU;
+			objIronBall.IronBallType = aIronBallTyp;
+			objIronBall.FlipU = aFlipU;
 
-			sctIronBall.Position = aPosition;
+			objIronBall.Position = aPosition;
 			// The swing radius depends only on the type; None keeps the field default of 128.
-			if (sctIronBall.IronBallType == IronBallCategory.IronBall00) {
-				sctIronBall.fltKaitenR = 128f;
-			} else if (sctIronBall.IronBallType == IronBallCategory.IronBall01) {
-				sctIronBall.fltKaitenR = 256f;
-			} else if (sctIronBall.IronBallType == IronBallCategory.IronBallRe00) {
-				sctIronBall.fltKaitenR = 128f;
-			} else if (sctIronBall.IronBallType == IronBallCategory.IronBallRe01) {
-				sctIronBall.fltKaitenR = 256f;
-			} else if (sctIronBall.IronBallType == IronBallCategory.IronBallSpeed00) {
-				sctIronBall.fltKaitenR = 256f;
-			} else if (sctIronBall.IronBallType == IronBallCategory.IronBallSpeedRe00) {
-				sctIronBall.fltKaitenR = 256f;
+			if (objIronBall.IronBallType == IronBallCategory.IronBall00) {
+				objIronBall.fltKaitenR = 128f;
+			} else if (objIronBall.IronBallType == IronBallCategory.IronBall01) {
+				objIronBall.fltKaitenR = 256f;
+			} else if (objIronBall.IronBallType == IronBallCategory.IronBallRe00) {
+				objIronBall.fltKaitenR = 128f;
+			} else if (objIronBall.IronBallType == IronBallCategory.IronBallRe01) {
+				objIronBall.fltKaitenR = 256f;
+			} else if (objIronBall.IronBallType == IronBallCategory.IronBallSpeed00) {
+				objIronBall.fltKaitenR = 256f;
+			} else if (objIronBall.IronBallType == IronBallCategory.IronBallSpeedRe00) {
+				objIronBall.fltKaitenR = 256f;
 			}
 			// Starting angle in radians; balls of one type can start out of phase, for example 0
 			// and PI.
-			sctIronBall.DbItiOmega = aDbItiOmega;
+			objIronBall.DbItiOmega = aDbItiOmega;
 
-			IronBalls.AddFirst(sctIronBall);
+			IronBalls.AddFirst(objIronBall);
 			// Tick runs every frame from here on until Die, which IronBallInit calls.
-			Scheduler.Instance.Schedule(sctIronBall, sctIronBall.Tick, 0f);
-			Game.Instance.World.AddChild(sctIronBall);
+			Scheduler.Instance.Schedule(objIronBall, objIronBall.Tick, 0f);
+			Game.Instance.World.AddChild(objIronBall);
 		}
 
 		public IronBall()

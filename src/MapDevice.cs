@@ -32,18 +32,18 @@ namespace TowerAndShooting2
             float fltMaxKyori = 80000;
             Vector2 vecMaxPos = new Vector2(0, 0);
 
-            foreach (MapDevice vecMapDevice in MapDevices)
+            foreach (MapDevice objMapDevice in MapDevices)
             {
                 //自分のindex以外
-                if (aintJibunIndex != vecMapDevice.index)
+                if (aintJibunIndex != objMapDevice.index)
                 {
-                    if (vecMapDevice.MapDeviceTyp == MapDeviceCategory.Transporter)
+                    if (objMapDevice.MapDeviceTyp == MapDeviceCategory.Transporter)
                     {
-                        float fltTikai = vecMapDevice.MapDeviceKyori(vecPos);
+                        float fltTikai = objMapDevice.MapDeviceKyori(vecPos);
                         if (fltTikai < fltMaxKyori)
                         {
                             fltMaxKyori = fltTikai;
-                            vecMaxPos = vecMapDevice.Position;
+                            vecMaxPos = objMapDevice.Position;
                         }
                     }
                 }
@@ -63,11 +63,11 @@ namespace TowerAndShooting2
         public static bool FlgAllTransporter()
         {
 
-            foreach (MapDevice vecMapDevice in MapDevices)
+            foreach (MapDevice objMapDevice in MapDevices)
             {
-                if (vecMapDevice.MapDeviceTyp == MapDeviceCategory.Transporter)
+                if (objMapDevice.MapDeviceTyp == MapDeviceCategory.Transporter)
                 {
-                    if (vecMapDevice.flgTransporterAtari == true)
+                    if (objMapDevice.flgTransporterAtari == true)
                     {
                         return true;
                     }
@@ -87,11 +87,11 @@ namespace TowerAndShooting2
             else
             {
                 // モンスターの子機が含まれる
-                foreach (MapDevice vecMapDevice in MapDevices)
+                foreach (MapDevice objMapDevice in MapDevices)
                 {
                     // Die is called on every device before the list is emptied, so the old devices
                     // are told to die before they stop being tracked.
-                    vecMapDevice.Die();
+                    objMapDevice.Die();
                 }
 
                 //リストを空にする

@@ -49,13 +49,13 @@ namespace TowerAndShooting2
 		// 針当たり判定
 		public static bool NeedleHantei(float fltHantei, Vector2 vecPosition)
 		{
-			foreach (Needle sctNeedle in Needles)
+			foreach (Needle objNeedle in Needles)
 			{
-				if (sctNeedle.NeedleTyp == NeedleState.OnNeedle || sctNeedle.NeedleTyp == NeedleState.OnNeedleSpeed)
+				if (objNeedle.NeedleTyp == NeedleState.OnNeedle || objNeedle.NeedleTyp == NeedleState.OnNeedleSpeed)
 				{
-					if (PlayerTama.TamaHantei(sctNeedle.fltAtariR, sctNeedle.Position + sctNeedle.vec2AtariOffset, fltHantei, vecPosition))
+					if (PlayerTama.TamaHantei(objNeedle.fltAtariR, objNeedle.Position + objNeedle.vec2AtariOffset, fltHantei, vecPosition))
 					{
-						new EffectBakuhatu(sctNeedle.Position + sctNeedle.vec2AtariOffset, 7);
+						new EffectBakuhatu(objNeedle.Position + objNeedle.vec2AtariOffset, 7);
 						return true;
 					}
 				}
@@ -70,9 +70,9 @@ namespace TowerAndShooting2
 				Needles = new LinkedList<Needle>();
 				return;
 			}
-			foreach (Needle sctNeedle in Needles)
+			foreach (Needle objNeedle in Needles)
 			{
-				sctNeedle.Die();
+				objNeedle.Die();
 			}
 			Needles.Clear();
 		}
@@ -83,18 +83,18 @@ namespace TowerAndShooting2
 		public static void NeedlessAdd(int aIndex, bool aFlipU, Vector2 aPosition, NeedleState aNeedleTyp, Vector2 aVelocity,
 			int aintOnTime, int aintOffTime, int aintTurnTime, int aintYobi0, int aintYobi1, int aintYobi2)
 		{
-			Needle sctNeedle = new Needle();
-			sctNeedle.index = aIndex;
-			sctNeedle.FlipU = aFlipU;
-			sctNeedle.Position = aPosition;
-			sctNeedle.NeedleTyp = aNeedleTyp;
-			sctNeedle.vec2Velocity = aVelocity;
-			sctNeedle.IntOnTime = aintOnTime;
-			sctNeedle.IntOffTime = aintOffTime;
-			sctNeedle.IntTurnTime = aintTurnTime;
+			Needle objNeedle = new Needle();
+			objNeedle.index = aIndex;
+			objNeedle.FlipU = aFlipU;
+			objNeedle.Position = aPosition;
+			objNeedle.NeedleTyp = aNeedleTyp;
+			objNeedle.vec2Velocity = aVelocity;
+			objNeedle.IntOnTime = aintOnTime;
+			objNeedle.IntOffTime = aintOffTime;
+			objNeedle.IntTurnTime = aintTurnTime;
 
-			Needles.AddFirst(sctNeedle);
-			Game.Instance.World.AddChild(sctNeedle);
+			Needles.AddFirst(objNeedle);
+			Game.Instance.World.AddChild(objNeedle);
 		}
 
 		public override void Tick(float dt)
