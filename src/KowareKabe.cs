@@ -54,9 +54,9 @@ namespace TowerAndShooting2
             }
             else
             {
-                foreach (KowareKabe i in KowareKabes)
+                foreach (KowareKabe objKowareKabe in KowareKabes)
                 {
-                    i.Die();
+                    objKowareKabe.Die();
                 }
 
                 for (int i = KowareKabes.Count, n = 0; n < i; n++)
@@ -105,33 +105,33 @@ namespace TowerAndShooting2
         /// <remarks>ここに必要であれば、配置する角度や画面のどの位置に設定するかなどの引数を足して下さい。</remarks>
         static public void KowareKabesAdd(int aIndex, KowarekabeCategory aKowarekabeType, bool aFlipU, Vector2 aPosition,int aintJigenTime = 0)
         {
-            KowareKabe aKowareKabes = new KowareKabe();
-            aKowareKabes.index = aIndex;
-            aKowareKabes.Scale = new Vector2(1.0f);
-            aKowareKabes.StopAllActions();
-            aKowareKabes.UnscheduleAll();
+            KowareKabe objKowareKabe = new KowareKabe();
+            objKowareKabe.index = aIndex;
+            objKowareKabe.Scale = new Vector2(1.0f);
+            objKowareKabe.StopAllActions();
+            objKowareKabe.UnscheduleAll();
 
-            aKowareKabes.KowarekabeType = aKowarekabeType;
-            aKowareKabes.FlipU = aFlipU;
-            aKowareKabes.Position = aPosition;
-            aKowareKabes.intJigenTime = aintJigenTime;
-            if ( aKowareKabes.KowarekabeType == KowarekabeCategory.KowareKabe00
-              || aKowareKabes.KowarekabeType == KowarekabeCategory.KowareKabeUe00)
+            objKowareKabe.KowarekabeType = aKowarekabeType;
+            objKowareKabe.FlipU = aFlipU;
+            objKowareKabe.Position = aPosition;
+            objKowareKabe.intJigenTime = aintJigenTime;
+            if ( objKowareKabe.KowarekabeType == KowarekabeCategory.KowareKabe00
+              || objKowareKabe.KowarekabeType == KowarekabeCategory.KowareKabeUe00)
             {
                 // Walls of other types keep HP 0, so their first hit takes them to -3 and breaks
                 // them.
-                aKowareKabes.IntHP = 50;
+                objKowareKabe.IntHP = 50;
             }
-            if( aKowareKabes.KowarekabeType == KowarekabeCategory.JigenKowareKabe00 
-             || aKowareKabes.KowarekabeType == KowarekabeCategory.JigenKowareKabeUe00)
+            if( objKowareKabe.KowarekabeType == KowarekabeCategory.JigenKowareKabe00 
+             || objKowareKabe.KowarekabeType == KowarekabeCategory.JigenKowareKabeUe00)
             {
-                aKowareKabes.IntHP = 75;
+                objKowareKabe.IntHP = 75;
             }
             // The wall must be in KowareKabes before it is scheduled, because Tick removes itself
             // from that list.
-            KowareKabes.AddFirst(aKowareKabes); //追加（共)
-            Scheduler.Instance.Schedule(aKowareKabes, aKowareKabes.Tick);
-            Game.Instance.World.AddChild(aKowareKabes); //追加（個)
+            KowareKabes.AddFirst(objKowareKabe); //追加（共)
+            Scheduler.Instance.Schedule(objKowareKabe, objKowareKabe.Tick);
+            Game.Instance.World.AddChild(objKowareKabe); //追加（個)
         }
 
         /// <summary>

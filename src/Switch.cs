@@ -32,9 +32,9 @@ namespace TowerAndShooting2
 			}
 			else
 			{
-				foreach(Switch a_Switch in Switchs)
+				foreach(Switch objSwitch in Switchs)
 				{
-					a_Switch.Die();
+					objSwitch.Die();
 				}
 				
 				int intCount = Switchs.Count;
