@@ -154,14 +154,14 @@ namespace TowerAndShooting2
 			{
 				if(Visible == true)
 				{
-					var Camera2D = (Camera2D)Sce.PlayStation.HighLevel.GameEngine2D.Director.Instance.CurrentScene.Camera;
+					var camera = (Camera2D)Sce.PlayStation.HighLevel.GameEngine2D.Director.Instance.CurrentScene.Camera;
 					
 					// The drawing box is 1100 by 700 around the camera centre: 600 left, 500
 					// right, 400 below and 300 above.
-					if(	(Camera2D.Center.X - 600.0f < this.Position.X)
-						&&	(Camera2D.Center.X + 500.0f > this.Position.X)
-						&&	(Camera2D.Center.Y - 400.0f < this.Position.Y)
-						&&	(Camera2D.Center.Y + 300.0f > this.Position.Y)
+					if(	(camera.Center.X - 600.0f < this.Position.X)
+						&&	(camera.Center.X + 500.0f > this.Position.X)
+						&&	(camera.Center.Y - 400.0f < this.Position.Y)
+						&&	(camera.Center.Y + 300.0f > this.Position.Y)
 						)
 					{
 						// A (0,0) entry in the table means this state has no sprite, as below.
@@ -246,12 +246,12 @@ namespace TowerAndShooting2
 					}
 				}
 				
-				var Camera2D = (Camera2D)Sce.PlayStation.HighLevel.GameEngine2D.Director.Instance.CurrentScene.Camera;
+				var camera = (Camera2D)Sce.PlayStation.HighLevel.GameEngine2D.Director.Instance.CurrentScene.Camera;
 				
-				if(	(Camera2D.Center.X - 600.0f < this.Position.X)
-					&&	(Camera2D.Center.X + 500.0f > this.Position.X)
-					&&	(Camera2D.Center.Y - 400.0f < this.Position.Y)
-					&&	(Camera2D.Center.Y + 300.0f > this.Position.Y)
+				if(	(camera.Center.X - 600.0f < this.Position.X)
+					&&	(camera.Center.X + 500.0f > this.Position.X)
+					&&	(camera.Center.Y - 400.0f < this.Position.Y)
+					&&	(camera.Center.Y + 300.0f > this.Position.Y)
 					)
 				{
 					if(SwitchTyp == SwitchCategory.InSwitch00)
