@@ -33,11 +33,9 @@ namespace TowerAndShooting2
             int intNeedle;
             int intIronBall;
 
-            MapDeviceData asMapDeviceData = new MapDeviceData();
-
             // The row count sets the height that is read, and each row's length sets how far along
             // it is read. Row 0 is the top row of the stage.
-            string[] iaryMapDevice = asMapDeviceData.strMapDeviceData(aintMapNo, aintMapDeviceRnd);
+            string[] iaryMapDevice = new MapDeviceData().strMapDeviceData(aintMapNo, aintMapDeviceRnd);
 
             intStep = 0;
             intEnemyGenerator = 0;

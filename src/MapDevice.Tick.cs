@@ -102,8 +102,7 @@ namespace TowerAndShooting2
                         {
                             // The 4 pixel upward shift places the player just off the target's own
                             // position.
-                            Vector2 v = Transporter1banTikai(Position, index) + new Vector2(0, 4);
-                            Game.Instance.Player.Position = v;
+                            Game.Instance.Player.Position = Transporter1banTikai(Position, index) + new Vector2(0, 4);
                             Support.SoundSystem.Instance.Play("PortA1_15255.WAV");
                         }
                         // This flag is set after moving the player, so on the target's next check

@@ -103,7 +103,6 @@ namespace TowerAndShooting2
 
                 MapDevices.Clear();
 
-                MapDevices = null;
                 MapDevices = new LinkedList<MapDevice>();
             }
         }

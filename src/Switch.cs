@@ -212,14 +212,14 @@ namespace TowerAndShooting2
 					{
 						// The ghost and life-item switches fire once when their flag becomes true,
 						// then remove themselves. They never spawn twice.
-						var NewEnemyGhost = new EnemyGhost(this.Position, 99, 0, false, EnemyGhost.AICategory.None);
+						new EnemyGhost(this.Position, 99, 0, false, EnemyGhost.AICategory.None);
 						
 						// Two passes over sizes 5, 3 and 1 give six explosion effects.
 						for(int intloop00 = 0; intloop00 < 2; intloop00++)
 						{
 							for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
 							{
-								var NewEffectBakuhatu = new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
+								new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 							}
 						}
 						
@@ -231,13 +231,13 @@ namespace TowerAndShooting2
 				{
 					if(FlgSwitchAB[intSwitchFlgABIndex] == true)
 					{
-						var NewDropItem = new DropItem(this.Position, Item.ItemCategory.LifeRecovery00, false);
+						new DropItem(this.Position, Item.ItemCategory.LifeRecovery00, false);
 						
 						for(int intloop00 = 0; intloop00 < 2; intloop00++)
 						{
 							for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
 							{
-								var NewEffectBakuhatu = new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
+								new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 							}
 						}
 						
@@ -277,15 +277,13 @@ namespace TowerAndShooting2
 					}				
 					else if(SwitchTyp == SwitchCategory.InSwitchKoware00)
 					{
-						var PlayerTamaHantei = PlayerTama.PlayerTamaHantei(fltAtariR, new Vector2(this.Position.X + vec2AtariOffset.X, this.Position.Y + vec2AtariOffset.Y));
-						
-						if(PlayerTamaHantei == true)
+						if(PlayerTama.PlayerTamaHantei(fltAtariR, new Vector2(this.Position.X + vec2AtariOffset.X, this.Position.Y + vec2AtariOffset.Y)) == true)
 						{
 							for(int intloop00 = 0; intloop00 < 2; intloop00++)
 							{
 								for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
 								{
-									var NewEffectBakuhatu = new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
+									new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 								}
 							}
 							
@@ -309,17 +307,15 @@ namespace TowerAndShooting2
 					}				
 					else if(SwitchTyp == SwitchCategory.InSwitchKowareFumi00)
 					{
-						var PlayerKyori = Game.Instance.Player.PlayerKyori(this.Position + vec2AtariOffset);
-						
 						// The step radius is 24 * 1.2 = 28.8 plus the player's own device radius,
 						// measured from the switch centre at Position + (32, 32).
-						if(PlayerKyori < (fltAtariR * 1.2f) + Game.Instance.Player.fltDeviceAtariR)
+						if(Game.Instance.Player.PlayerKyori(this.Position + vec2AtariOffset) < (fltAtariR * 1.2f) + Game.Instance.Player.fltDeviceAtariR)
 						{
 							for(int intloop00 = 0; intloop00 < 2; intloop00++)
 							{
 								for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
 								{
-									var NewEffectBakuhatu = new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
+									new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 								}
 							}
 							
