@@ -35,7 +35,7 @@ namespace TowerAndShooting2
 
             // The row count sets the height that is read, and each row's length sets how far along
             // it is read. Row 0 is the top row of the stage.
-            string[] iaryMapDevice = new MapDeviceData().strMapDeviceData(aintMapNo, aintMapDeviceRnd);
+            string[] strRows = new MapDeviceData().strMapDeviceData(aintMapNo, aintMapDeviceRnd);
 
             intStep = 0;
             intEnemyGenerator = 0;
@@ -44,7 +44,7 @@ namespace TowerAndShooting2
             intNeedle = 0;
             intIronBall = 0;
 
-            for (y = 0; y < iaryMapDevice.Length; y++)
+            for (y = 0; y < strRows.Length; y++)
             {
                 // Data rows run from the top, but world Y grows upward, so the row index is
                 // flipped against Map.MapHeight. For example, with MapHeight 20, row 0 maps to (20
@@ -55,7 +55,7 @@ namespace TowerAndShooting2
                 // even offset. Each row is expected to carry that end mark. Substring is called
                 // before the length test, so the row must hold a full pair at every even offset
                 // the scan reaches. Otherwise Substring throws ArgumentOutOfRangeException.
-                for (x = 0; iaryMapDevice[y].Substring(x, 2) != "Qx" && x < iaryMapDevice[y].Length; x += 2)
+                for (x = 0; strRows[y].Substring(x, 2) != "Qx" && x < strRows[y].Length; x += 2)
                 {
                     // x counts characters and two characters make one cell, so the column is x /
                     // 2. For example, x = 6 gives column 3 and a left edge of 3 * 64 = 192.
@@ -64,7 +64,7 @@ namespace TowerAndShooting2
                     // Codes match exactly and are case-sensitive, so "Ea" and "EA" are different
                     // cells. A code not listed below falls to the default branch, which reads only
                     // its first character.
-                    switch (iaryMapDevice[y].Substring(x, 2))
+                    switch (strRows[y].Substring(x, 2))
                     {
                         // The end mark has already stopped the loop condition, so this case is
                         // never reached from the scan.
@@ -883,7 +883,7 @@ namespace TowerAndShooting2
                         // Any unlisted code is decided by its first character alone. Codes whose
                         // first character is not handled here are skipped.
                         default:
-                            switch (iaryMapDevice[y].Substring(x, 1))
+                            switch (strRows[y].Substring(x, 1))
                             {
                                 // A cell starting with 0, 1, 2, 3 or 9 is a step whose value is
                                 // the whole two-character code as a number. For example, "25"
@@ -895,7 +895,7 @@ namespace TowerAndShooting2
                                 case "2":
                                 case "3":
                                 case "9":
-                                    MapDevicesAdd(intStep, MapDeviceCategory.Step, false, new Vector2(x_mapPoint, y_mapPoint), int.Parse(iaryMapDevice[y].Substring(x, 2)));
+                                    MapDevicesAdd(intStep, MapDeviceCategory.Step, false, new Vector2(x_mapPoint, y_mapPoint), int.Parse(strRows[y].Substring(x, 2)));
                                     intStep += 1;
                                     break;
                                 // An unlisted T code makes an empty key box, marked solid like the
