@@ -217,7 +217,7 @@ namespace TowerAndShooting2
 						// Two passes over sizes 5, 3 and 1 give six explosion effects.
 						for(int intloop00 = 0; intloop00 < 2; intloop00++)
 						{
-							for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
+							for(int intloop01 = 5; intloop01 > 0; intloop01 = intloop01 - 2)
 							{
 								new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 							}
@@ -235,7 +235,7 @@ namespace TowerAndShooting2
 						
 						for(int intloop00 = 0; intloop00 < 2; intloop00++)
 						{
-							for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
+							for(int intloop01 = 5; intloop01 > 0; intloop01 = intloop01 - 2)
 							{
 								new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 							}
@@ -281,7 +281,7 @@ namespace TowerAndShooting2
 						{
 							for(int intloop00 = 0; intloop00 < 2; intloop00++)
 							{
-								for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
+								for(int intloop01 = 5; intloop01 > 0; intloop01 = intloop01 - 2)
 								{
 									new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 								}
@@ -313,7 +313,7 @@ namespace TowerAndShooting2
 						{
 							for(int intloop00 = 0; intloop00 < 2; intloop00++)
 							{
-								for(int intloop01 = 5; intloop01 > 0; intloop01 = (int)(intloop01 - 2))
+								for(int intloop01 = 5; intloop01 > 0; intloop01 = intloop01 - 2)
 								{
 									new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), intloop01, false, false);
 								}
