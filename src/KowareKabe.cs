@@ -190,7 +190,7 @@ namespace TowerAndShooting2
                     // treats it as open again; the Y index is flipped because map rows count from
                     // the top while positions grow upward. Example: position (128, 192) with
                     // MapHeight 20 clears column 2, row 20-1-3=16.
-                    Map.pbytMap[(int)this.Position.X / 64, Map.MapHeight - 1 - (int)this.Position.Y / 64] = 1;
+                    Map.pbytMap[(int)this.Position.X / 64, Map.MapHeight - 1 - (int)this.Position.Y / 64] = (byte)LevelBackChip.Road;
                     return;
                 }
             }
@@ -218,7 +218,7 @@ namespace TowerAndShooting2
                     }
                     this.Die();
                     KowareKabes.Remove(this);
-                    Map.pbytMap[(int)this.Position.X / 64, Map.MapHeight - 1 - (int)this.Position.Y / 64] = 1;
+                    Map.pbytMap[(int)this.Position.X / 64, Map.MapHeight - 1 - (int)this.Position.Y / 64] = (byte)LevelBackChip.Road;
                     return;
                 }
             }

@@ -199,11 +199,11 @@ namespace TowerAndShooting2
 						// Rewrites this switch's map cell every Tick from the current flag.
 						// Example with MapHeight 20 and position (130, 200): column 130/64 = 2,
 						// row 20 - 1 - 200/64 = 16.
-						Map.pbytMap[((int)(this.Position.X)) / 64, Map.MapHeight - 1 - ((int)(this.Position.Y)) / 64] = 7;
+						Map.pbytMap[((int)(this.Position.X)) / 64, Map.MapHeight - 1 - ((int)(this.Position.Y)) / 64] = (byte)LevelBackChip.Kabe;
 					}
 					else
 					{
-						Map.pbytMap[((int)(this.Position.X)) / 64, Map.MapHeight - 1 - ((int)(this.Position.Y)) / 64] = 1;
+						Map.pbytMap[((int)(this.Position.X)) / 64, Map.MapHeight - 1 - ((int)(this.Position.Y)) / 64] = (byte)LevelBackChip.Road;
 					}
 				}				
 				else if(SwitchTyp == SwitchCategory.OutSwitchGhost00)
