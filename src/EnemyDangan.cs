@@ -66,7 +66,7 @@ namespace TowerAndShooting2
 		}
 		
 		/// <summary>
-		/// Unlike EnemyDangan1banTikai this has no null check, so enemyDanganInit must have run
+		/// Unlike EnemyDangan1banTikai this has no null check, so EnemyDanganInit must have run
 		/// first.
 		/// </summary>
 		public static bool  EnemyDanganHantei(float fltHantei,Vector2 vecPosition)
@@ -88,7 +88,7 @@ namespace TowerAndShooting2
 		/// <summary>
 		/// Must run before any instance is built, since the constructor adds to EnemyDangans.
 		/// </summary>
-		public static void enemyDanganInit()
+		public static void EnemyDanganInit()
 		{
 			if (EnemyDangans==null)
 			{

@@ -92,7 +92,7 @@ namespace TowerAndShooting2
 		/// <returns></returns>
 		public static bool EnemyKarakuri00Hantei(float fltHantei,Vector2 vecPosition)
 		{
-			// The list must have been created by enemyKarakuri00Init, because foreach over null
+			// The list must have been created by EnemyKarakuri00Init, because foreach over null
 			// throws. Only the first enemy hit spawns an effect and returns true.
 			foreach(EnemyKarakuri00 objKarakuri00 in EnemyKarakuri00s)
 			{
@@ -108,7 +108,7 @@ namespace TowerAndShooting2
 		/// <summary>
 		/// 初期化
 		/// </summary>
-		public static void enemyKarakuri00Init()
+		public static void EnemyKarakuri00Init()
 		{
 			if(EnemyKarakuri00s == null)
 				EnemyKarakuri00s = new System.Collections.Generic.LinkedList<EnemyKarakuri00>();

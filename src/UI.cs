@@ -229,10 +229,10 @@ namespace TowerAndShooting2
 			Game.Instance.LoadingNode.subLoadingAnime();
 
 			EnemyKillerBee.EnemyKillerBeeInit ();
-			EnemyKarakuri00.enemyKarakuri00Init ();
+			EnemyKarakuri00.EnemyKarakuri00Init ();
 			EnemyDeath.EnemyDeathInit ();
 			EnemyRobot.EnemyRobotInit ();
-			EnemyDangan.enemyDanganInit ();
+			EnemyDangan.EnemyDanganInit ();
 			EnemyDragon.EnemyDragonInit ();
 			EnemyDragonRed.EnemyDragonRedInit ();
 			EffectBakuhatu.EffectBakuhatuInit ();
