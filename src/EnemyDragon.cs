@@ -389,7 +389,7 @@ namespace TowerAndShooting2
 
 			// A bomb in effect hurts every dragon within 550 each frame, 2 HP a frame, and ignores
 			// IntMutekiTime.
-			if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0 && Game.Instance.Player.PlayerKyori(this.Position) < 550.0f)
+			if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0 && Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori)
 			{
 				this.IntDamageTime = 48;
 				// ★エフェクト呼び出し★

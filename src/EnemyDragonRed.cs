@@ -466,7 +466,7 @@ namespace TowerAndShooting2
 			if( 0 < Game.Instance.Player.PlayerItem.IntBomb00Time )		// ボム使用中
 			{
 				fltDis = Game.Instance.Player.PlayerKyori( Position );	// 当たり判定
-				if( fltDis < 550 )
+				if( fltDis < Item.IntBomb00Kyori )
 				{
 					IntDamageTime = 48;
 

@@ -212,7 +212,7 @@ namespace TowerAndShooting2
 			}
 			//プレーヤーのショット爆弾関係
 			if(Game.Instance.Player.PlayerItem.IntBomb00Time > 0){
-				if(Game.Instance.Player.PlayerKyori(Position) < 550){
+				if(Game.Instance.Player.PlayerKyori(Position) < Item.IntBomb00Kyori){
 					new EffectBakuhatu(
 						new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 
 						6, 

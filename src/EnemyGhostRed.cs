@@ -243,7 +243,7 @@ namespace TowerAndShooting2
 			}else{
 				// While a bomb is active, every ghost red within 550 of the player loses 6 HP each
 				// frame, so full health of 46 lasts 8 frames.
-				if ((0 < Game.Instance.Player.PlayerItem.IntBomb00Time) && (Game.Instance.Player.PlayerKyori(Position) < 550.0f))
+				if ((0 < Game.Instance.Player.PlayerItem.IntBomb00Time) && (Game.Instance.Player.PlayerKyori(Position) < Item.IntBomb00Kyori))
 				{
 					new EffectBakuhatu(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 6);
 					IntHP -= 6;

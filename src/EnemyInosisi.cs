@@ -287,7 +287,7 @@ namespace TowerAndShooting2
 			// A bomb hurts every enemy within 550 on every frame its timer is above zero, not once
 			// per bomb.
 			if(Game.Instance.Player.PlayerItem.IntBomb00Time > 0 &&
-				Game.Instance.Player.PlayerKyori(this.Position) < 550f)
+				Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori)
 			{
 				new EffectBakuhatu(
 					new Vector2(this.Position.X + this.fltAtariR, this.Position.Y + this.fltAtariR), 

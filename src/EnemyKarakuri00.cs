@@ -248,7 +248,7 @@ namespace TowerAndShooting2
 			}
 			//プレイヤーの攻撃との当たり判定
 			if(Game.Instance.Player.PlayerItem.IntBomb00Time > 0
-			   &&Game.Instance.Player.PlayerKyori(Position)<550f)
+			   &&Game.Instance.Player.PlayerKyori(Position)<Item.IntBomb00Kyori)
 			{
 				new EffectBakuhatu(new Vector2(Position.X+fltAtariR,Position.Y+fltAtariR),6,false,false);
 				IntHP -= 4;

@@ -234,7 +234,7 @@ namespace TowerAndShooting2
             // is under 550 away. With the starting HP of 8, the first such tick takes it to -2 and
             // kills it.
             if( Game.Instance.Player.PlayerItem.IntBomb00Time>0 
-                    && Game.Instance.Player.PlayerKyori(Position)< 550)
+                    && Game.Instance.Player.PlayerKyori(Position)< Item.IntBomb00Kyori)
             {
                 new EffectBakuhatu(new Vector2(Position.X+fltAtariR,Position.Y+fltAtariR),6,false,false);
                 IntHP -= 10;

@@ -200,7 +200,7 @@ namespace TowerAndShooting2 {
 					// This runs on every frame while the bomb timer is above zero. At 10 damage
 					// per frame, full HP of 24 goes 14, 4, -6, so the enemy dies on the third
 					// frame.
-					if ( Game.Instance.Player.PlayerKyori(this.Position) < 550 ) {
+					if ( Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori ) {
 						// アイテムの当たり判定
 						new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 6, false, false);//エフェクトの生成
 						this.IntHP -= 10;

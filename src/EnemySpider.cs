@@ -233,7 +233,7 @@ namespace TowerAndShooting2
             // While a bomb timer runs, every spider within 550 of the player loses 10 HP each tick
             // it stays in range, not once per bomb.
             if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0
-                && Game.Instance.Player.PlayerKyori(Position) < 550)
+                && Game.Instance.Player.PlayerKyori(Position) < Item.IntBomb00Kyori)
             {
                 new EffectBakuhatu(new Vector2(Position.X + fltAtariR, Position.Y + fltAtariR), 6, false, false);
                 IntHP -= 10;

@@ -263,7 +263,7 @@ namespace TowerAndShooting2
 			// within 550. At 10 per tick, HP goes 32, 22, 12, 2, -8, so the spider dies on the
 			// fourth tick because the test is below zero rather than at zero.
 			if (	Game.Instance.Player.PlayerItem.IntBomb00Time > 0
-				 && Game.Instance.Player.PlayerKyori(Position) < 550.0f )
+				 && Game.Instance.Player.PlayerKyori(Position) < Item.IntBomb00Kyori )
 			{
 					new EffectBakuhatu(new Vector2(Position.X + fltAtariR , Position.Y + fltAtariR),6);
 					IntHP -= 10;

@@ -364,7 +364,7 @@ namespace TowerAndShooting2
                     //爆弾と当たると消える
                     if (sctEnemyTama[iLpc].Enable &&
                         Game.Instance.Player.PlayerItem.IntBomb00Time > 0 &&
-                        Game.Instance.Player.PlayerKyori(sctEnemyTama[iLpc].vec2Pos) < 550)
+                        Game.Instance.Player.PlayerKyori(sctEnemyTama[iLpc].vec2Pos) < Item.IntBomb00Kyori)
                     {
                         new EffectBakuhatu(new Vector2(sctEnemyTama[iLpc].vec2Pos.X + sctEnemyTama[iLpc].fltAtariR,
                                                        sctEnemyTama[iLpc].vec2Pos.Y + sctEnemyTama[iLpc].fltAtariR),

@@ -354,7 +354,7 @@ namespace TowerAndShooting2
             if (Game.Instance.Player.PlayerItem.IntBomb00Time > 0)
             {
                 //爆弾の爆発は550
-                if (Game.Instance.Player.PlayerKyori(this.Position) < 550.0f)
+                if (Game.Instance.Player.PlayerKyori(this.Position) < Item.IntBomb00Kyori)
                 {
                     //bakuhatu
                     new EffectBakuhatu(new Vector2(this.Position.X + fltAtariR, this.Position.Y + fltAtariR), 6, false);
