@@ -21,25 +21,25 @@ namespace TowerAndShooting2
             this.AddChild(TamaCursorSprite);
 
             // Rows as the enemies' sheets: right, left, down, up; Dead is the first tile of a fifth row.
-            var a2i = new Dictionary<string, AnimationAction>();
-            a2i.Add("UpIdle",      new AnimationAction(BodySprite, 24, 24, 0.5f,      1, false, 24));
-            a2i.Add("UpWalk",      new AnimationAction(BodySprite, 25, 27, 1.0f/3.0f, 0, true,  0));
-            a2i.Add("UpAttack",    new AnimationAction(BodySprite, 27, 30, 0.25f,     1, false, 24));
-            a2i.Add("UpDamage",    new AnimationAction(BodySprite, 29, 32, 0.1f,      2, false, 24));
-            a2i.Add("DownIdle",    new AnimationAction(BodySprite, 16, 16, 0.5f,      1, false, 16));
-            a2i.Add("DownWalk",    new AnimationAction(BodySprite, 17, 19, 1.0f/3.0f, 0, true,  0));
-            a2i.Add("DownAttack",  new AnimationAction(BodySprite, 19, 22, 0.25f,     1, false, 16));
-            a2i.Add("DownDamage",  new AnimationAction(BodySprite, 21, 24, 0.1f,      2, false, 16));
-            a2i.Add("LeftIdle",    new AnimationAction(BodySprite, 8, 8,   0.5f,      1, false, 8));
-            a2i.Add("LeftWalk",    new AnimationAction(BodySprite, 9, 11,  1.0f/3.0f, 0, true,  0));
-            a2i.Add("LeftAttack",  new AnimationAction(BodySprite, 11, 14, 0.25f,     1, false, 8));
-            a2i.Add("LeftDamage",  new AnimationAction(BodySprite, 13, 16, 0.1f,      2, false, 8));
-            a2i.Add("RightIdle",   new AnimationAction(BodySprite, 0, 0,   0.5f,      1, false, 0));
-            a2i.Add("RightWalk",   new AnimationAction(BodySprite, 1, 3,   1.0f/3.0f, 0, true,  0));
-            a2i.Add("RightAttack", new AnimationAction(BodySprite, 3, 6,   0.25f,     1, false, 0));
-            a2i.Add("RightDamage", new AnimationAction(BodySprite, 5, 8,   0.1f,      2, false, 0));
-            a2i.Add("Dead",        new AnimationAction(BodySprite, 32, 32, 0.5f,      1, false, 32));
-            AnimationTable = a2i;
+            var animationTable = new Dictionary<string, AnimationAction>();
+            animationTable.Add("UpIdle",      new AnimationAction(BodySprite, 24, 24, 0.5f,      1, false, 24));
+            animationTable.Add("UpWalk",      new AnimationAction(BodySprite, 25, 27, 1.0f/3.0f, 0, true,  0));
+            animationTable.Add("UpAttack",    new AnimationAction(BodySprite, 27, 30, 0.25f,     1, false, 24));
+            animationTable.Add("UpDamage",    new AnimationAction(BodySprite, 29, 32, 0.1f,      2, false, 24));
+            animationTable.Add("DownIdle",    new AnimationAction(BodySprite, 16, 16, 0.5f,      1, false, 16));
+            animationTable.Add("DownWalk",    new AnimationAction(BodySprite, 17, 19, 1.0f/3.0f, 0, true,  0));
+            animationTable.Add("DownAttack",  new AnimationAction(BodySprite, 19, 22, 0.25f,     1, false, 16));
+            animationTable.Add("DownDamage",  new AnimationAction(BodySprite, 21, 24, 0.1f,      2, false, 16));
+            animationTable.Add("LeftIdle",    new AnimationAction(BodySprite, 8, 8,   0.5f,      1, false, 8));
+            animationTable.Add("LeftWalk",    new AnimationAction(BodySprite, 9, 11,  1.0f/3.0f, 0, true,  0));
+            animationTable.Add("LeftAttack",  new AnimationAction(BodySprite, 11, 14, 0.25f,     1, false, 8));
+            animationTable.Add("LeftDamage",  new AnimationAction(BodySprite, 13, 16, 0.1f,      2, false, 8));
+            animationTable.Add("RightIdle",   new AnimationAction(BodySprite, 0, 0,   0.5f,      1, false, 0));
+            animationTable.Add("RightWalk",   new AnimationAction(BodySprite, 1, 3,   1.0f/3.0f, 0, true,  0));
+            animationTable.Add("RightAttack", new AnimationAction(BodySprite, 3, 6,   0.25f,     1, false, 0));
+            animationTable.Add("RightDamage", new AnimationAction(BodySprite, 5, 8,   0.1f,      2, false, 0));
+            animationTable.Add("Dead",        new AnimationAction(BodySprite, 32, 32, 0.5f,      1, false, 32));
+            AnimationTable = animationTable;
             SetAnimation("DownIdle");
 
             // The same box as the enemies' 64 unit bodies; MapDevice places the player 4 above
