@@ -249,28 +249,28 @@ namespace TowerAndShooting2
                 {
                     if (AnimationTable[CurrentAnimation].IsDefault())
                     {
-                        string sctMovAnime = Anime.MovAnime(CurrentAnimation, fltX, fltY);
-                        if (sctMovAnime != CurrentAnimation)
+                        string strAnime = Anime.MovAnime(CurrentAnimation, fltX, fltY);
+                        if (strAnime != CurrentAnimation)
                         {
-                            SetAnimation(sctMovAnime);
+                            SetAnimation(strAnime);
                         }
                     }
                 }
                 else
                 {
-                    string sctMovAnime = Anime.MovAnime(CurrentAnimation, fltX, fltY);
-                    if (sctMovAnime != CurrentAnimation)
+                    string strAnime = Anime.MovAnime(CurrentAnimation, fltX, fltY);
+                    if (strAnime != CurrentAnimation)
                     {
-                        SetAnimation(sctMovAnime);
+                        SetAnimation(strAnime);
                     }
                 }
             }
             else
             {
-                string sctIdleAnime = Anime.IdleAnime(CurrentAnimation);
-                if (sctIdleAnime != CurrentAnimation)
+                string strAnime = Anime.IdleAnime(CurrentAnimation);
+                if (strAnime != CurrentAnimation)
                 {
-                    SetAnimation(sctIdleAnime);
+                    SetAnimation(strAnime);
                 }
             }
             // Each axis is tried on its own, X first. The loop starts at the full whole step and
@@ -355,10 +355,10 @@ namespace TowerAndShooting2
                 }
                 else
                 {
-                    string sctAttachAnime = Anime.AttackAnime(CurrentAnimation);
-                    if ((sctAttachAnime != CurrentAnimation))
+                    string strAnime = Anime.AttackAnime(CurrentAnimation);
+                    if ((strAnime != CurrentAnimation))
                     {
-                        this.SetAnimation(sctAttachAnime);
+                        this.SetAnimation(strAnime);
                     }
                 }
             }
