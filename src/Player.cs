@@ -127,7 +127,7 @@ namespace TowerAndShooting2
             }
             // On stage 17 the player draws only the marker and bar, so it cannot move, shoot or
             // lose HP. The best score still takes the clear's points.
-            if (17 == Game.Instance.IntStage)
+            if (Game.CIntStageLast == Game.Instance.IntStage)
             {
                 Game.Instance.ScoreRankingNode.HighScore();
                 MiniMap();
