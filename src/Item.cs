@@ -120,7 +120,6 @@ namespace TowerAndShooting2
 		public void ItemAIShift()
 		{
 			structItem sctProgramstartWord;
-			sctProgramstartWord = new structItem();
 			// Rotates the slots up by one: slot 0 moves to the end and every other slot moves one
 			// step toward 0.
 			sctProgramstartWord = SctItem[0];
@@ -146,7 +145,6 @@ namespace TowerAndShooting2
 		public void ItemAIReShift()
 		{
 			structItem sctProgramstartWord;
-			sctProgramstartWord = new structItem();
 			sctProgramstartWord = SctItem[SctItem.Length - 1];
 			for (int intRa1 = SctItem.Length - 1; intRa1 > 0; intRa1--) {
 				SctItem[intRa1] = SctItem[intRa1 - 1];
