@@ -119,21 +119,21 @@ namespace TowerAndShooting2
 		}
 		public void ItemAIShift()
 		{
-			structItem sctProgramstartWord;
+			structItem sctFirstItem;
 			// Rotates the slots up by one: slot 0 moves to the end and every other slot moves one
 			// step toward 0.
-			sctProgramstartWord = SctItem[0];
-			for (int intRa1 = 0; intRa1 < SctItem.Length - 1; intRa1++) {
-				SctItem[intRa1] = SctItem[intRa1 + 1];
+			sctFirstItem = SctItem[0];
+			for (int intcnt = 0; intcnt < SctItem.Length - 1; intcnt++) {
+				SctItem[intcnt] = SctItem[intcnt + 1];
 			}
-			SctItem[SctItem.Length - 1] = sctProgramstartWord;
+			SctItem[SctItem.Length - 1] = sctFirstItem;
 		}
 		public void ItemShift(int intSelectItem)
 		{
 			// Closes the gap at intSelectItem by moving later slots down and clearing the last
 			// slot, which keeps filled slots packed.
-			for (int intRa1 = intSelectItem; intRa1 < SctItem.Length - 1; intRa1++) {
-				SctItem[intRa1] = SctItem[intRa1 + 1];
+			for (int intcnt = intSelectItem; intcnt < SctItem.Length - 1; intcnt++) {
+				SctItem[intcnt] = SctItem[intcnt + 1];
 			}
 			if (SctItem.Length > 0) {
 				SctItem[SctItem.Length - 1] = new structItem();
@@ -144,12 +144,12 @@ namespace TowerAndShooting2
 		/// </summary>
 		public void ItemAIReShift()
 		{
-			structItem sctProgramstartWord;
-			sctProgramstartWord = SctItem[SctItem.Length - 1];
-			for (int intRa1 = SctItem.Length - 1; intRa1 > 0; intRa1--) {
-				SctItem[intRa1] = SctItem[intRa1 - 1];
+			structItem sctLastItem;
+			sctLastItem = SctItem[SctItem.Length - 1];
+			for (int intcnt = SctItem.Length - 1; intcnt > 0; intcnt--) {
+				SctItem[intcnt] = SctItem[intcnt - 1];
 			}
-			SctItem[0] = sctProgramstartWord; //一番下の要素を一番上へ
+			SctItem[0] = sctLastItem; //一番下の要素を一番上へ
 		}
 
 		//アイテムを追加。空きがない場合はfalse
