@@ -82,10 +82,10 @@ namespace TowerAndShooting2
 				DropItems = new LinkedList<DropItem> ();
 			} else {
 				//foreach文でオーバーレベルDiedT
-				foreach (DropItem Item in DropItems) {
+				foreach (DropItem objDropItem in DropItems) {
 					// Items are killed while still listed; removal happens after the loop, so the
 					// foreach never sees the list change.
-					Item.Die (null, 0);
+					objDropItem.Die (null, 0);
 				}
 				//カウントGage
 				int Eltnum = DropItems.Count;
@@ -166,10 +166,10 @@ namespace TowerAndShooting2
 			if (FlgHoming == true) {
 
 				//自由落下の関数さん
-				float flt = Game.Instance.Player.PlayerAtan2 (Position);
+				float fltR = Game.Instance.Player.PlayerAtan2 (Position);
 				// Step length is always 6.5 per tick and is not scaled by dt. Sin feeds X and Cos
 				// feeds Y, so the angle follows PlayerAtan2's convention.
-				Vector2 FallVec = new Vector2 (FMath.Sin (flt) * 6.5f, FMath.Cos (flt) * 6.5f);
+				Vector2 FallVec = new Vector2 (FMath.Sin (fltR) * 6.5f, FMath.Cos (fltR) * 6.5f);
 				Position = new Vector2 (Position.X + FallVec.X, Position.Y + FallVec.Y);
 			}
 

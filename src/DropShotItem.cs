@@ -167,10 +167,10 @@ namespace TowerAndShooting2
 				DropShotItems = new LinkedList<DropShotItem> ();
 			} else {
 				//foreach文でオーバーレベルDiedT
-				foreach (DropShotItem Item in DropShotItems) {
+				foreach (DropShotItem objDropShotItem in DropShotItems) {
 					// Items are killed while still listed and removed after the loop, so the
 					// foreach never sees the list change.
-					Item.Die (null, 0);
+					objDropShotItem.Die (null, 0);
 				}
 				//カウントGage
 				int Eltnum = DropShotItems.Count;
@@ -248,9 +248,9 @@ namespace TowerAndShooting2
 			if (FlgHoming == true) {
 
 				//自由落下の関数さん
-				float flt = Game.Instance.Player.PlayerAtan2 (Position);
+				float fltR = Game.Instance.Player.PlayerAtan2 (Position);
 				// Moves 6.5 per tick regardless of dt, with Sin to X and Cos to Y as in DropItem.
-				Vector2 FallVec = new Vector2 (FMath.Sin (flt) * 6.5f, FMath.Cos (flt) * 6.5f);
+				Vector2 FallVec = new Vector2 (FMath.Sin (fltR) * 6.5f, FMath.Cos (fltR) * 6.5f);
 				Position = new Vector2 (Position.X + FallVec.X, Position.Y + FallVec.Y);
 			}
 
