@@ -88,14 +88,14 @@ namespace TowerAndShooting2
 									{
 										Vector2 b_center = b_entries[j].center();
 										float b_radius = b_entries[j].radius();
-										float word = a_radius + b_radius;
+										float radius_sum = a_radius + b_radius;
 										Vector2 v = b_center - a_center;
 										float len = v.LengthSquared();
 										
 										// Compares squared lengths to avoid a square root; radii
 										// 28 and 10 touch when the squared distance is below 38*38
 										// = 1444.
-										if (len < word*word)
+										if (len < radius_sum*radius_sum)
 										{
 											a_owner.CollideTo(b_owner, b_collider);
 											b_owner.CollideFrom(a_owner, a_collider);
