@@ -161,9 +161,7 @@ namespace TowerAndShooting2
             LifeSelect();
 
             // A touch of (0, 0) means no touch, as the selection code checks.
-            Vector2i VecTouch = PlayerInput.vec2Touch();
-
-            ShotItemSelect(VecTouch);
+            ShotItemSelect(PlayerInput.vec2Touch());
             ItemDraw();
             PlayerItem.ItemKouka();
 
