@@ -440,7 +440,7 @@ namespace TowerAndShooting2
             {
                 // The five rows lie in 64 px bands below y 431, starting at x 64 to 128. Row intI
                 // maps to item IntPlayerViewItem + intI.
-                for (int intI = 0; intI < 5; intI++)
+                for (int intI = 0; intI < cintViewItemMax; intI++)
                 {
                     if (pos.X < VecTouch.X && pos.X + 64 > VecTouch.X
                     && pos.Y + (intI + 1) * -64 > VecTouch.Y && pos.Y + (intI + 1) * -64+ -64 < VecTouch.Y)
