@@ -478,11 +478,11 @@ namespace TowerAndShooting2
                         //0ではないとき
                         if (vecAra[intTikai].X != 0 && vecAra[intTikai].Y != 0)
                         {
-                            float fltR;
-                            fltR = FMath.Atan2(this.Position.X - vecAra[intTikai].X, this.Position.Y - vecAra[intTikai].Y);
+                            float fltTargetR;
+                            fltTargetR = FMath.Atan2(this.Position.X - vecAra[intTikai].X, this.Position.Y - vecAra[intTikai].Y);
                             // Homing00 speed is fixed at 4 units per tick toward the target. With
                             // Atan2(dx, dy), sin and cos give the normalised x and y.
-                            Vec2Mov = new Vector2(-4 * FMath.Sin(fltR), -4 * FMath.Cos(fltR));
+                            Vec2Mov = new Vector2(-4 * FMath.Sin(fltTargetR), -4 * FMath.Cos(fltTargetR));
                         }
                         Position += Vec2Mov;
 
@@ -580,9 +580,9 @@ namespace TowerAndShooting2
                 // Retargets only within 150 units; otherwise it keeps flying straight at speed 5.
                 if (vecAra[intTikai].X != 0 && vecAra[intTikai].Y != 0 && Kyori(Position, vecChikaraDa) < 150)
                 {
-                    float fltR;
-                    fltR = FMath.Atan2(this.Position.X - vecAra[intTikai].X, this.Position.Y - vecAra[intTikai].Y);
-                    Vec2Mov = new Vector2(-5 * FMath.Sin(fltR), -5 * FMath.Cos(fltR));
+                    float fltTargetR;
+                    fltTargetR = FMath.Atan2(this.Position.X - vecAra[intTikai].X, this.Position.Y - vecAra[intTikai].Y);
+                    Vec2Mov = new Vector2(-5 * FMath.Sin(fltTargetR), -5 * FMath.Cos(fltTargetR));
                 }
                 // Children are moved before the head so the history records this tick's move.
                 SHomingChildMov(Vec2Mov);
