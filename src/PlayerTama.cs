@@ -181,10 +181,8 @@ namespace TowerAndShooting2
 
         public static bool TamaHantei(float fltTamaHanteiR, Vector2 vecTamaPosition, float fltEntityHanteiR, Vector2 vecEntityPosition)
         {
-            float kyori = Kyori(vecTamaPosition, vecEntityPosition);
-
             //半径を足して判定
-            if (kyori < fltTamaHanteiR + fltEntityHanteiR)
+            if (Kyori(vecTamaPosition, vecEntityPosition) < fltTamaHanteiR + fltEntityHanteiR)
             {
                 return true;
             }
