@@ -3,7 +3,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Graphics;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
-using Node = Sce.PlayStation.HighLevel.GameEngine2D.Node;
 
 namespace TowerAndShooting2
 {
@@ -385,7 +384,7 @@ namespace TowerAndShooting2
             {
                 if (Visible)
                 {
-                    Sce.PlayStation.HighLevel.GameEngine2D.Base.Camera2D camera2D = (Camera2D)((Node)Director.Instance.CurrentScene).Camera;
+                    Sce.PlayStation.HighLevel.GameEngine2D.Base.Camera2D camera2D = (Camera2D)Director.Instance.CurrentScene.Camera;
                     // The window is asymmetric: 600 left, 500 right, 400 below, 300 above the
                     // centre. Tamas outside it are not drawn.
                     if (camera2D.Center.X -600 < Position.X && camera2D.Center.X +500 > Position.X
