@@ -519,13 +519,13 @@ namespace TowerAndShooting2
                             IronBall.IronBallsAdd(intIronBall, IronBall.IronBallCategory.IronBallRe01, false, new Vector2(x_mapPoint, y_mapPoint), 0.0);
                             intIronBall += 1;
                             break;
-                        // The T codes place a key box and mark the cell as 7 in the terrain so it
+                        // The T codes place a key box and mark the cell as Kabe in the terrain so it
                         // blocks like solid ground. The map is indexed by column x / 2 and by the
                         // data row y, not by the flipped world row. The item is created at the
                         // same time, centred in the box.
                         case "T0":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.Key00, false);
                             break;
@@ -533,91 +533,91 @@ namespace TowerAndShooting2
                         // default branch, behaves the same way.
                         case "T1":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             break;
                         case "T2":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery00, false);
                             break;
                         case "T3":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery01, false);
                             break;
                         case "T4":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.Bomb00, false);
                             break;
                         case "T5":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Normal00, false);
                             break;
                         case "T6":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Way3_00, false);
                             break;
                         case "T7":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Homing00, false);
                             break;
                         case "T8":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Laser00, false);
                             break;
                         case "T9":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Cluster00, false);
                             break;
                         case "Ta":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery02, false);
                             break;
                         case "Tb":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Thunder, false);
                             break;
                         case "Tc":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.SLaser00, false);
                             break;
                         case "Td":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.SHoming, false);
                             break;
                         // U codes repeat the T set with a plain Box in place of a KeyBox.
                         case "U0":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.Key00, false);
                             break;
                         case "U1":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             // U1's key is corner-anchored with the 4-pixel lift, unlike the
                             // centred U0 key.
@@ -625,87 +625,87 @@ namespace TowerAndShooting2
                             break;
                         case "U2":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery00, false);
                             break;
                         case "U3":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery01, false);
                             break;
                         case "U4":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.Bomb00, false);
                             break;
                         case "U5":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Normal00, false);
                             break;
                         case "U6":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Way3_00, false);
                             break;
                         case "U7":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Homing00, false);
                             break;
                         case "U8":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Laser00, false);
                             break;
                         case "U9":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Cluster00, false);
                             break;
                         case "Ua":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), Item.ItemCategory.LifeRecovery02, false);
                             break;
                         case "Ub":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.Thunder, false);
                             break;
                         case "Uc":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.SLaser00, false);
                             break;
                         case "Ud":
                             MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             new DropShotItem(new Vector2(x_mapPoint + 32, y_mapPoint + 32), ShotItem.ShotItemCategory.SHoming, false);
                             break;
-                        // Breakable walls also mark the cell as 7, so they are solid in the
+                        // Breakable walls also mark the cell as Kabe, so they are solid in the
                         // terrain as well as drawn.
                         case "W0":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.KowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 0);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W1":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.KowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 0);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         // Walls from W2 onward carry a timer written as a count times 60. For
                         // example, 12 * 60 = 720. W2 and W3 are the flat and the "Ue" form of the
@@ -714,42 +714,42 @@ namespace TowerAndShooting2
                         case "W2":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 12 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W3":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 12 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W4":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 30 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W5":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 30 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W6":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 45 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W7":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 45 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W8":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 60 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "W9":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 60 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         // Wa to Wm are switches, not walls, so they use the switch counter. They
                         // alternate between the plain and the "Ue" category and pass 0 to 5 in
@@ -806,27 +806,27 @@ namespace TowerAndShooting2
                         case "Wn":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabe00, false, new Vector2(x_mapPoint, y_mapPoint), 75 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "Wl":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 75 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         case "Wo":
                             KowareKabe.KowareKabesAdd(intKowareKabe, KowareKabe.KowarekabeCategory.JigenKowareKabeUe00, false, new Vector2(x_mapPoint, y_mapPoint), 8 * 60);
                             intKowareKabe += 1;
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             break;
                         // Shadow tiles take a step slot and are also marked solid in the terrain.
                         case "F0":
                             MapDevicesAdd(intStep, MapDeviceCategory.Kage, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             break;
                         case "F1":
                             MapDevicesAdd(intStep, MapDeviceCategory.KeyKage, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                            Map.pbytMap[x / 2, y] = 7;
+                            Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                             intStep += 1;
                             break;
                         // F2 to F9 and X4 to X9 place nothing.
@@ -902,13 +902,13 @@ namespace TowerAndShooting2
                                 // listed ones.
                                 case "T":
                                     MapDevicesAdd(intStep, MapDeviceCategory.KeyBox, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                                    Map.pbytMap[x / 2, y] = 7;
+                                    Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                                     intStep += 1;
                                     break;
                                 // An unlisted U code makes an empty box, marked solid.
                                 case "U":
                                     MapDevicesAdd(intStep, MapDeviceCategory.Box, false, new Vector2(x_mapPoint, y_mapPoint), 0);
-                                    Map.pbytMap[x / 2, y] = 7;
+                                    Map.pbytMap[x / 2, y] = (byte)LevelBackChip.Kabe;
                                     intStep += 1;
                                     break;
                             }
